@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CFX2_AutoRotate : MonoBehaviour
+{
+    public Vector3 speed = new Vector3(0, 40, 0);
+
+    void Update()
+    {
+        // Speed is in degrees per second per axis, applied in local space.
+        transform.Rotate(speed * Time.deltaTime);
+    }
+
+}

@@ -1,0 +1,105 @@
+using UnityEngine;
+
+/// <summary>
+/// Combo tracker: each goal must follow the previous one within cellTime seconds, or the combo
+/// resets.
+/// </summary>
+public class GameComb
+{
+	private static GameComb instance = null;
+	public static GameComb gInstance { get { if(instance == null) { instance = new GameComb(); } return instance; } }
+	
+	public float cellTime; //目标时间
+	public bool isSuccess;
+	private float lastTime; //最后进球的时间
+	
+	//延时请求
+	private float delayTime;
+	private float elapseTime;
+	
+	private bool isPlaying;
+	private bool isDelaying;
+	
+	public GameComb() { }
+	
+	public void Execute()
+	{
+		// While delaying, combo expiry is suspended. After delayTime has elapsed, tracking resumes
+		// as playing.
+		if(isDelaying)
+		{
+			if(elapseTime > delayTime)
+			{
+				isDelaying = false;
+				isPlaying = true;
+			}
+			elapseTime += Time.deltaTime;
+			return;
+		}	
+		
+		// Once expired, this condition stays true every frame until the next goal, so the fail
+		// event is sent repeatedly with a zero combo.
+		if(isPlaying && Time.time - lastTime > cellTime)
+		{
+			KxEventManager.Instance.Send(UserEventId.Game_Arcade_ComboFail, GamePlayer.main.gainComb);
+			GamePlayer.main.gainComb = 0;
+		}
+	}
+	
+	public void Goalin()
+	{
+		if(Time.time - lastTime <= cellTime)
+		{
+			GamePlayer.main.gainComb++;
+			if(GamePlayer.main.gainComb > GamePlayer.main.gainCombMax)
+			{
+				GamePlayer.main.gainCombMax = GamePlayer.main.gainComb;
+			}
+			isSuccess = true;
+		}
+		else
+		{
+			isSuccess = false;
+		}
+		lastTime = Time.time;
+		// gainComb/30 is integer division, so the window stays 1.5 seconds below 30 goals and
+		// becomes 1.0 second from 30 goals on.
+		cellTime = Mathf.Lerp(1.5f,1.0f,Mathf.Clamp(GamePlayer.main.gainComb /30,0,1));
+	}
+	
+	public void Pause()
+	{
+		isPlaying = false;
+	}
+	
+	public void Continue()
+	{
+		isPlaying = true;
+	}
+	
+	public void Stop()
+	{
+		lastTime = Time.time;
+		cellTime = 1.5f;
+		isPlaying = true;
+		isDelaying = false;
+		GamePlayer.main.gainComb = 0;
+	}
+	
+	public void Play()
+	{
+		lastTime = Time.time;
+		// The window is computed from the old combo before the combo is reset to zero.
+		cellTime = Mathf.Lerp(1.5f,1.0f,Mathf.Clamp(GamePlayer.main.gainComb /30,0,1));
+		isPlaying = true;
+		isDelaying = false;
+		GamePlayer.main.gainComb = 0;
+	}
+	
+	public void Delay(float time)
+	{
+		isDelaying = true;
+		delayTime = time;
+		elapseTime = 0f;
+	}
+}

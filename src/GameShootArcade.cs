@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class GameShootArcade : GameShoot
+{
+	protected Vector3 lastPoint = Vector3.zero;
+	protected float lastTime;
+	protected GameObject basket;
+	protected bool isDown;
+
+	public GameShootArcade(GameHandle handle) : base(handle)
+	{
+	}
+
+	public override void Enter ()
+	{
+		if(GameRoot.gInstance)
+			basket = GameRoot.gInstance.mBasket;
+	}
+
+	public override void mouseDown(Vector3 position)
+	{
+		if (position.y < 60f) return;
+		mRayObject = Raycast(mHandle.camera.ScreenPointToRay(position));
+		if (mRayObject)
+		{
+			lastPoint = position;
+			lastTime = Time.time;
+			KxEventManager.Instance.Send(UserEventId.Effect_PickBall, mRayObject);
+		}
+		isDown = true;
+	}
+
+	public override void mouseUp(Vector3 position)
+	{
+		isDown = false;
+		if (mRayObject)
+		{
+			mRayObject.rigidbody.isKinematic = false;
+			float time = Time.time - lastTime;
+			if (time > 0f)
+			{
+				Vector3 move = position - lastPoint;
+				Vector3 speed = move / time;
+				Vector3 direction = Vector3.zero;
+				if (basket)
+				{
+					Vector3 bDirection = Vector3.Normalize(mRayObject.transform.position - basket.transform.position) * -2000f;
+					float d = 600;
+					float b = Mathf.Clamp(Mathf.Abs(bDirection.x  - speed.x) / d, 0f, 1f);
+					LevelData level = GameData.gInstance.GetCurrentLevelData();
+					if (level != null)
+					{
+						b = Mathf.Lerp(1f, b, 1f - level.difficulty);
+						speed.x = Mathf.Lerp(bDirection.x, speed.x, b);
+					}
+				}
+				direction.x = speed.x * mHandle.xDistance;
+				direction.y = (-1f / (speed.y + 1f) + 1f) * mHandle.yDistance;
+				direction.z = (-1f / (speed.y + 1f) + 1f) * mHandle.zDistance;
+				mRayObject.rigidbody.WakeUp();
+				mRayObject.rigidbody.AddForce(direction);
+				KxEventManager.Instance.Send(UserEventId.Effect_ShootBall,mRayObject);
+			}
+			mRayObject = null;
+		}
+	}
+	
+	public override void mouseMove(Vector3 position)
+	{
+		if (mRayObject)
+		{
+			Ray ray = mHandle.camera.ScreenPointToRay(position);
+			mRayObject.transform.position = Vector3.Lerp(mRayObject.transform.position, ray.GetPoint(mHandle.planeDistance), 0.5f * Time.deltaTime * 50f);
+		}
+		else
+		{
+			mouseDown(position);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameStart : MonoBehaviour
+{
+	void Start()
+	{
+		GameRoot.gInstance.ChangeState(GameRoot.State.Start);
+	}
+}

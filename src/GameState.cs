@@ -1,0 +1,7 @@
+using UnityEngine;
+using KxTool;
+
+public class GameState : KxMonoState<GameRoot>
+{
+	
+}

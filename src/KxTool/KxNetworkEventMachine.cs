@@ -1,0 +1,24 @@
+namespace KxTool
+{
+    // 网络事件机器
+    public class KxNetworkEventMachine : KxEventMultithread<string>
+    {
+        static KxNetworkEventMachine instance = null;
+        /// <summary>
+        /// Created on first access. Send, receive and socket threads all report through this one
+        /// instance.
+        /// </summary>
+        public static KxNetworkEventMachine gInstance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new KxNetworkEventMachine();
+                }
+
+                return instance;
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+public enum UIxWindowID
+{
+    /// <summary>
+    /// Values follow declaration order from 0, so inserting a window shifts every later id.
+    /// </summary>
+    Dialog_Common,
+    Dialog_Account,
+    Dialog_Account_Fancy,
+    Dialog_Account_War,
+    Dialog_ChangeHead,
+    Dialog_Course1Start,
+    Dialog_Course2Start,
+    Dialog_Course2StartNote,
+    Dialog_Course3Start,
+    Dialog_Course4Start,
+    Dialog_Course5Start,
+    Dialog_Course6Start,
+    Dialog_CourseNote,
+    Dialog_CutDownPower,
+    Dialog_CutDownPower_Fancy,
+    Dialog_Deblock,
+    Dialog_Exit,
+    Dialog_ExitCourse,
+    Dialog_ExitWar,
+    Dialog_Fancy,
+    Dialog_Fancy_Note,
+    Dialog_IsCourse,
+    Dialog_OnlinePrompt,
+    Dialog_Open_Shop_Prop,
+    Dialog_Pause,
+    Dialog_Pause_War,
+    Dialog_PlayerInfo,
+    Dialog_Prop,
+    Dialog_Rank,
+    Dialog_Rank_All,
+    Dialog_Revive,
+    Dialog_Setting,
+    Dialog_Shop_Cash,
+    Dialog_Shop_Prop,
+    Dialog_Shop_Note,
+    Dialog_Start_Big_Arcade,
+    Dialog_Start_Big_Fancy,
+    Dialog_Start_Big_Survival,
+    Dialog_Start_Big_War,
+    Dialog_Start_Little,
+    Dialog_Task,
+    Dialog_Task_Note,
+    Dialog_Task_Title,
+    /// <summary>
+    /// Appending here keeps existing ids unchanged; keep entries in this order.
+    /// </summary>
+    Dialog_Title,
+}
