@@ -163,7 +163,7 @@ public class Course3State : CoursePlayState
 	{
 		// The payload is boxed as an int and cast to the enum.
 		GamePropType gamePropType = (GamePropType)((int)agrs[0]);
-		if (gamePropType == GamePropType.Prop_Magnet)
+		if (gamePropType == GamePropType.Magnet)
 		{
 			this.mIsProping = true;
 			KxEventManager.Instance.Send(UserEventId.Prop_Magnet, new object[]

@@ -62,9 +62,8 @@ public class GameComb
 			isSuccess = false;
 		}
 		lastTime = Time.time;
-		// gainComb/30 is integer division, so the window stays 1.5 seconds below 30 goals and
-		// becomes 1.0 second from 30 goals on.
-		cellTime = Mathf.Lerp(1.5f,1.0f,Mathf.Clamp(GamePlayer.main.gainComb /30,0,1));
+		// The window shrinks from 1.5 seconds at no combo to 1.0 second at 30 goals.
+		cellTime = Mathf.Lerp(1.5f,1.0f,Mathf.Clamp(GamePlayer.main.gainComb /30f,0,1));
 	}
 	
 	public void Pause()
@@ -90,7 +89,7 @@ public class GameComb
 	{
 		lastTime = Time.time;
 		// The window is computed from the old combo before the combo is reset to zero.
-		cellTime = Mathf.Lerp(1.5f,1.0f,Mathf.Clamp(GamePlayer.main.gainComb /30,0,1));
+		cellTime = Mathf.Lerp(1.5f,1.0f,Mathf.Clamp(GamePlayer.main.gainComb /30f,0,1));
 		isPlaying = true;
 		isDelaying = false;
 		GamePlayer.main.gainComb = 0;

@@ -127,8 +127,6 @@ public class GameData
 		for(int i=0; i<list.Count; i++)
 		{
 			bool isValid = true;
-			// noValids are indexes into the full list, but the returned index points into the
-			// filtered list. These differ once any entry is excluded.
 			foreach(int v in noValids)
 			{
 				if(i == v)
@@ -154,8 +152,8 @@ public class GameData
 		{
 			if(temp < prop[i].probability)
 			{
-				//得到当前概率所以返回
-				return i;
+				//得到当前概率所以返回 (完整列表中的序号)
+				return list.IndexOf(prop[i]);
 			}
 			else
 			{

@@ -75,8 +75,8 @@ public class GamePlayState : GameState
                 mShoot = new GameShootSurvival(root.mHandle);
                 mShoot.Enter();
             }
-            else if (GameCommon.gCurrentLevel >= GameLevelType.Fancy1
-                  && GameCommon.gCurrentLevel <= GameLevelType.Fancy5)
+            else if (GameCommon.gCurrentLevel >= GameLevelType.Fancy01
+                  && GameCommon.gCurrentLevel <= GameLevelType.Fancy05)
             {
                 mShoot = new GameShootFancy(root.mHandle);
                 mShoot.Enter();

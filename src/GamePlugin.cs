@@ -31,7 +31,7 @@ public class GamePlugin
     {
         mainSim = GetMainSim();
         // Freelook is set up only when the SIM type is known and is not china_unicom.
-        if (mainSim != SIMType.china_unicom && mainSim != SIMType.unknow)
+        if (mainSim != SIMType.Liantong && mainSim != SIMType.unknow)
         {
             InitFreelook();
         }

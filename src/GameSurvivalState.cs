@@ -117,7 +117,7 @@ public class GameSurvivalState : GamePlayState
 
 		// Only a Normal state switches to Revive, so several bombs landing at once raise the
 		// dialog once.
-		if (0 >= GamePlayer.main.gainLife && State.Normal == mState) {
+		if (0 >= GamePlayer.main.gainLife && State.Play == mState) {
 			ChangeState (State.Revive);
 		}
 	}

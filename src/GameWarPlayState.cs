@@ -1,4 +1,5 @@
 using UnityEngine;
+using KxTool;
 
 /// <summary>
 /// Game war play state.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using KxTool;
 
 public class GameWarRoot : MonoBehaviour 
 {

@@ -13,7 +13,7 @@ public class UIxEvent : MonoBehaviour {
 	protected UIxWindow parent;
 
 	void OnClick(){
-		if(eventID == UIxEventID.Open_Window){
+		if(eventID == UIxEventID.Open){
 			UIxEventMachine.gInstance.Open(message,null);
 		}
 		if(parent){

@@ -42,7 +42,7 @@ public class UIxEventMachine : KxTool.KxEventMachine<UIxWindowID> {
 		}
 	}
 
-	public void Open(UIxWindowID key , CallBackToParent parent , params object[] args){
+	public void Open(UIxWindowID key , CallBackToParent parent = null, params object[] args){
 		if(OnOpen != null){
 			OnOpen(key,parent,args);
 		}
@@ -59,7 +59,7 @@ public class UIxEventMachine : KxTool.KxEventMachine<UIxWindowID> {
 		}
 	}
 	
-	public void Open(string key , CallBackToParent parent , params object[] args){
+	public void Open(string key , CallBackToParent parent = null, params object[] args){
 		if(key != string.Empty){
 			Open((UIxWindowID)Enum.Parse(typeof(UIxWindowID),key),parent,args);
 		}else{

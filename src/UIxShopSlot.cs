@@ -7,7 +7,7 @@ using KxTool;
 public class UIxShopSlot : UIxShopBase {
 
 	void OnClick(){
-		if(mState != State.OFF){
+		if(mState != State.NO){
 			KxEventManager.Instance.Send(UserEventId.SlotState,this,mState);
 		}
 	}
@@ -23,7 +23,7 @@ public class UIxShopSlot : UIxShopBase {
 		}
 		
 		mState = state;
-		if(state == State.OFF){
+		if(state == State.NO){
 			mUIback.spriteName = mUIbackName;
 			// Multiplying by 0 gives fully transparent black, hiding the number.
 			mUINum.color = Color.white * 0;

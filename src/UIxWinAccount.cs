@@ -316,7 +316,7 @@ public class UIxWinAccount : UIxWindow
         //返回
         if (uiEvent.message == "Game_Back")
         {
-            KxEventManager.Instance.Send(UserEventId.Loading, UIxWindowID.Dialog_Title.ToString());
+            KxEventManager.Instance.Send(UserEventId.Loading, GameLevelType.Title.ToString());
         }
         //再来一局
         else if (uiEvent.message == "Game_Again")
@@ -369,7 +369,7 @@ public class UIxWinAccount : UIxWindow
         //返回
         if (uiEvent.message == "Game_Back")
         {
-            KxEventManager.Instance.Send(UserEventId.Loading, UIxWindowID.Dialog_Title.ToString());
+            KxEventManager.Instance.Send(UserEventId.Loading, GameLevelType.Title.ToString());
         }
         //再来一局
         else if (uiEvent.message == "Game_Again")

@@ -24,7 +24,7 @@ public class UIxWinFancyNote : UIxWindow
         // matches the outcome.
         if (data != null && GamePlayer.main.userCoin >= data.coin && GamePlayer.main.userJewel >= data.jewel)
         { 
-            if (GameCommon.gLanguage.Get() == GameLanguageType.Simple)
+            if (GameCommon.gLanguage.Get() == GameLanguageType.Chinese)
             {
                 SetMessage(data.noteOK_C);
             }
@@ -35,7 +35,7 @@ public class UIxWinFancyNote : UIxWindow
         }
         else if (data != null)
         {
-            if (GameCommon.gLanguage.Get() == GameLanguageType.Simple)
+            if (GameCommon.gLanguage.Get() == GameLanguageType.Chinese)
             {
                 SetMessage(data.noteNO_C);
             }

@@ -87,7 +87,7 @@ public class UIxWinRank : UIxWindow {
 			// stay locked.
 			if (read.nodeList.Count > 0) {
 
-                if (read.rankType == RankType.Score) {
+                if (read.rankType == NwRankType.Score) {
 
                     KxMath.ToActive(mLoading, false);
                     KxMath.ToActive(mScoreing, true);

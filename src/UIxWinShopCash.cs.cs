@@ -91,7 +91,7 @@ public class UIxWinShopCash : UIxWindow {
 	private void OnBuyPower(int id) {
         // The item id is an offset from the first energy entry, so the enum entries must stay in
         // order.
-        ShopJewelType type = (ShopJewelType)(ShopJewelType.GainPower1 + id);
+        ShopJewelType type = (ShopJewelType)(ShopJewelType.Powerx1 + id);
 		ShopJewelData data = GameData.gInstance.GetJewelShop(type);
 		if (data != null) {
 			if (GamePlayer.main.userJewel >= data.jewel) {
@@ -111,7 +111,7 @@ public class UIxWinShopCash : UIxWindow {
 	}
 
 	private void OnBuyCoin(int id) {
-        ShopJewelType type = (ShopJewelType)(ShopJewelType.GainCoin1 + id);
+        ShopJewelType type = (ShopJewelType)(ShopJewelType.Coinx1 + id);
 		ShopJewelData data = GameData.gInstance.GetJewelShop(type);
 		if (data != null) {
 			if (GamePlayer.main.userJewel >= data.jewel) {

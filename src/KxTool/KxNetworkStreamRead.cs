@@ -22,10 +22,15 @@ namespace KxTool
         }
 
         /// <summary>
-        /// Returns a boxed value that callers cast, e.g. (int)r.Read&lt;int&gt;(). A type not
-        /// listed returns default(T) (null for reference types) and does not move the cursor.
+        /// Returns the value as T. A type not listed returns default(T) (null for reference
+        /// types) and does not move the cursor.
         /// </summary>
-        public object Read<T>()
+        public T Read<T>()
+        {
+            return (T)ReadObject<T>();
+        }
+
+        object ReadObject<T>()
         {
             if (typeof(T) == typeof(bool))
             {

@@ -1,0 +1,47 @@
+// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (Unity 4 engine API): keys,
+// touches and the mouse as the host queued them for this frame (Player.KeyUp, Player.Touch).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, S = 115, Menu = 319 }
+
+	public struct Touch
+	{
+		public int fingerId { get; internal set; }
+		public Vector2 position { get; internal set; }
+		public Vector2 deltaPosition { get; internal set; }
+		public float deltaTime { get; internal set; }
+		public int tapCount { get; internal set; }
+		public TouchPhase phase { get; internal set; }
+	}
+
+	public sealed class Input
+	{
+		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		internal static Touch[] frameTouches = new Touch[0];
+		internal static Vector3 mouse;
+		internal static bool mouseHeld, mouseDown, mouseUp;
+
+		public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+		public static int touchCount { get { return frameTouches.Length; } }
+		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
+		public static Touch GetTouch(int index) { return frameTouches[index]; }
+		public static Vector3 mousePosition { get { return mouse; } }
+		public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || mouseDown); }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+
+		internal static void Reset()
+		{
+			held.Clear(); down.Clear(); up.Clear();
+			frameTouches = new Touch[0];
+			mouse = new Vector3(0f, 0f, 0f);
+			mouseHeld = mouseDown = mouseUp = false;
+		}
+	}
+}
