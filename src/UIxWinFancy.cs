@@ -72,8 +72,8 @@ public class UIxWinFancy : UIxWindow
     {
         if (uiEvent.eventID == UIxEventID.OK)
         {
-            // Chapter IDs map to scene indices with an offset of 5, so chapter 0 loads scene 5.
-            KxEventManager.Instance.Send(UserEventId.Loading, GameCommon.gFancyID + 5);
+            // Chapter IDs map to scene indices from Fancy01 on.
+            KxEventManager.Instance.Send(UserEventId.Loading, GameCommon.gFancyID + (int)GameLevelType.Fancy01);
         }
     }
 

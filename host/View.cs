@@ -1,0 +1,40 @@
+// What the screen would show, as text: the scene, the open windows, every active label's path and
+// text, then what analytics and the plug-in were told since the last print.
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+public static class View
+{
+	static int sCalls, sPays, sShares;
+
+	public static string Show()
+	{
+		StringBuilder text = new StringBuilder();
+		List<string> windows = new List<string>();
+		List<string> labels = new List<string>();
+		foreach (GameObject root in Player.Roots)
+		{
+			foreach (UIxWindow window in root.GetComponentsInChildren<UIxWindow>()) windows.Add(window.name);
+			foreach (UILabel label in root.GetComponentsInChildren<UILabel>()) labels.Add(Path(label.transform) + ": " + label.text + (label.color.r < 1f ? " (dimmed)" : ""));
+		}
+		text.AppendLine("scene: " + Application.loadedLevelName);
+		text.AppendLine("windows: " + string.Join(", ", windows));
+		foreach (string label in labels) text.AppendLine("  " + label);
+		sCalls = Since("analytics", Umeng.Analytics.Calls, sCalls, text);
+		sPays = Since("pay", com.alvovan.UnityPlugin.UnityPluginMain.Pays, sPays, text);
+		sShares = Since("share", com.alvovan.UnityPlugin.UnityPluginMain.Shares, sShares, text);
+		return text.ToString();
+	}
+
+	static int Since(string what, List<string> list, int seen, StringBuilder text)
+	{
+		for (int i = seen; i < list.Count; i++) text.AppendLine(what + ": " + list[i]);
+		return list.Count;
+	}
+
+	static string Path(Transform t)
+	{
+		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+	}
+}
