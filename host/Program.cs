@@ -18,6 +18,7 @@ public static class Program
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
 			if (args[i] == "--data") data = args[i + 1];
+			else if (args[i] == "--device") com.alvovan.UnityPlugin.UnityPluginMain.DeviceMac = args[i + 1];
 			else if (args[i] == "--server")
 			{
 				string[] hostPort = args[i + 1].Split(':');

@@ -1,4 +1,5 @@
-// The Title scene: the menu, stamina and money counters.
+// The Title scene: the menu, stamina and money counters, the portrait (opens the settings, where
+// name and portrait are changed; Dialog_PlayerInfo belongs to a round's first result).
 using UnityEngine;
 
 public static partial class Scenes
@@ -9,10 +10,12 @@ public static partial class Scenes
 		Make("""{"name":"GameTitle","components":[{"type":"GameTitle"}]}""");
 		Make("""
 			{"name":"Top","children":[
-			{"name":"Power","components":[{"type":"UIxOwnPower","uiTime":"Power/Time","uiCount":"Power/Count"}],"children":[
-				{"name":"Time","components":[{"type":"UILabel"}]},{"name":"Count","components":[{"type":"UILabel"}]}]},
+			{"name":"Power","components":[{"type":"UIxOwnPower","uiTime":"Power/Time","uiCount":"Power/Count","uiHearts":["Power/Heart0","Power/Heart1","Power/Heart2","Power/Heart3","Power/Heart4"]}],"children":[
+				{"name":"Time","components":[{"type":"UILabel"}]},{"name":"Count","components":[{"type":"UILabel"}]},
+				{"name":"Heart0","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart1","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart2","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart3","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart4","components":[{"type":"UISprite","spriteName":"Heart"}]}]},
 			{"name":"Coin","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Coin"}]},
-			{"name":"Jewel","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Jewel"}]}]}
+			{"name":"Jewel","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Jewel"}]},
+			{"name":"Portrait","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Setting"},{"type":"UIxButtonPortrait"},{"type":"UISprite"}]}]}
 			""");
 		Make("""
 			{"name":"Menu","children":[
@@ -24,8 +27,7 @@ public static partial class Scenes
 			{"name":"Dialog_Setting","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Setting"}]},
 			{"name":"Dialog_Task","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Task"}]},
 			{"name":"Dialog_Rank","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Rank"}]},
-			{"name":"Dialog_Shop_Cash","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Shop_Cash"}]},
-			{"name":"Dialog_PlayerInfo","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_PlayerInfo"}]}]}
+			{"name":"Dialog_Shop_Cash","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Shop_Cash"}]}]}
 			""");
 	}
 }

@@ -21,7 +21,7 @@ public static partial class Scenes
 	/// <summary>What every scene holds: the window root, the scene loader, the network pump.</summary>
 	public static void Common()
 	{
-		Make("""{"name":"UIxRoot","components":[{"type":"UIxRoot"}]}""");
+		Make("""{"name":"UIxRoot","components":[{"type":"UIxRoot"},{"type":"UIxSoundRoot"}]}""");
 		Make("""{"name":"KxLoading","components":[{"type":"KxLoading","loadAnimation":"Loading"}],"children":[{"name":"Loading","active":false,"components":[{"type":"UILabel","text":"加载中"}]}]}""");
 		Make("""{"name":"KxToolRoot","components":[{"type":"KxTool.KxToolRoot"}]}""");
 	}

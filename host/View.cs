@@ -1,5 +1,6 @@
-// What the screen would show, as text: the scene, the open windows, every active label's path and
-// text, then what analytics and the plug-in were told since the last print.
+// What the screen would show, as text: the scene, the open windows, the sound volume when not full,
+// every active label's path and text (a checkbox's mark after it) and every named sprite (with the part of it shown), then what
+// analytics and the plug-in were told since the last print.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -16,16 +17,20 @@ public static class View
 		foreach (GameObject root in Player.Roots)
 		{
 			foreach (UIxWindow window in root.GetComponentsInChildren<UIxWindow>()) windows.Add(window.name);
-			foreach (UILabel label in root.GetComponentsInChildren<UILabel>()) labels.Add(Path(label.transform) + ": " + label.text + (label.color.r < 1f ? " (dimmed)" : ""));
+			foreach (UILabel label in root.GetComponentsInChildren<UILabel>()) labels.Add(Path(label.transform) + ": " + label.text + (label.color.r < 1f ? " (dimmed)" : "") + Mark(label.GetComponent<UICheckbox>()));
+			foreach (UISprite sprite in root.GetComponentsInChildren<UISprite>()) if (!string.IsNullOrEmpty(sprite.spriteName)) labels.Add(Path(sprite.transform) + ": <" + sprite.spriteName + ">" + (sprite.fillAmount < 1f ? " " + (int)(sprite.fillAmount * 100) + "%" : ""));
 		}
 		text.AppendLine("scene: " + Application.loadedLevelName);
 		text.AppendLine("windows: " + string.Join(", ", windows));
+		if (AudioListener.volume != 1f) text.AppendLine("volume: " + AudioListener.volume);
 		foreach (string label in labels) text.AppendLine("  " + label);
 		sCalls = Since("analytics", Umeng.Analytics.Calls, sCalls, text);
 		sPays = Since("pay", com.alvovan.UnityPlugin.UnityPluginMain.Pays, sPays, text);
 		sShares = Since("share", com.alvovan.UnityPlugin.UnityPluginMain.Shares, sShares, text);
 		return text.ToString();
 	}
+
+	static string Mark(UICheckbox box) { return box == null ? "" : box.isChecked ? " [x]" : " [ ]"; }
 
 	static int Since(string what, List<string> list, int seen, StringBuilder text)
 	{

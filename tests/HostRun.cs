@@ -13,7 +13,7 @@ public static class HostRun
 		return dir;
 	}
 
-	public static string Run(string data, string commands, string server = null)
+	public static string Run(string data, string commands, string server = null, string device = null)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet")
 		{
@@ -27,6 +27,11 @@ public static class HostRun
 		{
 			start.ArgumentList.Add("--server");
 			start.ArgumentList.Add(server);
+		}
+		if (device != null)
+		{
+			start.ArgumentList.Add("--device");
+			start.ArgumentList.Add(device);
 		}
 		using (Process host = Process.Start(start))
 		{

@@ -214,8 +214,9 @@ namespace KxTool
 
         /// <summary>
         /// Clears the queue and the flag, so Connect can start again. A Shutdown error is logged
-        /// and Close still runs.
+        /// and Close still runs. One at a time: the connect and the send threads may both close.
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public void Closed()
         {
             mDataList.Clear();

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		const BindingFlags Static = BindingFlags.Public | BindingFlags.Static;
-		const BindingFlags Instance = BindingFlags.Public | BindingFlags.Instance;
 
 		readonly object target;	// null for a class
 		readonly Type type;
@@ -25,8 +24,6 @@ namespace UnityEngine
 			this.type = type;
 		}
 
-		public void Call(string methodName, params object[] args) { Invoke(Instance, target, methodName, args); }
-		public T Call<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(Instance, target, methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Invoke(Static, null, methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(Static, null, methodName, args)); }
 

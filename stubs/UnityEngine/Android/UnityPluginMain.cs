@@ -52,9 +52,14 @@ namespace com.alvovan.UnityPlugin
 			Debug.LogError("PayForMM: no object takes OnPay");
 		}
 
-		// the first interface with a real address (not the loopback's zeros), as the device's Wi-Fi MAC
+		// the device's Wi-Fi MAC: the one the host was given (--device, one per simulated device), else
+		// this machine's first interface with a real address (not the loopback's zeros)
+		public static string DeviceMac;
+
 		public static string GetMacAddress()
 		{
+			if (!string.IsNullOrEmpty(DeviceMac))
+				return DeviceMac;
 			foreach (NetworkInterface nic in NetworkInterface.GetAllNetworkInterfaces())
 			{
 				byte[] mac = nic.GetPhysicalAddress().GetAddressBytes();

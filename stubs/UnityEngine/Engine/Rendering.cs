@@ -43,7 +43,7 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Transform t = transform;
-			Vector3 p = QMath.Rotate(QMath.Inverse(t.rotation), position - t.position);
+			Vector3 p = Quaternion.Inverse(t.rotation) * (position - t.position);
 			float hx = orthographic ? orthographicSize * aspect : p.z * (float)Math.Tan(fieldOfView * Math.PI / 360.0) * aspect;
 			float hy = orthographic ? orthographicSize : p.z * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
 			return new Vector3((p.x / hx + 1f) * 0.5f * Screen.width, (p.y / hy + 1f) * 0.5f * Screen.height, p.z);

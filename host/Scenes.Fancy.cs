@@ -1,0 +1,34 @@
+// The fancy chapters: the chapter select (GameFancyChapters with Dialog_Fancy under the window root)
+// and the five stages.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void FancyChapters()
+	{
+		Common();
+		Make("""{"name":"GameFancyChapters","components":[{"type":"GameFancyChapters"}]}""");
+		Make("""
+			{"name":"Top","children":[
+			{"name":"Power","components":[{"type":"UIxOwnPower","uiTime":"Power/Time","uiCount":"Power/Count"}],"children":[
+				{"name":"Time","components":[{"type":"UILabel"}]},{"name":"Count","components":[{"type":"UILabel"}]}]},
+			{"name":"Coin","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Coin"}]},
+			{"name":"Jewel","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Jewel"}]},
+			{"name":"Title","components":[{"type":"KxUILoadScene","mSceneID":2},{"type":"UILabel","text":"返回"}]}]}
+			""");
+		// The scene held the chapter window open under the window root.
+		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Fancy);
+	}
+
+	static void Fancy01() { FancyStage(); }
+	static void Fancy02() { FancyStage(); }
+	static void Fancy03() { FancyStage(); }
+	static void Fancy04() { FancyStage(); }
+	static void Fancy05() { FancyStage(); }
+
+	/// <summary>A stage is an arcade court of its own: HoopFancy, one BasketballFancy, GameShootFancy's play state and GameStart.</summary>
+	static void FancyStage()
+	{
+		Court("HoopFancy", "BasketballFancy", 1, """{"type":"GamePlayState"},{"type":"GameStart"}""");
+	}
+}

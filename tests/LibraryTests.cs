@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 19: the library parts with no scene of their own. The README's "Library parts"
+/// examples are the first lines of KxFileLoadsAndCopies and InventorySlotsEquipAndSwap.</summary>
+public class LibraryTests
+{
+	public class Script : MonoBehaviour { }
+
+	[Fact]
+	public void KxFileLoadsAndCopies()
+	{
+		string dir = HostRun.NewData();
+		Player.Start(dir);              // a fresh engine, saving in a new folder
+		MonoBehaviour script = new GameObject("Files").AddComponent<LibraryTests.Script>();
+		string from = Path.Combine(dir, "table.xls"), to = Path.Combine(dir, "copy.xls");
+		File.WriteAllText(from, "data");
+		string loaded = null, copied = null;
+		script.StartCoroutine(KxFile.LoadData("file://" + from, w => loaded = Encoding.UTF8.GetString(w.bytes)));
+		script.StartCoroutine(KxFile.CopyData(from, to, w => copied = w.url));
+		Player.Step();
+		Assert.Equal("data", loaded);
+		Assert.Equal(from, copied);
+		Assert.Equal("data", File.ReadAllText(to));
+		Assert.Equal(KxFile.Type.XLS, KxFile.GetType(to));
+		Assert.Equal(KxFile.Type.XLSX, KxFile.GetType("table.Xls"));
+
+		// A missing file: the global KxFile calls nobody back and writes nothing.
+		string missing = Path.Combine(dir, "none.xls"), to2 = Path.Combine(dir, "copy2.xls");
+		int calls = 0;
+		script.StartCoroutine(KxFile.LoadData(missing, w => calls++));
+		script.StartCoroutine(KxFile.CopyData(missing, to2, w => calls++));
+		// KxTool.KxFile loads alike, but its copy always writes the target and calls back only on an error.
+		string toolLoaded = null, to3 = Path.Combine(dir, "copy3.xls"), to4 = Path.Combine(dir, "copy4.xls");
+		List<string> toolErrors = new List<string>();
+		script.StartCoroutine(KxTool.KxFile.LoadData(from, w => toolLoaded = Encoding.UTF8.GetString(w.bytes)));
+		script.StartCoroutine(KxTool.KxFile.LoadData(missing, w => toolErrors.Add("load")));
+		script.StartCoroutine(KxTool.KxFile.CopyData(from, to3, w => toolErrors.Add("copied")));
+		script.StartCoroutine(KxTool.KxFile.CopyData(missing, to4, w => toolErrors.Add(w.error)));
+		Player.Step();
+		Assert.Equal(0, calls);
+		Assert.False(File.Exists(to2));
+		Assert.Equal("data", toolLoaded);
+		Assert.Equal("data", File.ReadAllText(to3));
+		Assert.Equal(0, new FileInfo(to4).Length);
+		Assert.Contains("none.xls", Assert.Single(toolErrors));
+		Assert.Equal(KxTool.KxFile.Type.XLS, KxTool.KxFile.GetType("a.XLS"));
+	}
+
+	[Fact]
+	public void InventorySlotsEquipAndSwap()
+	{
+		string dir = HostRun.NewData();
+		Player.Start(dir);              // a fresh engine, saving in a new folder
+		GameObject hero = Player.BuildFromJson("""
+			{"name":"Hero","components":[{"type":"InvEquipment"},{"type":"EquipItems","itemIDs":[65537]},
+			 {"type":"InvDatabase","databaseID":1,"items":[{"id16":1,"name":"Sword","slot":"Weapon"},{"id16":2,"name":"Axe","slot":"Weapon"}]}],
+			 "children":[{"name":"Hand","components":[{"type":"UIEquipmentSlot","equipment":"","slot":"Weapon","label":"Hand"},{"type":"UILabel"}]},
+			  {"name":"Bag","components":[{"type":"InvEquipment"},{"type":"UIEquipmentSlot","equipment":"Bag","slot":"Weapon","label":"Bag"},{"type":"UILabel"}]},
+			  {"name":"Equip","components":[{"type":"EquipRandomItem","equipment":""}]}]}
+			""");
+		Func<string, string> text = path => hero.transform.Find(path).GetComponent<UILabel>().text;
+		Action<string> tap = path => hero.transform.Find(path).SendMessage("OnClick");
+		Player.Step();                  // EquipItems puts item 1 of database 1 in the hand
+		string sword = text("Hand");    // "<quality> Sword"
+		tap("Hand");                    // picks the sword up
+		tap("Equip");                   // EquipRandomItem puts a random weapon in the hand
+		Player.Step();
+		string random = text("Hand");
+		tap("Hand");                    // the sword goes in, the random weapon is carried
+		tap("Bag");                     // and goes in the bag
+		Player.Step();
+		Assert.EndsWith(" Sword", sword);
+		Assert.Matches(" (Sword|Axe)$", random);
+		Assert.Equal(sword, text("Hand"));
+		Assert.Equal(random, text("Bag"));
+		Assert.Null(hero.GetComponent<EquipItems>());
+	}
+
+	[Fact]
+	public void ReadmeExamplesAreRunByTheseTests()
+	{
+		string here = Source(), readme = File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "README.md"));
+		string section = readme.Substring(readme.IndexOf("## Library parts", StringComparison.Ordinal));
+		MatchCollection blocks = Regex.Matches(section, "```csharp\n(.*?)```", RegexOptions.Singleline);
+		Assert.Equal(2, blocks.Count);
+		foreach (Match block in blocks) Assert.Contains(Lines(block.Groups[1].Value), Lines(File.ReadAllText(here)));
+	}
+
+	static string Source([CallerFilePath] string path = null) { return path; }
+	static string Lines(string code) { return string.Join("\n", Array.ConvertAll(code.Replace("\r", "").Split('\n'), l => l.Trim())).Trim(); }
+
+	class Plain : KxState<List<string>>
+	{
+		public string id; public bool takes;
+		public override void Enter(List<string> log) { log.Add("+" + id); }
+		public override void Execute(List<string> log) { log.Add(id); }
+		public override void Exit(List<string> log) { log.Add("-" + id); }
+		public override bool OnMessage(List<string> log, object msg) { log.Add(id + "?" + msg); return takes; }
+	}
+
+	public class Mono : KxMonoState<List<string>>
+	{
+		public string id; public bool takes;
+		public override void Enter(List<string> log) { log.Add("+" + id); }
+		public override void Execute(List<string> log) { log.Add(id); }
+		public override void Exit(List<string> log) { log.Add("-" + id); }
+		public override bool OnMessage(List<string> log, object msg) { log.Add(id + "?" + msg); return takes; }
+	}
+
+	/// <summary>Both machines: a global state enters once; reverting twice swaps back; global states
+	/// run first; a message goes to the current state, then to the globals in order until one takes
+	/// it. Changing to the current state exits and re-enters it in KxStateMachine only.</summary>
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void StateMachinesRevertAndPassMessagesOn(bool mono)
+	{
+		List<string> log = new List<string>();
+		dynamic m;
+		Func<string, bool, dynamic> state;
+		if (mono)
+		{
+			Player.Start(HostRun.NewData());
+			GameObject go = new GameObject("States");
+			m = new KxMonoStateMachine<List<string>>(log);
+			state = (id, takes) => { Mono s = go.AddComponent<Mono>(); s.id = id; s.takes = takes; return s; };
+		}
+		else
+		{
+			m = new KxStateMachine<List<string>>(log);
+			state = (id, takes) => new Plain { id = id, takes = takes };
+		}
+		dynamic g1 = state("g1", false), g2 = state("g2", true), a = state("a", false), b = state("b", true);
+		m.SetGlobalState(g1); m.SetGlobalState(g2); m.SetGlobalState(g1);
+		m.ChangeState(a); m.ChangeState(b);
+		m.RevertToPreviousState();
+		Assert.Same(a, m.CurrentState());
+		m.RevertToPreviousState();
+		Assert.Same(a, m.PreviousState());
+		m.ChangeState(b);
+		m.Update();
+		Assert.True(m.HandleMessage("x"));
+		m.ChangeState(a);
+		Assert.True(m.HandleMessage("y"));
+		m.RemoveGlobalState(g2);
+		Assert.False(m.HandleMessage("z"));
+		string again = mono ? "" : "-b +b ";
+		Assert.Equal("+g1 +g2 +a -a +b -b +a -a +b " + again + "g1 g2 b b?x -b +a a?y g1?y g2?y -g2 a?z g1?z", string.Join(" ", log));
+	}
+}
