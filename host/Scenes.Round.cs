@@ -16,7 +16,7 @@ public static partial class Scenes
 
 	/// <summary>
 	/// A court: the common roots, a MainCamera, the hoop and `balls` balls from those prefabs, the round's
-	/// labels (`Hud`: clock, lives, coins, total score, level; `Hud/DialogScore`: points still needed and
+	/// labels (`Hud`: clock, lives, coins, total score, level, combo; `Hud/DialogScore`: points still needed and
 	/// target; `Hud/Dialog_Pause` the pause button) and GameRoot with GameWaitState, GameStartState,
 	/// the play state given as a component JSON (`states`, more may follow after a comma), GameAccountState.
 	/// </summary>
@@ -30,11 +30,11 @@ public static partial class Scenes
 		{
 			GameObject b = (GameObject)Object.Instantiate(Resources.Load(ball));
 			b.name = "Ball" + i;
-			b.transform.position += new Vector3(0.3f * (i - 1), 0f, 0f);
+			b.transform.position += new Vector3(0.3f * (i - (balls - 1) / 2f), 0f, 0f);
 		}
 		string lives = "";
 		for (int i = 0; i < 3; i++)
-			lives += (i > 0 ? "," : "") + "{\"name\":\"Live" + i + "\",\"components\":[{\"type\":\"UISprite\",\"spriteName\":\"Heart\"},{\"type\":\"TweenScale\",\"to\":[0,0,0]},{\"type\":\"TweenPosition\"},{\"type\":\"Effect_Live\",\"uiName1\":\"Heart\",\"uiName2\":\"HeartEmpty\"}]}";
+			lives += (i > 0 ? "," : "") + "{\"name\":\"Live" + i + "\",\"components\":[{\"type\":\"UISprite\",\"spriteName\":\"Heart\"},{\"type\":\"TweenScale\",\"from\":[1.5,1.5,1.5]},{\"type\":\"TweenPosition\"},{\"type\":\"Effect_Live\",\"uiName1\":\"Heart\",\"uiName2\":\"HeartEmpty\"}]}";
 		GameObject hud = Make("""
 			{"name":"Hud","children":[
 			{"name":"Clock","components":[{"type":"UILabel","text":"000"},{"type":"UIxTime","countDownTime":5}]},

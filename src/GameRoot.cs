@@ -377,6 +377,6 @@ public class GameRoot : MonoBehaviour
 		{
 			yield return null;
 		}
-
+		GamePlugin.gInstance.WxSendImge(imgPath, 99, 99, true);
 	}
 }

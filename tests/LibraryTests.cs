@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -24,7 +25,7 @@ public class LibraryTests
 		string loaded = null, copied = null;
 		script.StartCoroutine(KxFile.LoadData("file://" + from, w => loaded = Encoding.UTF8.GetString(w.bytes)));
 		script.StartCoroutine(KxFile.CopyData(from, to, w => copied = w.url));
-		Player.Step();
+		Player.Step();                  // the WWW is done: loaded == "data", copy.xls holds "data"
 		Assert.Equal("data", loaded);
 		Assert.Equal(from, copied);
 		Assert.Equal("data", File.ReadAllText(to));
@@ -75,7 +76,7 @@ public class LibraryTests
 		string random = text("Hand");
 		tap("Hand");                    // the sword goes in, the random weapon is carried
 		tap("Bag");                     // and goes in the bag
-		Player.Step();
+		Player.Step();                  // the hand shows the sword again, the bag the random weapon
 		Assert.EndsWith(" Sword", sword);
 		Assert.Matches(" (Sword|Axe)$", random);
 		Assert.Equal(sword, text("Hand"));
@@ -95,6 +96,39 @@ public class LibraryTests
 
 	static string Source([CallerFilePath] string path = null) { return path; }
 	static string Lines(string code) { return string.Join("\n", Array.ConvertAll(code.Replace("\r", "").Split('\n'), l => l.Trim())).Trim(); }
+
+	/// <summary>The effect scripts on the balls, hoops and HUD the host builds for each court react to
+	/// goals, props, pause and the end of the round; none may throw in any frame.</summary>
+	[Fact]
+	public void EffectScriptsRunThroughEveryRoundWithoutAnException()
+	{
+		string[] rounds =
+		{
+			"click Menu/Arcade\nwait 2\nclick Dialog_Course5Start/Dialog_Shop_Prop\nclick Dialog_Shop_Prop/Magnet\nclick Dialog_Shop_Prop/Large\n"
+				+ "click Dialog_Shop_Prop/Rainbow\nclick Dialog_Shop_Prop/AddBall\nclick Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 2\n"
+				+ "click Dialog_Start_Big_Arcade/OK\nswipe 400 164 400 464\ngoal 4\npress Dialog_Prop/Magnet\npress Dialog_Prop/Large\npress Dialog_Prop/Rainbow\npress Dialog_Prop/AddBall\n"
+				+ "goal 8\nclick Hud/Dialog_Pause\nclick Dialog_Pause/Continue\nkey Escape\nclick Dialog_ExitCourse/NO\nwait 40\nclick Dialog_Revive/Exit\nwait 3",
+			"click Menu/Survival\nwait 2\nclick Dialog_Course6Start/Dialog_Shop_Prop\nclick Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 2\n"
+				+ "click Dialog_Start_Big_Survival/OK\ngoal 3\npress Dialog_Prop/Magnet\npress Dialog_Prop/Large\npress Dialog_Prop/Rainbow\ngoal 6\nwait 60\n"
+				+ "click Dialog_Revive/Exit\nwait 3",
+			"click Menu/war\nwait 2\nclick Dialog_Start_Big_War/OK\nwait 5\ngoal BasketballWar1\ngoal BasketballWar2\ngoal 3\nwait 60",
+			"click Menu/FancyChapters\nwait 2\nclick Dialog_Fancy/Node0\nclick Dialog_CutDownPower_Fancy/OK\nwait 3\nclick Dialog_Start_Big_Fancy/OK\ngoal 15\nwait 50",
+			"click Menu/Course\nwait 3\nclick Dialog_Course1Start/OK\nswipe 340 240 340 540\ngoal 3\nwait 3",
+		};
+		string[] outputs = Task.WhenAll(Array.ConvertAll(rounds, commands => Task.Run(() =>
+		{
+			string data = HostRun.NewData();
+			File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"),
+				"{\"string\":{\"gIsFirstCourse\":\"False\",\"gUserName\":\"a\",\"gLastTime\":\"" + DateTime.Now + "\"}}");
+			return HostRun.Run(data, "wait 3\n" + commands);
+		}))).Result;
+		foreach (string output in outputs)
+		{
+			Assert.DoesNotContain("error:", output);
+			Assert.Matches("windows: .*(Dialog_Account|Dialog_PlayerInfo|Dialog_CourseNote)", HostRun.Last(output));
+			Assert.DoesNotMatch(@"(Exception in|   at) (Effect|CFX|DK|KxLine|XNumParticles|SetRenderQueue|AutoRotate|AutoDestorySelf|CongratsParticle|GameEffect)\w*\.", output);
+		}
+	}
 
 	class Plain : KxState<List<string>>
 	{

@@ -14,7 +14,7 @@ using System.Threading;
 class Player
 {
 	public string uid, name = string.Empty;
-	public int portrait;
+	public int portrait = 9;	// the game's own default (GameCommon.gUserPortrait), never uploaded until changed
 	// bests and task state, by task index: arcade score, survival score, arcade combo, survival combo
 	public int[] best = new int[4];
 	public bool[] paid = new bool[4];

@@ -81,6 +81,8 @@ namespace UnityEngine
 		public float minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
 	}
 
+	// Unity gives every particle system its renderer (a ParticleSystemRenderer), so particleSystem.renderer is set.
+	[RequireComponent(typeof(Renderer))]
 	public class ParticleSystem : Component
 	{
 		public bool loop = true, playOnAwake = true, enableEmission = true;

@@ -1,0 +1,79 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>Jobs 6, 8, 17 and 18 in an arcade round: in-round props, pause and exits, share, analytics.</summary>
+public class InRoundTests
+{
+	const string Seen = ",\"gIsFirstArcade\":\"False\",\"FirstSetName\":\"True\"";
+	const string Play = "wait 3\nclick Menu/Arcade\nwait 2\nclick Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 3\nclick Dialog_Start_Big_Arcade/OK\n";
+
+	static int Number(string screen, string label)
+	{
+		return int.Parse(Regex.Match(screen, label + ": (\\d+)").Groups[1].Value);
+	}
+
+	[Fact]
+	public void HeldPropsAreBoughtWithJewelsOrOfferedAsAPackAndRewardRainsCoinBalls()
+	{
+		string data = ArcadeTests.NewUser(Seen + ",\"gJewel\":\"8\"");
+		// levels 2 and 3 are reached before the clock falls under 3 s (no chance roll): the reward ball comes at 60 s of play
+		string[] s = HostRun.Run(data, Play + "press Dialog_Prop/Rainbow\ngoal\npress Dialog_Prop/Magnet\nwait 2\nclick Dialog_Open_Shop_Prop/OK\nclick Dialog_Open_Shop_Prop/NO\n"
+			+ "wait 22\ngoal 6\nclick Dialog_Start_Little/OK\nwait 21\ngoal 6\nclick Dialog_Start_Little/OK\nwait 15\ngoal PropBallReward(Clone)\ngoal ToolBasketballGold(Clone)",
+			ArcadeTests.NoServer).Split("\n> ");
+		// none held: 6 jewels buy 3 rainbows, one used at once; a goal then scores 1 x 2
+		Assert.Contains("Dialog_Prop/Rainbow/Label: 2\n", s[8]);
+		Assert.Contains("Dialog_Prop/DeleteJewel/Num: -6\n", s[8]);
+		Assert.Contains("Hud/ScoreAll: 2\n", s[9]);
+		// 2 jewels left, a magnet costs 5: the pack is offered and the round waits
+		Assert.Contains("windows: Dialog_Prop, Dialog_Open_Shop_Prop\n", s[10]);
+		Assert.Contains("Dialog_Open_Shop_Prop/Note1: 购买磁铁道具包\n", s[10]);
+		Assert.Equal(Number(s[10], "Hud/Clock"), Number(s[11], "Hud/Clock"));
+		Assert.Contains("analytics: Event ArcadePayment FailPay\npay: YD06 1", s[12]);
+		Assert.Contains("windows: Dialog_Prop\n", s[13]);
+		Assert.Contains("Dialog_Prop/Reward: 奖励时间\n", s[s.Length - 3]);
+		Assert.Equal(200, Number(s[s.Length - 2], "Hud/Coin") - Number(s[s.Length - 3], "Hud/Coin"));
+		Assert.Equal("2", ArcadeTests.Saved(data, "gJewel"));
+	}
+
+	[Fact]
+	public void PauseAndEscapeStopTheClockThenResumeRestartOrLeave()
+	{
+		string[] s = HostRun.Run(ArcadeTests.NewUser(Seen), Play + "wait 2\nclick Hud/Dialog_Pause\nwait 5\nclick Dialog_Pause/Continue\nwait 2\nkey Escape\nwait 5\n"
+			+ "click Dialog_ExitCourse/NO\nwait 2\nclick Hud/Dialog_Pause\nclick Dialog_Pause/Again\nwait 2\nkey Escape\nclick Dialog_ExitCourse/OK\nwait 2").Split("\n> ");
+		// the pause window takes time and sound down; Continue gives them back
+		Assert.Contains("volume: 0.33\n", s[9]);
+		Assert.Equal(Number(s[9], "Hud/Clock"), Number(s[10], "Hud/Clock"));
+		Assert.DoesNotContain("volume:", s[11]);
+		Assert.Equal(Number(s[11], "Hud/Clock") - 2, Number(s[12], "Hud/Clock"));
+		Assert.Contains("windows: Dialog_Prop, Dialog_ExitCourse\n", s[13]);
+		Assert.Equal(Number(s[13], "Hud/Clock"), Number(s[14], "Hud/Clock"));
+		Assert.Equal(Number(s[15], "Hud/Clock") - 2, Number(s[16], "Hud/Clock"));
+		// Again reloads the round at its prop shop; Escape there and OK leave for the title
+		Assert.Contains("scene: Arcade\nwindows: Dialog_Shop_Prop\n", s[19]);
+		Assert.Contains("scene: Title", s[22]);
+	}
+
+	[Fact]
+	public void KeySCapturesTheScreenAndTheResultWindowSharesIt()
+	{
+		string data = ArcadeTests.NewUser(Seen);
+		string output = HostRun.Run(data, Play + "key S\nwait 1");
+		Assert.True(File.Exists(Path.Combine(data, "Screenshot.png")));
+		Assert.Contains("share: Image 1 99x99 " + Path.Combine(data, "Screenshot.png"), output);
+
+		string[] s = HostRun.Run(data, Play + "wait 31\nclick Dialog_Revive/Exit\nclick Dialog_Account/Game_Share\nwait 1", ArcadeTests.NoServer).Split("\n> ");
+		Assert.Contains("share: Image 1 99x99 " + Path.Combine(data, "Screenshot.png"), s[11]);
+	}
+
+	[Fact]
+	public void AnalyticsHearTheBuyTheLevelStartTheUseAndTheFinish()
+	{
+		string[] s = HostRun.Run(ArcadeTests.NewUser(Seen), Play.Replace("Start\n", "Magnet\nclick Dialog_Shop_Prop/Start\n") + "press Dialog_Prop/Magnet\nwait 31\nclick Dialog_Revive/Exit",
+			ArcadeTests.NoServer).Split("\n> ");
+		Assert.Contains("analytics: Buy Magnet1@Arcade 1 1005", s[5]);
+		Assert.Contains("analytics: StartLevel Arcade\nanalytics: Event BuyTool {道具种类=Arcade_Magnet_3,钱种类=宝石} 3", s[8]);
+		Assert.Contains("analytics: Use Magnet 1 0", s[9]);
+		Assert.Contains("analytics: FinishLevel Arcade", s[11]);
+	}
+}
