@@ -1,6 +1,6 @@
-// What the screen would show, as text: the scene, the open windows, the sound volume when not full,
-// every active label's path and text (a checkbox's mark after it) and every named sprite (with the part of it shown), then what
-// analytics and the plug-in were told since the last print.
+// What the screen would show, as text: the scene, the open windows, the sound volume when not
+// full, every active label's path and text (a checkbox's mark after it) and every named sprite
+// (with the part of it shown), then what analytics and the plug-in were told since the last print.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

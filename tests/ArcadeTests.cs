@@ -9,22 +9,12 @@ public class ArcadeTests
 	// Nothing listens there, so the score upload takes its failure path.
 	public const string NoServer = "127.0.0.1:1";
 
-	public static string NewUser(string more = "")
-	{
-		string data = HostRun.NewData();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"string\":{\"gIsFirstCourse\":\"False\",\"gUserName\":\"a\",\"gLastTime\":\"" + DateTime.Now + "\"" + more + "}}");
-		return data;
-	}
 
-	public static string Saved(string data, string key)
-	{
-		return Regex.Match(File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")), "\"" + key + "\": \"([^\"]*)\"").Groups[1].Value;
-	}
 
 	[Fact]
 	public void ArcadeRoundScoresCombosPaysTheLevelBonusAndKeepsTheBest()
 	{
-		string data = NewUser();
+		string data = HostRun.NewUser();
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 2\nclick Dialog_Course5Start/Dialog_Shop_Prop\nclick Dialog_Shop_Prop/Magnet\nwait 1\n"
 			+ "click Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 2\nclick Dialog_Start_Big_Arcade/OK\ngoal 5\nclick Dialog_Start_Little/OK\nwait 31\n"
 			+ "click Dialog_Revive/Exit\nclick Dialog_PlayerInfo/OK\nwait 1\nclick Dialog_Account/Game_Again\nclick Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 2\n"
@@ -48,15 +38,15 @@ public class ArcadeTests
 		Assert.Contains("Dialog_Account/Score: 1\n", s[25]);
 		Assert.Contains("Dialog_Account/ScoreMax: 最高纪录:14\n", s[25]);
 		Assert.Contains("scene: Title", s[27]);
-		Assert.Equal("14", Saved(data, "MaxSocre_Arcade"));
-		Assert.Equal((39000 + bonus).ToString(), Saved(data, "gCoin"));
-		Assert.Equal("3", Saved(data, "gPower"));
+		Assert.Equal("14", HostRun.Saved(data, "MaxSocre_Arcade"));
+		Assert.Equal((39000 + bonus).ToString(), HostRun.Saved(data, "gCoin"));
+		Assert.Equal("3", HostRun.Saved(data, "gPower"));
 	}
 
 	[Fact]
 	public void ReviveAsksBillingWhichRefusesThenExitGoesToTheAccount()
 	{
-		string data = NewUser(",\"gIsFirstArcade\":\"False\",\"FirstSetName\":\"True\"");
+		string data = HostRun.NewUser(",\"gIsFirstArcade\":\"False\",\"FirstSetName\":\"True\"");
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 2\nclick Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 2\n"
 			+ "click Dialog_Start_Big_Arcade/OK\nwait 31\nclick Dialog_Revive/OK\nwait 1\nclick Dialog_Revive/OK\nclick Dialog_Revive/Exit", NoServer).Split("\n> ");
 		Assert.Contains("Dialog_Revive/Title1: 首次复活\n", s[8]);
@@ -67,6 +57,6 @@ public class ArcadeTests
 		Assert.Contains("Hud/Clock: 000\n", s[10]);
 		Assert.Contains("pay: YD04 1", s[11]);
 		Assert.Contains("windows: Dialog_Account\n", s[12]);
-		Assert.Equal("False", Saved(data, "gIsFirstRevive"));
+		Assert.Equal("False", HostRun.Saved(data, "gIsFirstRevive"));
 	}
 }

@@ -4,18 +4,11 @@ using Xunit;
 
 public class FancyTests
 {
-	static string Saved(string more = "")
-	{
-		string data = HostRun.NewData();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"),
-			"{\"string\":{\"gIsFirstCourse\":\"False\",\"gUserName\":\"a\",\"gLastTime\":\"" + DateTime.Now + "\"" + more + "}}");
-		return data;
-	}
 
 	[Fact]
 	public void AChapterUnlockedWithCoinsAndWonUnlocksTheNext()
 	{
-		string data = Saved();
+		string data = HostRun.NewUser();
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/FancyChapters\nwait 2\nclick Dialog_Fancy/Node1\nclick Dialog_Fancy_Note/OK\nclick Dialog_Fancy/Node1\n"
 			+ "click Dialog_CutDownPower_Fancy/OK\nwait 3\nclick Dialog_Start_Big_Fancy/OK\ngoal 6\nwait 46\nclick Dialog_Account_Fancy/Game_Back\nwait 2").Split("\n> ");
 		Assert.Contains("Dialog_Fancy/Node1/LevelLock", s[3]);
@@ -33,7 +26,7 @@ public class FancyTests
 	[Fact]
 	public void ALostStageKeepsTheNextLockedAndAShortUnlockOpensTheCashShop()
 	{
-		string data = Saved(",\"gLanguage\":\"English\"");
+		string data = HostRun.NewUser(",\"gLanguage\":\"English\"");
 		string output = HostRun.Run(data, "wait 3\nclick Menu/FancyChapters\nwait 2\nclick Dialog_Fancy/Node0\nclick Dialog_CutDownPower_Fancy/OK\nwait 3\n"
 			+ "click Dialog_Start_Big_Fancy/OK\nwait 46\nclick Dialog_Account_Fancy/Game_Next\nclick Dialog_Account_Fancy/Game_Back\nwait 2\n"
 			+ "click Dialog_Fancy/Node4\nclick Dialog_Fancy_Note/OK\nclick Dialog_Fancy/Node3\nclick Dialog_Fancy_Note/OK\nclick Dialog_Shop_Cash/Jewel/3\nclick Dialog_Shop_Cash/Jewel/3");

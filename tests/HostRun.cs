@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 
 /// <summary>Runs the host as a player would: typed commands in, the printed screens out.</summary>
 public static class HostRun
@@ -11,6 +12,20 @@ public static class HostRun
 		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		return dir;
+	}
+
+	/// <summary>A save folder past the start: the tutorial offered, today's reward taken, so the host starts at Title.</summary>
+	public static string NewUser(string more = "")
+	{
+		string data = NewData();
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"string\":{\"gIsFirstCourse\":\"False\",\"gUserName\":\"a\",\"gLastTime\":\"" + DateTime.Now + "\"" + more + "}}");
+		return data;
+	}
+
+	/// <summary>A value the game saved in the folder's PlayerPrefs.</summary>
+	public static string Saved(string data, string key)
+	{
+		return Regex.Match(File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")), "\"" + key + "\": \"([^\"]*)\"").Groups[1].Value;
 	}
 
 	public static string Run(string data, string commands, string server = null, string device = null)

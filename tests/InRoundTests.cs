@@ -16,7 +16,7 @@ public class InRoundTests
 	[Fact]
 	public void HeldPropsAreBoughtWithJewelsOrOfferedAsAPackAndRewardRainsCoinBalls()
 	{
-		string data = ArcadeTests.NewUser(Seen + ",\"gJewel\":\"8\"");
+		string data = HostRun.NewUser(Seen + ",\"gJewel\":\"8\"");
 		// levels 2 and 3 are reached before the clock falls under 3 s (no chance roll): the reward ball comes at 60 s of play
 		string[] s = HostRun.Run(data, Play + "press Dialog_Prop/Rainbow\ngoal\npress Dialog_Prop/Magnet\nwait 2\nclick Dialog_Open_Shop_Prop/OK\nclick Dialog_Open_Shop_Prop/NO\n"
 			+ "wait 22\ngoal 6\nclick Dialog_Start_Little/OK\nwait 21\ngoal 6\nclick Dialog_Start_Little/OK\nwait 15\ngoal PropBallReward(Clone)\ngoal ToolBasketballGold(Clone)",
@@ -33,13 +33,13 @@ public class InRoundTests
 		Assert.Contains("windows: Dialog_Prop\n", s[13]);
 		Assert.Contains("Dialog_Prop/Reward: 奖励时间\n", s[s.Length - 3]);
 		Assert.Equal(200, Number(s[s.Length - 2], "Hud/Coin") - Number(s[s.Length - 3], "Hud/Coin"));
-		Assert.Equal("2", ArcadeTests.Saved(data, "gJewel"));
+		Assert.Equal("2", HostRun.Saved(data, "gJewel"));
 	}
 
 	[Fact]
 	public void PauseAndEscapeStopTheClockThenResumeRestartOrLeave()
 	{
-		string[] s = HostRun.Run(ArcadeTests.NewUser(Seen), Play + "wait 2\nclick Hud/Dialog_Pause\nwait 5\nclick Dialog_Pause/Continue\nwait 2\nkey Escape\nwait 5\n"
+		string[] s = HostRun.Run(HostRun.NewUser(Seen), Play + "wait 2\nclick Hud/Dialog_Pause\nwait 5\nclick Dialog_Pause/Continue\nwait 2\nkey Escape\nwait 5\n"
 			+ "click Dialog_ExitCourse/NO\nwait 2\nclick Hud/Dialog_Pause\nclick Dialog_Pause/Again\nwait 2\nkey Escape\nclick Dialog_ExitCourse/OK\nwait 2").Split("\n> ");
 		// the pause window takes time and sound down; Continue gives them back
 		Assert.Contains("volume: 0.33\n", s[9]);
@@ -57,7 +57,7 @@ public class InRoundTests
 	[Fact]
 	public void KeySCapturesTheScreenAndTheResultWindowSharesIt()
 	{
-		string data = ArcadeTests.NewUser(Seen);
+		string data = HostRun.NewUser(Seen);
 		string output = HostRun.Run(data, Play + "key S\nwait 1");
 		Assert.True(File.Exists(Path.Combine(data, "Screenshot.png")));
 		Assert.Contains("share: Image 1 99x99 " + Path.Combine(data, "Screenshot.png"), output);
@@ -69,7 +69,7 @@ public class InRoundTests
 	[Fact]
 	public void AnalyticsHearTheBuyTheLevelStartTheUseAndTheFinish()
 	{
-		string[] s = HostRun.Run(ArcadeTests.NewUser(Seen), Play.Replace("Start\n", "Magnet\nclick Dialog_Shop_Prop/Start\n") + "press Dialog_Prop/Magnet\nwait 31\nclick Dialog_Revive/Exit",
+		string[] s = HostRun.Run(HostRun.NewUser(Seen), Play.Replace("Start\n", "Magnet\nclick Dialog_Shop_Prop/Start\n") + "press Dialog_Prop/Magnet\nwait 31\nclick Dialog_Revive/Exit",
 			ArcadeTests.NoServer).Split("\n> ");
 		Assert.Contains("analytics: Buy Magnet1@Arcade 1 1005", s[5]);
 		Assert.Contains("analytics: StartLevel Arcade\nanalytics: Event BuyTool {道具种类=Arcade_Magnet_3,钱种类=宝石} 3", s[8]);

@@ -6,7 +6,7 @@ public class SurvivalTests
 	[Fact]
 	public void BombsCostTheThreeLivesThenTheAccountSavesTheBests()
 	{
-		string data = ArcadeTests.NewUser();
+		string data = HostRun.NewUser();
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Survival\nwait 2\nclick Dialog_Course6Start/Dialog_Shop_Prop\nclick Dialog_Shop_Prop/Start\n"
 			+ "click Dialog_CutDownPower/OK\nwait 2\nclick Dialog_Start_Big_Survival/OK\ngoal 4\nwait 28\nwait 14\nclick Dialog_Revive/Exit\nclick Dialog_PlayerInfo/OK\nwait 1",
 			ArcadeTests.NoServer).Split("\n> ");
@@ -25,8 +25,8 @@ public class SurvivalTests
 		Assert.Contains("Dialog_Account/Score: 9\n", s[14]);
 		Assert.Contains("Dialog_Account/Coin: 4\n", s[14]);
 		Assert.Contains("Dialog_Account/BombMax: 最大球数:2\n", s[14]);
-		Assert.Equal("9", ArcadeTests.Saved(data, "MaxSocre_Survival"));
-		Assert.Equal("2", ArcadeTests.Saved(data, "MaxBomb_Survival"));
-		Assert.Equal("40004", ArcadeTests.Saved(data, "gCoin"));
+		Assert.Equal("9", HostRun.Saved(data, "MaxSocre_Survival"));
+		Assert.Equal("2", HostRun.Saved(data, "MaxBomb_Survival"));
+		Assert.Equal("40004", HostRun.Saved(data, "gCoin"));
 	}
 }

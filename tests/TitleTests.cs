@@ -6,40 +6,30 @@ using Xunit;
 /// <summary>The Title scene's menus as a new user: stamina, shops, settings, portrait, Escape.</summary>
 public class TitleTests
 {
-	static string NewUser(string more = "")
-	{
-		string data = HostRun.NewData();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"string\":{\"gIsFirstCourse\":\"False\",\"gUserName\":\"a\",\"gLastTime\":\"" + DateTime.Now + "\"" + more + "}}");
-		return data;
-	}
 
-	static string Saved(string data, string key)
-	{
-		return Regex.Match(File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")), "\"" + key + "\": \"([^\"]*)\"").Groups[1].Value;
-	}
 
 	[Fact]
 	public void StaminaIsBoughtWithJewelsSpentInARoundAndComesBackAfter900s()
 	{
-		string data = NewUser(",\"gIsFirstArcade\":\"False\",\"gPower\":\"0\",\"gJewel\":\"7\"");
+		string data = HostRun.NewUser(",\"gIsFirstArcade\":\"False\",\"gPower\":\"0\",\"gJewel\":\"7\"");
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 3\nclick Dialog_Shop_Prop/Start\nclick Dialog_Shop_Note/Dialog_OnlinePrompt/OK\n"
 			+ "click Dialog_Shop_Note/Dialog_OnlinePrompt/OK\nclick Dialog_Shop_Cash/Exit\nclick Dialog_Shop_Note/NO\nclick Dialog_Shop_Prop/Start").Split("\n> ");
 		Assert.Matches("Top/Power/Time: 1[45]:", s[1]);
 		Assert.Contains("Dialog_OnlinePrompt: 体力不足", s[4]);
 		Assert.Contains("windows: Dialog_Shop_Note, Dialog_OnlinePrompt, Dialog_Shop_Cash\n", s[6]);
-		Assert.Equal("4", Saved(data, "gPower"));
-		Assert.Equal("2", Saved(data, "gJewel"));
+		Assert.Equal("4", HostRun.Saved(data, "gPower"));
+		Assert.Equal("2", HostRun.Saved(data, "gJewel"));
 
 		string file = Path.Combine(data, "PlayerPrefs.json");
 		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"gPowerTime\": \"[^\"]*\"", "\"gPowerTime\": \"" + DateTime.Now.AddSeconds(-901) + "\""));
 		Assert.Contains("Top/Power/Count: MAX", HostRun.Last(HostRun.Run(data, "wait 3")));
-		Assert.Equal("5", Saved(data, "gPower"));
+		Assert.Equal("5", HostRun.Saved(data, "gPower"));
 	}
 
 	[Fact]
 	public void JewelsBuyCoinsAndStaminaAndACashPackIsRefused()
 	{
-		string data = NewUser();
+		string data = HostRun.NewUser();
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Dialog_Shop_Cash\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nwait 1\nclick Dialog_Shop_Cash/0\n"
 			+ "click Dialog_Shop_Cash/Power/0\nwait 1\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nclick Dialog_Shop_Note/OK\nclick Dialog_Shop_Cash/Jewel/0\nwait 1").Split("\n> ");
 		Assert.Contains("Top/Coin: 41000", s[5]);
@@ -49,45 +39,45 @@ public class TitleTests
 		Assert.Contains("Dialog_Shop_Cash/Jewel/0: 2元", s[11]);
 		Assert.Contains("pay: YD00 1", s[12]);
 		Assert.Contains("Top/Jewel: 5\n", s[13]);
-		Assert.Equal("5", Saved(data, "gJewel"));
-		Assert.Equal("41000", Saved(data, "gCoin"));
+		Assert.Equal("5", HostRun.Saved(data, "gJewel"));
+		Assert.Equal("41000", HostRun.Saved(data, "gCoin"));
 	}
 
 	[Fact]
 	public void SettingsKeepSoundOffAndTheNewNameButNotAnEmptyOne()
 	{
-		string data = NewUser();
+		string data = HostRun.NewUser();
 		string last = HostRun.Last(HostRun.Run(data, "wait 3\nclick Menu/Dialog_Setting\nclick Dialog_Setting/Sound\nclick Dialog_Setting/Quake\n"
 			+ "click Dialog_Setting/English\ntype Dialog_Setting/UserName 小明\nclick Dialog_Setting/OK"));
 		Assert.Contains("volume: 0\n", last);
-		Assert.Equal("%E5%B0%8F%E6%98%8E", Saved(data, "gUserName").ToUpperInvariant());
-		Assert.Equal("False", Saved(data, "gIsQuake"));
-		Assert.Equal("English", Saved(data, "gLanguage"));
+		Assert.Equal("%E5%B0%8F%E6%98%8E", HostRun.Saved(data, "gUserName").ToUpperInvariant());
+		Assert.Equal("False", HostRun.Saved(data, "gIsQuake"));
+		Assert.Equal("English", HostRun.Saved(data, "gLanguage"));
 
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Dialog_Setting\ntype Dialog_Setting/UserName\nclick Dialog_Setting/OK").Split("\n> ");
 		Assert.Contains("volume: 0\n", s[1]);
 		Assert.Contains("Dialog_Setting/UserName: 小明\n", s[2]);
 		Assert.Contains("Dialog_Setting/Sound: 声音 [ ]", s[2]);
 		Assert.Contains("Dialog_Setting/English: English [x]", s[2]);
-		Assert.Equal("%E5%B0%8F%E6%98%8E", Saved(data, "gUserName").ToUpperInvariant());
+		Assert.Equal("%E5%B0%8F%E6%98%8E", HostRun.Saved(data, "gUserName").ToUpperInvariant());
 	}
 
 	[Fact]
 	public void APickedPortraitIsKeptAndMarkedForUpload()
 	{
-		string data = NewUser();
+		string data = HostRun.NewUser();
 		string last = HostRun.Last(HostRun.Run(data, "wait 3\nclick Top/Portrait\nclick Dialog_Setting/Dialog_ChangeHead\nclick Dialog_ChangeHead/Node3"));
 		Assert.Contains("windows: Dialog_Setting\n", last);
 		Assert.Contains("Dialog_Setting/Dialog_ChangeHead: <Portrait03>", last);
-		Assert.Equal("3", Saved(data, "gUserPortrait"));
-		Assert.Equal("True", Saved(data, "gUserPortrait_Update"));
+		Assert.Equal("3", HostRun.Saved(data, "gUserPortrait"));
+		Assert.Equal("True", HostRun.Saved(data, "gUserPortrait_Update"));
 		Assert.Contains("Top/Portrait: <Portrait03>", HostRun.Last(HostRun.Run(data, "wait 3")));
 	}
 
 	[Fact]
 	public void EscapeThenOkOnTitleEndsTheGame()
 	{
-		string output = HostRun.Run(NewUser(), "wait 3\nkey Escape\nclick Dialog_Exit/OK\nwait 2\nshow");
+		string output = HostRun.Run(HostRun.NewUser(), "wait 3\nkey Escape\nclick Dialog_Exit/OK\nwait 2\nshow");
 		Assert.Contains("windows: Dialog_Exit", output);
 		Assert.Contains("scene: Exit", output);
 		Assert.DoesNotContain("> show", output);
