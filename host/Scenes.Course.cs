@@ -1,6 +1,7 @@
-// The tutorial: CourseRoot running Course1State..Course4State on a court (camera, the Hoop with its
-// goal triggers and magnet, two Basketballs), the goal and combo counters, one description per
-// stage, and the skip button (an OK sent to Dialog_Common, shown while a stage plays).
+// The tutorial: CourseRoot running Course1State..Course4State on a court (camera, the ground under
+// the balls' shadows, the Hoop with its goal triggers and magnet, two Basketballs), the goal and combo
+// counters, one description per stage, and the skip button (an OK sent to Dialog_Common, shown while
+// a stage plays).
 using UnityEngine;
 
 public static partial class Scenes
@@ -9,6 +10,7 @@ public static partial class Scenes
 	{
 		Common();
 		Make("""{"name":"Main Camera","tag":"MainCamera","position":[0,2,-8],"components":[{"type":"Camera"}]}""");
+		Ground();
 		GameObject hoop = (GameObject)Object.Instantiate(Resources.Load("Hoop"));
 		hoop.name = "Hoop";
 		for (int i = 0; i < 2; i++)

@@ -20,15 +20,15 @@ public static partial class Scenes
 		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Fancy);
 	}
 
-	static void Fancy01() { FancyStage(); }
-	static void Fancy02() { FancyStage(); }
-	static void Fancy03() { FancyStage(); }
-	static void Fancy04() { FancyStage(); }
-	static void Fancy05() { FancyStage(); }
+	static void Fancy01() { FancyStage(GameLevelType.Fancy01); }
+	static void Fancy02() { FancyStage(GameLevelType.Fancy02); }
+	static void Fancy03() { FancyStage(GameLevelType.Fancy03); }
+	static void Fancy04() { FancyStage(GameLevelType.Fancy04); }
+	static void Fancy05() { FancyStage(GameLevelType.Fancy05); }
 
-	/// <summary>A stage is an arcade court of its own: HoopFancy, one BasketballFancy, GameShootFancy's play state and GameStart.</summary>
-	static void FancyStage()
+	/// <summary>A stage is an arcade court of its own: the fancy machine, HoopFancy, one BasketballFancy, GameShootFancy's play state and GameStart.</summary>
+	static void FancyStage(GameLevelType stage)
 	{
-		Court("HoopFancy", "BasketballFancy", 1, """{"type":"GamePlayState"},{"type":"GameStart"}""");
+		Court(stage, "HoopFancy", "BasketballFancy", 1, """{"type":"GamePlayState"},{"type":"GameStart"}""");
 	}
 }

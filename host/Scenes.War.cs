@@ -1,6 +1,6 @@
 // The two-player war court on one screen: GameWarRoot with its start, play and account states and
-// the two players' handles (camera, touch plane) and score panels, the shared clock, one HoopWar,
-// and one ball of each player (BasketballWar1 on layer 9, BasketballWar2 on layer 10).
+// the two players' handles (camera, touch plane) and score panels, the shared clock, the ground under
+// the balls' shadows, one HoopWar, and one ball of each player (BasketballWar1 on layer 9, BasketballWar2 on layer 10).
 using UnityEngine;
 
 public static partial class Scenes
@@ -15,6 +15,7 @@ public static partial class Scenes
 		Make("""{"name":"Camera2","position":[0,2,-8],"components":[{"type":"Camera"}]}""");
 		Make("""{"name":"Plane1","position":[-0.5,2,-7],"components":[{"type":"BoxCollider","size":[1,1,0.01]},{"type":"UIxWarPlane","mCamera":"Camera1"}]}""");
 		Make("""{"name":"Plane2","position":[0.5,2,-7],"components":[{"type":"BoxCollider","size":[1,1,0.01]},{"type":"UIxWarPlane","mCamera":"Camera2"}]}""");
+		Ground();
 		((GameObject)Object.Instantiate(Resources.Load("HoopWar"))).name = "HoopWar";
 		((GameObject)Object.Instantiate(Resources.Load("BasketballWar1"))).name = "BasketballWar1";
 		((GameObject)Object.Instantiate(Resources.Load("BasketballWar2"))).name = "BasketballWar2";
