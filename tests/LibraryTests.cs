@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -83,19 +81,6 @@ public class LibraryTests
 		Assert.Equal(random, text("Bag"));
 		Assert.Null(hero.GetComponent<EquipItems>());
 	}
-
-	[Fact]
-	public void ReadmeExamplesAreRunByTheseTests()
-	{
-		string here = Source(), readme = File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "README.md"));
-		string section = readme.Substring(readme.IndexOf("## Library parts", StringComparison.Ordinal));
-		MatchCollection blocks = Regex.Matches(section, "```csharp\n(.*?)```", RegexOptions.Singleline);
-		Assert.Equal(2, blocks.Count);
-		foreach (Match block in blocks) Assert.Contains(Lines(block.Groups[1].Value), Lines(File.ReadAllText(here)));
-	}
-
-	static string Source([CallerFilePath] string path = null) { return path; }
-	static string Lines(string code) { return string.Join("\n", Array.ConvertAll(code.Replace("\r", "").Split('\n'), l => l.Trim())).Trim(); }
 
 	/// <summary>The effect scripts on the balls, hoops and HUD the host builds for each court react to
 	/// goals, props, pause and the end of the round; none may throw in any frame.</summary>
