@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum QueueMode { CompleteOthers = 0 }
 
 	public class AnimationClip : Object
 	{
@@ -71,14 +71,12 @@ namespace UnityEngine
 			return this[animation];
 		}
 		public void Sample() { }
-		public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; }
 		internal void OnAwake() { if (playAutomatically && clip && !isPlaying) Play(); }
 	}
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
-		public float minEnergy = 3f, maxEnergy = 3f, minEmission = 50f, maxEmission = 50f;
+		public float maxEnergy = 3f;
 	}
 
 	// Unity gives every particle system its renderer (a ParticleSystemRenderer), so particleSystem.renderer is set.
@@ -90,7 +88,6 @@ namespace UnityEngine
 		[System.NonSerialized] bool playing;
 		[System.NonSerialized] float startedAt;
 
-		public bool isPlaying { get { return Alive(); } }
 		public bool isStopped { get { return !Alive(); } }
 		// A looping system plays until stopped; another one for its duration and particle lifetime.
 		bool Alive()
@@ -108,7 +105,6 @@ namespace UnityEngine
 		public void Play(bool withChildren) { Each(withChildren, p => { if (!p.playing) { p.playing = true; p.startedAt = Time.time; } }); }
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { Each(withChildren, p => p.playing = false); }
-		public void Emit(int count) { if (!playing) { playing = true; startedAt = Time.time; } }
 		void Each(bool withChildren, System.Action<ParticleSystem> act)
 		{
 			if (!withChildren) { act(this); return; }

@@ -9,7 +9,6 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { WindowsPlayer = 2, Android = 11 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public sealed class Application
@@ -21,8 +20,6 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, int>> shots = new List<KeyValuePair<string, int>>();
 
 		public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "save");
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static NetworkReachability internetReachability { get { return Player.Reachability; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static int loadedLevel { get { return level; } }
@@ -68,7 +65,7 @@ namespace UnityEngine
 			foreach (var s in shots) WriteBlankPng(s.Key, s.Value);
 			shots.Clear();
 			if (pendingLevel < 0) return;
-			if (pendingOp != null && Time.frames <= pendingSince) { pendingOp.prog = 0.5f; return; }
+			if (pendingOp != null && Time.frames <= pendingSince) return;
 			LoadNow(pendingLevel);
 		}
 		internal static void LoadNow(int index)
@@ -80,7 +77,7 @@ namespace UnityEngine
 			if (Player.BuildScene != null)
 				try { Player.BuildScene(Scenes()[index]); }
 				catch (Exception e) { Runtime.Report("Exception building scene " + Scenes()[index] + ": " + e); }
-			if (op != null) { op.prog = 1f; op.done = true; }
+			if (op != null) op.done = true;
 		}
 
 		public static void Quit()

@@ -29,7 +29,6 @@ namespace UnityEngine
 		}
 		public void Stop() { playing = paused = false; }
 		public void Pause() { paused = true; }
-		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { if (c) played.Add(c.name); }
 		internal void OnAwake() { if (playOnAwake && clip && !playing) Play(); }
 	}

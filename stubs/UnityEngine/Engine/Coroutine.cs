@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate and AsyncOperation (Unity 4 engine API): what a coroutine can wait on.
+// Stand-in for UnityEngine.YieldInstruction, Coroutine, WaitForSeconds, WaitForEndOfFrame and
+// AsyncOperation (Unity 4 engine API): what a coroutine can wait on.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -25,15 +25,10 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool done;
-		internal float prog;
 		public bool isDone { get { return done; } }
-		public float progress { get { return prog; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		readonly Transform trans;
 		string objTag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -67,14 +66,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in comps)
-				if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-			return null;
-		}
-		public Component[] GetComponents(Type t) { var l = new List<Component>(); Collect(t, l, false, true); return l.ToArray(); }
-		public T[] GetComponents<T>() where T : Component { return Typed<T>(GetComponents(typeof(T))); }
 
 		public Component GetComponentInChildren(Type t)
 		{
@@ -83,7 +74,6 @@ namespace UnityEngine
 			return l.Count > 0 ? l[0] : null;
 		}
 		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-		public Component[] GetComponentsInChildren(Type t) { return GetComponentsInChildren(t, false); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive) { var l = new List<Component>(); Collect(t, l, true, includeInactive); return l.ToArray(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return Typed<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
@@ -103,21 +93,6 @@ namespace UnityEngine
 		{
 			if (!Runtime.Message(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on '" + Runtime.PathOf(this) + "'");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver on '" + Runtime.PathOf(this) + "'");
-		}
-		bool Broadcast(string methodName, object parameter)
-		{
-			if (!activeInHierarchy) return false;
-			bool any = Runtime.Message(this, methodName, parameter);
-			foreach (Transform ch in trans.children.ToArray()) any |= ch.gameObject.Broadcast(methodName, parameter);
-			return any;
 		}
 
 		public static GameObject Find(string name)

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, S = 115, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27, S = 115 }
 
 	public struct Touch
 	{
@@ -25,12 +25,9 @@ namespace UnityEngine
 		internal static Vector3 mouse;
 		internal static bool mouseHeld, mouseDown, mouseUp;
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
-		public static Touch GetTouch(int index) { return frameTouches[index]; }
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || mouseDown); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }

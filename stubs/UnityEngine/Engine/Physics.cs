@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Physics, Collider, SphereCollider, BoxCollider, CapsuleCollider,
-// Rigidbody, HingeJoint and Collision (Unity 4 engine API): state only, no simulation; rays and
+// Stand-in for UnityEngine.Physics, Collider, SphereCollider, BoxCollider, Rigidbody,
+// HingeJoint and Collision (Unity 4 engine API): state only, no simulation; rays and
 // sphere casts are tested against the colliders of active objects.
 using System;
 using System.Collections.Generic;
@@ -8,9 +8,6 @@ namespace UnityEngine
 {
 	public class Physics
 	{
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { return Cast(ray, 0f, out hitInfo, distance, layerMask); }
 		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float distance, int layerMask) { return Cast(ray, radius, out hitInfo, distance, layerMask); }
 
 		// Nearest collider on an active object (enabled, layer in the mask) that the ray, widened by
@@ -116,24 +113,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f, height = 2f;
-		public int direction = 1;
-		// Approximated by the sphere around its middle, of the larger of radius and half height.
-		internal override bool Intersect(Ray ray, float r, out float d, out Vector3 normal)
-		{
-			Vector3 c = transform.TransformPoint(center);
-			bool hit = Physics.HitSphere(ray, c, r + Math.Max(radius, height * 0.5f) * MaxScale(), out d);
-			normal = (ray.origin + ray.direction * d - c).normalized;
-			return hit;
-		}
-	}
-
-	public class MeshCollider : Collider { }
-
-	[Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
+	[Flags] public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
 	public enum ForceMode { Force, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
@@ -151,7 +131,6 @@ namespace UnityEngine
 			velocity = velocity + force * k;
 		}
 		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
 		public void AddTorque(Vector3 torque, ForceMode mode)
 		{
 			angularVelocity = angularVelocity + torque * (mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Impulse ? 1f / mass : 1f);
@@ -168,9 +147,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
-		public GameObject gameObject { get { return collider ? collider.gameObject : null; } }
-		public Transform transform { get { return collider ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider ? collider.attachedRigidbody : null; } }
 		internal Collision(Collider other, Vector3 relativeVelocity) { collider = other; this.relativeVelocity = relativeVelocity; }
 	}
 }

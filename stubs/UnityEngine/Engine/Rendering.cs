@@ -8,9 +8,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+		public float fieldOfView = 60f, orthographicSize = 5f;
 		public bool orthographic;
-		public int cullingMask = -1;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
 		public static Camera main
@@ -57,11 +56,6 @@ namespace UnityEngine
 		public Material[] sharedMaterials = new Material[0];
 		[NonSerialized] bool instanced;
 
-		public Material sharedMaterial
-		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { sharedMaterials = new[] { value }; instanced = false; }
-		}
 		// The renderer's own copy of its materials, made on first use as Unity does.
 		public Material[] materials
 		{
@@ -75,7 +69,6 @@ namespace UnityEngine
 				}
 				return sharedMaterials;
 			}
-			set { sharedMaterials = value; instanced = true; }
 		}
 		public Material material { get { return materials[0]; } set { sharedMaterials = new[] { value }; instanced = true; } }
 	}
@@ -99,7 +92,6 @@ namespace UnityEngine
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : new Color(1f, 1f, 1f, 1f); }
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }

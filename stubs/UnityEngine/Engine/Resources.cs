@@ -3,7 +3,7 @@
 // file is a prefab: {"name", "active", "layer", "tag", "position", "rotation", "scale",
 // "components": [{"type": "C", <field>: <value>...}], "children": [...]}, loaded as an inactive
 // template outside the scene (Instantiate makes the live copy). Field values are described in
-// Serializer; Fill gives the host the same filling for its scene objects.
+// Serializer.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,19 +37,8 @@ namespace UnityEngine
 			else o = loaded[path] = Serializer.BuildTree(root, name);
 			return o;
 		}
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			Object o = Load(path);
-			if (o is GameObject go && typeof(Component).IsAssignableFrom(systemTypeInstance)) return go.GetComponent(systemTypeInstance);
-			return systemTypeInstance.IsInstanceOfType(o) ? o : null;
-		}
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true, prog = 1f }; }
-
-		// Sets the fields a JSON object names on a live or template component (paths to objects
-		// are taken from the component's root, then from the scene).
-		public static void Fill(Component c, JsonElement fields) { Serializer.Fill(c, fields, c.transform.root.gameObject); }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
 
 		// The exact file, else the same path matched without regard to case (as Unity loads).
 		static string Locate(string dir, string rel)

@@ -316,10 +316,6 @@ namespace UnityEngine
 		{
 			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
 		internal static void RunInvokes()
 		{
 			foreach (Invocation inv in invokes.ToArray())

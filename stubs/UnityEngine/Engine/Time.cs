@@ -10,7 +10,7 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return inFixed ? fixedStep : delta; } }
 		public static float time { get { return inFixed ? fixedNow : now; } }
-		public static float fixedDeltaTime { get { return fixedStep; } set { fixedStep = value; } }
+		public static float fixedDeltaTime { get { return fixedStep; } }
 		public static float realtimeSinceStartup { get { return real; } }
 		public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
 		public static int frameCount { get { return frames; } }

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> task;
@@ -28,7 +28,6 @@ namespace UnityEngine
 		public bool isDone { get { return task == null || task.IsCompleted; } }
 		public string error { get { Finish(); return err; } }
 		public byte[] bytes { get { Finish(); return data ?? new byte[0]; } }
-		public void Dispose() { }
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
 

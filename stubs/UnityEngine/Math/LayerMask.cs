@@ -6,6 +6,5 @@ namespace UnityEngine
 		public int value { get; set; }
 
 		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int bits) { LayerMask m = new LayerMask(); m.value = bits; return m; }
 	}
 }

@@ -28,38 +28,6 @@ namespace UnityEngine
 		}
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-		// Each angle in degrees within [0, 360).
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float m12 = 2f * (y * z - w * x);
-				double ex, ey, ez;
-				if (Math.Abs(m12) < 0.999999f)
-				{
-					ex = Math.Asin(-m12);
-					ey = Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
-					ez = Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
-				}
-				else
-				{
-					// Looking straight up or down: roll folds into yaw.
-					ex = m12 < 0f ? Math.PI / 2 : -Math.PI / 2;
-					ey = Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
-					ez = 0;
-				}
-				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float Wrap(double rad)
-		{
-			float d = (float)(rad * Mathf.Rad2Deg) % 360f;
-			if (d < 0f) d += 360f;
-			return d >= 360f ? 0f : d;
-		}
-
 		public static Quaternion Inverse(Quaternion q)
 		{
 			float n = Dot(q, q);
@@ -100,7 +68,6 @@ namespace UnityEngine
 			s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
 			return new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
 		}
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		static Quaternion Normal(Quaternion q)
 		{

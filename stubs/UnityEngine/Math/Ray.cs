@@ -9,7 +9,7 @@ namespace UnityEngine
 
 		public Vector3 origin { get; set; }
 		// Always of length one (or zero for a zero direction).
-		public Vector3 direction { get { return mDirection; } set { mDirection = value.normalized; } }
+		public Vector3 direction { get { return mDirection; } }
 
 		public Vector3 GetPoint(float distance) { return origin + mDirection * distance; }
 

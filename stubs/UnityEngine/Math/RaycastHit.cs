@@ -11,16 +11,5 @@ namespace UnityEngine
 
 		// The rigidbody the hit collider is attached to, if any.
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-
-		// The transform of the rigidbody that was hit, else of the collider.
-		public Transform transform
-		{
-			get
-			{
-				Rigidbody body = rigidbody;
-				if (body != null) return body.transform;
-				return collider != null ? collider.transform : null;
-			}
-		}
 	}
 }

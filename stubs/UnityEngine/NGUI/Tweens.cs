@@ -1,26 +1,18 @@
 // Stand-in for NGUI 2's UITweener and the tweens the scripts use: TweenPosition, TweenScale,
 // TweenAlpha, TweenTransform. An enabled tween waits `delay`, then moves its value from `from` to
-// `to` over `duration` seconds of game time (Time.deltaTime), then disables itself and calls
-// onFinished and eventReceiver's callWhenFinished. Play(false) runs it backwards.
+// `to` over `duration` seconds of game time (Time.deltaTime), then disables itself. Play(false)
+// runs it backwards.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public delegate void OnFinished(UITweener tween);
-
 	public float delay = 0f;
 	public float duration = 1f;
-	public OnFinished onFinished;
-	public GameObject eventReceiver;
-	public string callWhenFinished;
 
 	float mFactor;
 	float mDirection = 1f;
 	float mWait;
 	bool mStarted;
-
-	/// <summary>How far the tween has gone, 0 at `from` to 1 at `to`.</summary>
-	public float tweenFactor { get { return mFactor; } }
 
 	void Update()
 	{
@@ -39,9 +31,6 @@ public abstract class UITweener : MonoBehaviour
 		OnUpdate(mFactor, finished);
 		if (!finished) return;
 		enabled = false;
-		if (onFinished != null) onFinished(this);
-		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>Runs the tween forward (towards `to`) or back (towards `from`) from where it is.</summary>
@@ -57,13 +46,6 @@ public abstract class UITweener : MonoBehaviour
 		mStarted = false;
 		mFactor = mDirection < 0f ? 1f : 0f;
 		OnUpdate(mFactor, false);
-	}
-
-	/// <summary>Turns the tween round once it has moved from the start, else plays it forward.</summary>
-	public void Toggle()
-	{
-		mDirection = mFactor > 0f ? -mDirection : 1f;
-		enabled = true;
 	}
 
 	protected abstract void OnUpdate(float factor, bool isFinished);

@@ -1,16 +1,13 @@
-// Stand-in for NGUI 2's UICheckbox: a click toggles isChecked; each change is announced to
-// onStateChange and as functionName ("OnActivate", with the new state) sent to eventReceiver
-// (this object when none is set). Before Start, isChecked only sets the starting state.
+// Stand-in for NGUI 2's UICheckbox: a click toggles isChecked; each change is announced as
+// functionName ("OnActivate", with the new state) sent to eventReceiver (this object when none
+// is set). Before Start, isChecked only sets the starting state.
 using UnityEngine;
 
 public class UICheckbox : MonoBehaviour
 {
-	public delegate void OnStateChange(bool state);
-
 	public bool startsChecked = true;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
-	public OnStateChange onStateChange;
 
 	bool mChecked = true;
 	bool mStarted;
@@ -34,7 +31,6 @@ public class UICheckbox : MonoBehaviour
 	{
 		if (mChecked == state && !force) return;
 		mChecked = state;
-		if (onStateChange != null) onStateChange(state);
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 			eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
 	}

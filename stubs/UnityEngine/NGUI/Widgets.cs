@@ -14,7 +14,7 @@ public abstract class UIWidget : MonoBehaviour
 /// <summary>A sprite of an atlas, named by spriteName; fillAmount is the visible part (0 to 1).</summary>
 public class UISprite : UIWidget
 {
-	public enum Type { Simple, Sliced, Tiled, Filled }
+	public enum Type { Simple, Sliced, Tiled }
 
 	[SerializeField] Type mType = Type.Simple;
 	public string spriteName;
