@@ -12,8 +12,7 @@ public static partial class Scenes
 			{"name":"Top","children":[
 			{"name":"Power","components":[{"type":"UIxOwnPower","uiTime":"Power/Time","uiCount":"Power/Count"}],"children":[
 				{"name":"Time","components":[{"type":"UILabel"}]},{"name":"Count","components":[{"type":"UILabel"}]}]},
-			{"name":"Coin","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Coin"}]},
-			{"name":"Jewel","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Jewel"}]},
+			""" + Money + """
 			{"name":"Title","components":[{"type":"KxUILoadScene","mSceneID":2},{"type":"UILabel","text":"返回"}]}]}
 			""");
 		// The scene held the chapter window open under the window root.

@@ -13,8 +13,7 @@ public static partial class Scenes
 			{"name":"Power","components":[{"type":"UIxOwnPower","uiTime":"Power/Time","uiCount":"Power/Count","uiHearts":["Power/Heart0","Power/Heart1","Power/Heart2","Power/Heart3","Power/Heart4"]}],"children":[
 				{"name":"Time","components":[{"type":"UILabel"}]},{"name":"Count","components":[{"type":"UILabel"}]},
 				{"name":"Heart0","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart1","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart2","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart3","components":[{"type":"UISprite","spriteName":"Heart"}]},{"name":"Heart4","components":[{"type":"UISprite","spriteName":"Heart"}]}]},
-			{"name":"Coin","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Coin"}]},
-			{"name":"Jewel","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Jewel"}]},
+			""" + Money + """
 			{"name":"Portrait","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Setting"},{"type":"UIxButtonPortrait"},{"type":"UISprite"}]}]}
 			""");
 		Make("""

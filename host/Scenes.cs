@@ -18,6 +18,12 @@ public static partial class Scenes
 
 	public static GameObject Make(string json) { return Player.BuildFromJson(json); }
 
+	/// <summary>The coin and jewel counters of a top bar, kept up to date by UIxNumUpdate.</summary>
+	const string Money = """
+		{"name":"Coin","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Coin"}]},
+		{"name":"Jewel","components":[{"type":"UILabel"},{"type":"KxUINumber","accountCount":10,"timeCell":0.05},{"type":"UIxNumUpdate","mType":"Jewel"}]},
+		""";
+
 	/// <summary>What every scene holds: the window root, the scene loader, the network pump.</summary>
 	public static void Common()
 	{
