@@ -24,9 +24,7 @@ public static partial class Scenes
 			{"name":"FancyChapters","components":[{"type":"KxUILoadScene","mSceneID":8},{"type":"UILabel","text":"花式挑战"}]},
 			{"name":"Course","components":[{"type":"KxUILoadScene","mSceneID":5},{"type":"UILabel","text":"教程"}]},
 			{"name":"Dialog_Setting","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Setting"}]},
-			{"name":"Dialog_Task","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Task"}]},
-			{"name":"Dialog_Rank","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Rank"}]},
-			{"name":"Dialog_Shop_Cash","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Shop_Cash"}]}]}
+			{"name":"Dialog_Task","components":[{"type":"UIxEvent","eventID":"Open","message":"Dialog_Task"}]}]}
 			""");
 	}
 }

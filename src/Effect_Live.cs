@@ -60,12 +60,12 @@ public class Effect_Live : MonoBehaviour
                 break;
             case state.show:
                 {
-
+                    Show();
                 }
                 break;
             case state.unShow:
                 {
-
+                    Show();
                 }
                 break;
             case state.end:

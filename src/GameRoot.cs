@@ -372,6 +372,7 @@ public class GameRoot : MonoBehaviour
 	IEnumerator CaptureAndShare()
 	{
 		string imgPath = Application.persistentDataPath + "/Screenshot.png";
+		System.IO.File.Delete(imgPath);
 		Application.CaptureScreenshot("Screenshot.png", 2);
 		while(!System.IO.File.Exists(imgPath))
 		{

@@ -22,6 +22,7 @@ public class ArcadeTests
 		Assert.Contains("windows: Dialog_Course5Start\n", s[3]);
 		Assert.Contains("Dialog_Shop_Prop/Coin: 39000", s[6]);
 		Assert.Contains("windows: Dialog_Start_Big_Arcade\n", s[9]);
+		Assert.DoesNotContain("Dialog_Start_Big_Arcade/Score", s[9]); // the target is set after this window's OK; the HUD shows it
 		// goals 0.33 s apart: combo 1..5 scores 1+1+3+4+5 = 14; level 1 (target 10) done -> level 2, 25 - 14 to go
 		Assert.Contains("Hud/ScoreAll: 14\n", s[11]);
 		Assert.Contains("Hud/Combo/UI_ComboNUM: 5", s[11]);
@@ -52,7 +53,7 @@ public class ArcadeTests
 		Assert.Contains("Dialog_Revive/Title1: 首次复活\n", s[8]);
 		Assert.Contains("Dialog_Revive/Count: 当前允许复活3次\n", s[8]);
 		// the first revive asks for pack 5, later ones for pack 4; unpaid: no revive, the offer stays
-		Assert.Contains("analytics: Event ShopPayment FailPay\npay: YD05 1", s[9]);
+		Assert.Contains("analytics: Event ArcadePayment FailPay\npay: YD05 1", s[9]);
 		Assert.Contains("windows: Dialog_Prop, Dialog_Revive\n", s[10]);
 		Assert.Contains("Hud/Clock: 000\n", s[10]);
 		Assert.Contains("pay: YD04 1", s[11]);

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 
 /// <summary>Runs the host as a player would: typed commands in, the printed screens out.</summary>
 public static class HostRun
@@ -28,6 +29,7 @@ public static class HostRun
 		return Regex.Match(File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")), "\"" + key + "\": \"([^\"]*)\"").Groups[1].Value;
 	}
 
+	/// <summary>The host's screens for these commands; a line "sleep S" is S seconds of the device clock passing before the next command is typed.</summary>
 	public static string Run(string data, string commands, string server = null, string device = null)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet")
@@ -50,12 +52,16 @@ public static class HostRun
 		}
 		using (Process host = Process.Start(start))
 		{
-			host.StandardInput.Write(commands.Replace("\r", "") + "\nquit\n");
-			host.StandardInput.Close();
 			var error = host.StandardError.ReadToEndAsync();
-			string output = host.StandardOutput.ReadToEnd();
+			var output = host.StandardOutput.ReadToEndAsync();
+			foreach (string line in (commands.Replace("\r", "") + "\nquit").Split('\n'))
+			{
+				if (line.StartsWith("sleep ")) Thread.Sleep(int.Parse(line.Substring(6)) * 1000);
+				else host.StandardInput.WriteLine(line);
+			}
+			host.StandardInput.Close();
 			if (!host.WaitForExit(120000)) host.Kill();
-			return output + error.Result;
+			return output.Result + error.Result;
 		}
 	}
 

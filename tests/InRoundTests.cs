@@ -58,12 +58,15 @@ public class InRoundTests
 	public void KeySCapturesTheScreenAndTheResultWindowSharesIt()
 	{
 		string data = HostRun.NewUser(Seen);
-		string output = HostRun.Run(data, Play + "key S\nwait 1");
-		Assert.True(File.Exists(Path.Combine(data, "Screenshot.png")));
-		Assert.Contains("share: Image 1 99x99 " + Path.Combine(data, "Screenshot.png"), output);
+		string[] s = HostRun.Run(data, Play + "key S\nwait 1\nkey S\nwait 1").Split("\n> ");
+		// each press shares the picture its own capture wrote, a frame later, not the one already there
+		string shared = "share: Image 1 99x99 " + Path.Combine(data, "Screenshot.png");
+		Assert.Contains(shared, s[9]);
+		Assert.DoesNotContain("share:", s[10]);
+		Assert.Contains(shared, s[11]);
 
-		string[] s = HostRun.Run(data, Play + "wait 31\nclick Dialog_Revive/Exit\nclick Dialog_Account/Game_Share\nwait 1", ArcadeTests.NoServer).Split("\n> ");
-		Assert.Contains("share: Image 1 99x99 " + Path.Combine(data, "Screenshot.png"), s[11]);
+		s = HostRun.Run(data, Play + "wait 31\nclick Dialog_Revive/Exit\nclick Dialog_Account/Game_Share\nwait 1", ArcadeTests.NoServer).Split("\n> ");
+		Assert.Contains(shared, s[11]);
 	}
 
 	[Fact]

@@ -139,12 +139,10 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void WithoutTheServerTheTaskListAndTheBoardShowTheirFailure()
+	public void WithoutTheServerTheTaskListShowsItsFailure()
 	{
-		string[] s = HostRun.Run(HostRun.NewData(), NewUser + "click Menu/Dialog_Task\nwait 1\nclick Dialog_Task/Exit\nclick Menu/Dialog_Rank\nwait 1",
-			"127.0.0.1:1").Split("\n> ");
+		string[] s = HostRun.Run(HostRun.NewData(), NewUser + "click Menu/Dialog_Task\nwait 1", "127.0.0.1:1").Split("\n> ");
 		Assert.Contains("Dialog_Task/Fail: 网络连接失败\n", After(s, "wait 1"));
 		Assert.DoesNotContain("Loading", After(s, "wait 1"));
-		Assert.Contains("Dialog_Rank/Failure: 网络连接失败\n", s[^2]);
 	}
 }

@@ -1,15 +1,13 @@
 using System;
-using System.IO;
-using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The Title scene's menus as a new user: stamina, shops, settings, portrait, Escape.</summary>
+/// <summary>The Title scene's menus as a new user: stamina, shops (reached from a round), settings, portrait, Escape.</summary>
 public class TitleTests
 {
 
 
 	[Fact]
-	public void StaminaIsBoughtWithJewelsSpentInARoundAndComesBackAfter900s()
+	public void StaminaIsBoughtWithJewelsSpentInARoundAndComesBackWhileItsShopIsOpen()
 	{
 		string data = HostRun.NewUser(",\"gIsFirstArcade\":\"False\",\"gPower\":\"0\",\"gJewel\":\"7\"");
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 3\nclick Dialog_Shop_Prop/Start\nclick Dialog_Shop_Note/Dialog_OnlinePrompt/OK\n"
@@ -20,27 +18,31 @@ public class TitleTests
 		Assert.Equal("4", HostRun.Saved(data, "gPower"));
 		Assert.Equal("2", HostRun.Saved(data, "gJewel"));
 
-		string file = Path.Combine(data, "PlayerPrefs.json");
-		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"gPowerTime\": \"[^\"]*\"", "\"gPowerTime\": \"" + DateTime.Now.AddSeconds(-901) + "\""));
-		Assert.Contains("Top/Power/Count: MAX", HostRun.Last(HostRun.Run(data, "wait 3")));
-		Assert.Equal("5", HostRun.Saved(data, "gPower"));
+		// none left and a point due in 10 s of the device clock: the note's clock counts down in the round, the point comes while the shop is open
+		data = HostRun.NewUser(",\"gIsFirstArcade\":\"False\",\"gPower\":\"0\",\"gPowerTime\":\"" + DateTime.Now.AddSeconds(-890) + "\"");
+		s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 3\nclick Dialog_Shop_Prop/Start\nsleep 11\nwait 1\nclick Dialog_Shop_Note/NO\nclick Dialog_Shop_Prop/Start").Split("\n> ");
+		Assert.Matches("Dialog_OnlinePrompt/Info: 体力恢复\n00:(0\\d|10)\n", s[4]);
+		Assert.Matches("Dialog_OnlinePrompt/Info: 体力恢复\n14:5\\d\n", s[5]);
+		Assert.Contains("windows: Dialog_Shop_Prop, Dialog_CutDownPower\n", s[7]);
+		Assert.Equal("0", HostRun.Saved(data, "gPower"));
 	}
 
 	[Fact]
-	public void JewelsBuyCoinsAndStaminaAndACashPackIsRefused()
+	public void JewelsBuyCoinsAndStaminaInARoundsCashShopAndEachCashPackIsRefused()
 	{
-		string data = HostRun.NewUser();
-		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Dialog_Shop_Cash\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nwait 1\nclick Dialog_Shop_Cash/0\n"
-			+ "click Dialog_Shop_Cash/Power/0\nwait 1\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nclick Dialog_Shop_Note/OK\nclick Dialog_Shop_Cash/Jewel/0\nwait 1").Split("\n> ");
-		Assert.Contains("Top/Coin: 41000", s[5]);
-		Assert.Contains("Top/Jewel: 5", s[8]);
-		Assert.Contains("Top/Power/Count: +5", s[8]);
-		Assert.Contains("Dialog_Shop_Note/Jewel: 钻石不足", s[10]);
-		Assert.Contains("Dialog_Shop_Cash/Jewel/0: 2元", s[11]);
-		Assert.Contains("pay: YD00 1", s[12]);
-		Assert.Contains("Top/Jewel: 5\n", s[13]);
+		string data = HostRun.NewUser(",\"gIsFirstArcade\":\"False\"");
+		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 2\nclick Dialog_Shop_Prop/Next\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nwait 1\nclick Dialog_Shop_Cash/0\n"
+			+ "click Dialog_Shop_Cash/Power/0\nwait 1\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nclick Dialog_Shop_Note/OK\nclick Dialog_Shop_Cash/Jewel/0\nclick Dialog_Shop_Cash/Jewel/1").Split("\n> ");
+		Assert.Contains("Dialog_Shop_Prop/Coin: 41000", s[7]);
+		Assert.Contains("Dialog_Shop_Prop/Power/Count: +5", s[10]);
+		Assert.Contains("Dialog_Shop_Note/Jewel: 钻石不足", s[12]);
+		Assert.Contains("Dialog_Shop_Cash/Jewel/0: 2元", s[13]);
+		// an unpaid pack is ended, so the next one reaches billing too
+		Assert.Contains("analytics: Event ShopPayment FailPay\npay: YD00 1", s[14]);
+		Assert.Contains("analytics: Event ShopPayment FailPay\npay: YD01 1", s[15]);
 		Assert.Equal("5", HostRun.Saved(data, "gJewel"));
 		Assert.Equal("41000", HostRun.Saved(data, "gCoin"));
+		Assert.Equal("10", HostRun.Saved(data, "gPower"));
 	}
 
 	[Fact]
