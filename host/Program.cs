@@ -1,6 +1,6 @@
 // The start: a console program that does the Unity player's part and no more. It loads the first
 // scene, runs frames of 1/30 s, turns typed commands into the input Unity and NGUI would deliver,
-// and prints what the screen would show (see ../shared/DESIGN.md, "The host").
+// and prints what the screen would show (the commands are listed in README.md).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,10 +14,11 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		string data = "save";
+		string data = "save", scene = null;
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
 			if (args[i] == "--data") data = args[i + 1];
+			else if (args[i] == "--scene") scene = args[i + 1];
 			else if (args[i] == "--device") com.alvovan.UnityPlugin.UnityPluginMain.DeviceMac = args[i + 1];
 			else if (args[i] == "--server")
 			{
@@ -28,7 +29,7 @@ public static class Program
 		}
 		Directory.CreateDirectory(data);
 		Player.BuildScene = Scenes.Build;
-		Player.Start(Path.GetFullPath(data));
+		Player.Start(Path.GetFullPath(data), scene);
 		Frame();
 		Console.Write(View.Show());
 		string line;
@@ -57,7 +58,7 @@ public static class Program
 		for (int n = (int)Math.Round(seconds * 30); n > 0 && !Player.HasQuit; n--) Frame();
 	}
 
-	static void Command(string line)
+	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		string arg = words.Length > 1 ? words[1] : null;
@@ -67,7 +68,16 @@ public static class Program
 				Wait(float.Parse(arg, CultureInfo.InvariantCulture));
 				break;
 			case "click":
-				GameObject target = Find(arg);
+				string text = line.Substring(6).Trim();
+				GameObject target = null;
+				try { target = Find(text); }
+				catch (Exception) when (Player.Buttons.Contains(text)) { }
+				if (target == null)
+				{
+					Player.Press(text);
+					Frame();
+					break;
+				}
 				UIButton button = target.GetComponent<UIButton>();
 				if (button != null && !button.isEnabled) throw new Exception(arg + " is disabled");
 				target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -106,6 +116,10 @@ public static class Program
 				int count = 1;
 				if (arg != null && !int.TryParse(arg, out count)) { Goal(Find(arg)); break; }
 				for (int i = 0; i < count; i++) Goal(null);
+				break;
+			case "pause":
+			case "resume":
+				Player.Pause(words[0] == "pause");
 				break;
 			case "show":
 				break;

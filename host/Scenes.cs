@@ -59,6 +59,12 @@ public static partial class Scenes
 			+ ",{\"name\":\"OK\",\"components\":[{\"type\":\"UIButton\"},{\"type\":\"UILabel\",\"text\":\"领取\"}]}]}");
 	}
 
+	/// <summary>The WeChat share test screen (started with --scene GameTest): its OnGUI buttons.</summary>
+	static void GameTest()
+	{
+		Make("""{"name":"GameTest","components":[{"type":"GameTest"}]}""");
+	}
+
 	static void Exit()
 	{
 		Make("""{"name":"GameExit","components":[{"type":"GameExit","delay":1}]}""");

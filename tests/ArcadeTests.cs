@@ -32,6 +32,7 @@ public class ArcadeTests
 		Assert.InRange(bonus, 50, 60); // the clock's seconds left times mSurplus 2
 		Assert.Contains("windows: Dialog_Prop, Dialog_Revive\n", s[13]);
 		Assert.Contains("Hud/Clock: 000\n", s[13]);
+		Assert.DoesNotContain("Hud/Combo/", s[13]); // faded out to alpha 0 when the combo window closed
 		Assert.Contains("windows: Dialog_PlayerInfo\n", s[14]);
 		Assert.Contains("Dialog_Account/ScoreMax: 最高纪录:14\n", s[16]);
 		Assert.Contains("Dialog_Account/Score: 14\n", s[16]);

@@ -30,7 +30,7 @@ public static class HostRun
 	}
 
 	/// <summary>The host's screens for these commands; a line "sleep S" is S seconds of the device clock passing before the next command is typed.</summary>
-	public static string Run(string data, string commands, string server = null, string device = null)
+	public static string Run(string data, string commands, string server = null, string device = null, string scene = null)
 	{
 		ProcessStartInfo start = new ProcessStartInfo("dotnet")
 		{
@@ -49,6 +49,11 @@ public static class HostRun
 		{
 			start.ArgumentList.Add("--device");
 			start.ArgumentList.Add(device);
+		}
+		if (scene != null)
+		{
+			start.ArgumentList.Add("--scene");
+			start.ArgumentList.Add(scene);
 		}
 		using (Process host = Process.Start(start))
 		{

@@ -2,7 +2,8 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 6, 8, 17 and 18 in an arcade round: in-round props, pause and exits, share, analytics.</summary>
+/// <summary>Jobs 6, 8, 17 and 18 in an arcade round: in-round props, pause and exits, share, analytics (and the app going to the background);
+/// and the share test screen, GameTest.</summary>
 public class InRoundTests
 {
 	const string Seen = ",\"gIsFirstArcade\":\"False\",\"FirstSetName\":\"True\"";
@@ -70,13 +71,30 @@ public class InRoundTests
 	}
 
 	[Fact]
+	public void GameTestsButtonsShareTextAndOnePictureAtATime()
+	{
+		string data = HostRun.NewData();
+		string[] s = HostRun.Run(data, "click 微信 文本 朋友\nclick 微信 文本 朋友群\nclick 微信 图片 朋友群\nclick 微信 图片 朋友\nwait 1", scene: "GameTest").Split("\n> ");
+		Assert.Contains("scene: GameTest\nwindows: \nbutton: 微信 文本 朋友\nbutton: 微信 文本 朋友群\nbutton: 微信 图片 朋友\nbutton: 微信 图片 朋友群\n", s[0]);
+		Assert.Contains("share: Text 0 微信 文本 朋友", s[1]);
+		Assert.Contains("share: Text 1 微信 文本 朋友群", s[2]);
+		// the picture is shared once its capture is written; a tap meanwhile is ignored
+		Assert.DoesNotContain("share:", s[3]);
+		Assert.Contains("share: Image 1 200x120 " + Path.Combine(data, "Screenshot.png"), s[4]);
+		Assert.DoesNotContain("share: Image 0", s[4] + s[5]);
+	}
+
+	[Fact]
 	public void AnalyticsHearTheBuyTheLevelStartTheUseAndTheFinish()
 	{
-		string[] s = HostRun.Run(HostRun.NewUser(Seen), Play.Replace("Start\n", "Magnet\nclick Dialog_Shop_Prop/Start\n") + "press Dialog_Prop/Magnet\nwait 31\nclick Dialog_Revive/Exit",
+		string[] s = HostRun.Run(HostRun.NewUser(Seen), Play.Replace("Start\n", "Magnet\nclick Dialog_Shop_Prop/Start\n") + "press Dialog_Prop/Magnet\nwait 31\nclick Dialog_Revive/Exit\npause\nresume",
 			ArcadeTests.NoServer).Split("\n> ");
 		Assert.Contains("analytics: Buy Magnet1@Arcade 1 1005", s[5]);
 		Assert.Contains("analytics: StartLevel Arcade\nanalytics: Event BuyTool {道具种类=Arcade_Magnet_3,钱种类=宝石} 3", s[8]);
 		Assert.Contains("analytics: Use Magnet 1 0", s[9]);
 		Assert.Contains("analytics: FinishLevel Arcade", s[11]);
+		Assert.Contains("analytics: onPause\nanalytics: Event GameExit {Level=Arcade,State=Account}", s[12]);
+		Assert.Contains("analytics: onResume", s[13]);
+		Assert.Contains("analytics: Event GameExit Loading\n", HostRun.Run(HostRun.NewData(), "pause"));
 	}
 }

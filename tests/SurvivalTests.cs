@@ -19,6 +19,7 @@ public class SurvivalTests
 		Assert.Contains("Hud/Combo/UI_ComboNUM: 4", s[9]);
 		// a bomb lasts 12 s + 1 s of flashing (a goal restarts it): a life lost by 15 s, two by 29 s, the third by 43 s
 		Assert.Contains("Hud/Live/Live1: <Heart>\n  Hud/Live/Live2: <HeartEmpty>", s[10]);
+		Assert.Contains("vibrate: 500", s[10]);
 		Assert.Contains("Hud/Live/Live0: <Heart>\n  Hud/Live/Live1: <HeartEmpty>", s[11]);
 		Assert.Contains("windows: Dialog_Prop\n", s[11]);
 		Assert.Contains("windows: Dialog_Prop, Dialog_Revive\n", s[12]);
@@ -30,5 +31,11 @@ public class SurvivalTests
 		Assert.Equal("9", HostRun.Saved(data, "MaxSocre_Survival"));
 		Assert.Equal("2", HostRun.Saved(data, "MaxBomb_Survival"));
 		Assert.Equal("40004", HostRun.Saved(data, "gCoin"));
+
+		// with vibration off in the settings a bomb only costs the life
+		string last = HostRun.Last(HostRun.Run(HostRun.NewUser(",\"gIsFirstSurvival\":\"False\",\"gIsQuake\":\"False\""), "wait 3\nclick Menu/Survival\nwait 2\n"
+			+ "click Dialog_Shop_Prop/Start\nclick Dialog_CutDownPower/OK\nwait 2\nclick Dialog_Start_Big_Survival/OK\nwait 15", ArcadeTests.NoServer));
+		Assert.Contains("Hud/Live/Live2: <HeartEmpty>", last);
+		Assert.DoesNotContain("vibrate:", last);
 	}
 }

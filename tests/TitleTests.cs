@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using com.alvovan.UnityPlugin;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The Title scene's menus as a new user: stamina, shops (reached from a round), settings, portrait, Escape.</summary>
@@ -43,6 +46,22 @@ public class TitleTests
 		Assert.Equal("5", HostRun.Saved(data, "gJewel"));
 		Assert.Equal("41000", HostRun.Saved(data, "gCoin"));
 		Assert.Equal("10", HostRun.Saved(data, "gPower"));
+	}
+
+	[Fact]
+	public void APaidJewelPackIsCreditedAndTheNextPackStillReachesBilling()
+	{
+		Player.BuildScene = Scenes.Build;
+		Player.Start(HostRun.NewUser(",\"gIsFirstArcade\":\"False\""));
+		foreach (string command in new[] { "wait 3", "click Menu/Arcade", "wait 2", "click Dialog_Shop_Prop/Next", "click Dialog_Shop_Cash/2" }) Program.Command(command);
+		List<string> pays = UnityPluginMain.Pays;
+		int jewel = GamePlayer.main.userJewel, before = pays.Count;
+		UnityPluginMain.NextPayAnswer = "SUCCESS";
+		Program.Command("click Dialog_Shop_Cash/Jewel/0");
+		Assert.Equal(jewel + 20, GamePlayer.main.userJewel);
+		Program.Command("click Dialog_Shop_Cash/Jewel/1");
+		Assert.Equal(new[] { "YD00 1", "YD01 1" }, pays.GetRange(before, pays.Count - before));
+		Assert.Equal(jewel + 20, GamePlayer.main.userJewel);
 	}
 
 	[Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class WarTests
@@ -20,5 +22,26 @@ public class WarTests
 		Assert.Contains("Dialog_Account_War/Score2: 1", s[9]);
 		Assert.Contains("Dialog_Account_War/EffectSuccess1", s[9]);
 		Assert.Contains("Dialog_Account_War/EffectFail2", s[9]);
+	}
+
+	[Fact]
+	public void ASwipeUpOnAPlayersHalfPicksAndThrowsThatPlayersBallOnly()
+	{
+		Player.BuildScene = Scenes.Build;
+		Player.Start(HostRun.NewUser());
+		foreach (string command in new[] { "wait 3", "click Menu/war", "wait 2", "click Dialog_Start_Big_War/OK", "wait 1" }) Program.Command(command);
+		List<string> picked = new List<string>(), thrown = new List<string>();
+		KxEventManager.Instance.Add(UserEventId.Effect_PickBall, args => picked.Add(((GameObject)args[0]).name));
+		KxEventManager.Instance.Add(UserEventId.Effect_ShootBall, args => thrown.Add(((GameObject)args[0]).name));
+		Rigidbody ball1 = Program.Find("BasketballWar1").rigidbody, ball2 = Program.Find("BasketballWar2").rigidbody;
+		// player 1's touch plane is the left half of the screen, player 2's the right
+		Program.Command("swipe 192 240 192 400");
+		Assert.Equal(new[] { "BasketballWar1" }, picked);
+		Assert.Equal(new[] { "BasketballWar1" }, thrown);
+		Assert.True(ball1.velocity.y > 0f && ball1.velocity.z > 0f);
+		Assert.Equal(0f, ball2.velocity.magnitude);
+		Program.Command("swipe 608 240 608 400");
+		Assert.Equal(new[] { "BasketballWar1", "BasketballWar2" }, thrown);
+		Assert.True(ball2.velocity.y > 0f && ball2.velocity.z > 0f);
 	}
 }

@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, int>> shots = new List<KeyValuePair<string, int>>();
 
 		public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "save");
-		public static NetworkReachability internetReachability { get { return Player.Reachability; } }
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static int loadedLevel { get { return level; } }
 		public static string loadedLevelName { get { return level >= 0 ? Scenes()[level] : ""; } }
@@ -88,7 +88,7 @@ namespace UnityEngine
 			PlayerPrefs.Save();
 		}
 
-		public static void OpenURL(string url) { Player.OpenedUrls.Add(url); }
+		public static void OpenURL(string url) { }
 
 		public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 0); }
 		public static void CaptureScreenshot(string filename, int superSize) { shots.Add(new KeyValuePair<string, int>(filename, Math.Max(superSize, 1))); }
@@ -142,6 +142,6 @@ namespace UnityEngine
 
 	public sealed class Handheld
 	{
-		public static void Vibrate() { Player.Vibrations++; }
+		public static void Vibrate() { }
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (Unity 4 engine API): keys,
-// touches and the mouse as the host queued them for this frame (Player.KeyUp, Player.Touch).
+// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode (Unity 4 engine API): keys and
+// touches as the host queued them for this frame (Player.KeyUp, Player.Touch).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,9 +12,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
-		public float deltaTime { get; internal set; }
-		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -22,23 +19,15 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		internal static Touch[] frameTouches = new Touch[0];
-		internal static Vector3 mouse;
-		internal static bool mouseHeld, mouseDown, mouseUp;
 
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static int touchCount { get { return frameTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
-		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || mouseDown); }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
 		internal static void Reset()
 		{
 			held.Clear(); down.Clear(); up.Clear();
 			frameTouches = new Touch[0];
-			mouse = new Vector3(0f, 0f, 0f);
-			mouseHeld = mouseDown = mouseUp = false;
 		}
 	}
 }

@@ -52,9 +52,11 @@ namespace UnityEngine
 		{
 			hitInfo = default(RaycastHit);
 			if (!Intersect(ray, 0f, out float d, out Vector3 n) || d > distance) return false;
-			hitInfo = new RaycastHit { collider = this, distance = d, point = ray.origin + ray.direction * d, normal = n };
+			Vector3 point = ray.origin + ray.direction * d;
+			hitInfo = new RaycastHit { collider = this, distance = d, point = point, normal = n, textureCoord = TextureCoord(point, n) };
 			return true;
 		}
+		internal virtual Vector2 TextureCoord(Vector3 point, Vector3 normal) { return new Vector2(0f, 0f); }
 		internal virtual bool Intersect(Ray ray, float radius, out float d, out Vector3 normal)
 		{
 			normal = new Vector3(0f, 0f, -1f);
@@ -111,6 +113,14 @@ namespace UnityEngine
 			normal = Physics.Dot(ax, ray.direction) > 0f ? -ax : ax;
 			return true;
 		}
+		// Where on the face that was hit: 0 to 1 across the box's size along the face's two axes.
+		internal override Vector2 TextureCoord(Vector3 point, Vector3 normal)
+		{
+			Vector3 p = transform.InverseTransformPoint(point), n = transform.InverseTransformDirection(normal);
+			float u = (p.x - center.x) / size.x + 0.5f, v = (p.y - center.y) / size.y + 0.5f, w = (p.z - center.z) / size.z + 0.5f;
+			float nx = Math.Abs(n.x), ny = Math.Abs(n.y), nz = Math.Abs(n.z);
+			return nz >= nx && nz >= ny ? new Vector2(u, v) : nx >= ny ? new Vector2(w, v) : new Vector2(u, w);
+		}
 	}
 
 	[Flags] public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
@@ -147,6 +157,5 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
-		internal Collision(Collider other, Vector3 relativeVelocity) { collider = other; this.relativeVelocity = relativeVelocity; }
 	}
 }

@@ -2,26 +2,25 @@
 // scripts. Entry points:
 //   Player.BuildScene = name => ...   set by the host: builds a scene's root objects; called with the
 //                                      scene name right after a load cleared the old scene.
-//   Player.Start(persistentDataPath)  resets the engine, sets the data folder, loads PlayerPrefs from
-//                                      it and loads scene 0 (Loading).
+//   Player.Start(persistentDataPath[, scene]) resets the engine, sets the data folder, loads PlayerPrefs
+//                                      from it and loads scene 0 (Loading), or the scene named (one the
+//                                      build does not list, as the editor plays it, goes after the others).
 //   Player.Step()                     one frame of 1/30 s real time: input for this frame, Start of new
 //                                      scripts, FixedUpdate (0.02 s steps of scaled time), Update,
-//                                      coroutines and invokes, LateUpdate, end-of-frame coroutines,
+//                                      coroutines and invokes, LateUpdate, OnGUI, end-of-frame coroutines,
 //                                      destroys and screenshots, then a pending scene load.
-//   Player.Run(seconds)               seconds x 30 frames (player time; game time advances by that
-//                                      times Time.timeScale, so a paused game stays paused); stops on quit.
 //   Player.KeyUp(key)                 that key is released in the next frame (Input.GetKeyUp).
 //   Player.Touch(pos, phase[, finger]) queues one touch for the next frame that has none for that
-//                                      finger (sets mousePosition and mouse button 0 too); a finger
-//                                      down and not moved reports Stationary.
+//                                      finger; a finger down and not moved reports Stationary.
 //   Player.Trigger(message, a, b)     the physics reports a contact: message ("OnTriggerEnter", ...)
 //                                      goes to a's object with b and to b's object with a.
-//   Player.Collide(message, a, b, v)  the same for OnCollisionEnter/Stay/Exit with a Collision.
 //   Player.Pause(paused)              OnApplicationPause(paused) to every active script.
+//   Player.Press(text)                a tap on the IMGUI button with that text: an OnGUI pass in which
+//                                      GUI.Button answers true for it once.
 //   Player.BuildFromJson(json)        a live object tree made from the prefab JSON shape (see
 //                                      Resources); paths in fields may also name scene objects.
-//   Player.HasQuit, Player.Roots (active scene roots in creation order), Player.ShowLog (Debug.Log
-//   output on stderr), Player.OpenedUrls, Player.Reachability, Player.Vibrations.
+//   Player.HasQuit, Player.Roots (active scene roots in creation order), Player.Buttons (the texts
+//   GUI.Button drew in the last OnGUI pass).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -31,10 +30,8 @@ namespace UnityEngine
 	public static class Player
 	{
 		public static Action<string> BuildScene;
-		public static bool ShowLog;
-		public static readonly List<string> OpenedUrls = new List<string>();
-		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int Vibrations;
+		public static readonly List<string> Buttons = new List<string>();
+		internal static string pressed;
 
 		static readonly List<KeyCode> keyUps = new List<KeyCode>();
 		static readonly List<global::UnityEngine.Touch> queued = new List<global::UnityEngine.Touch>();
@@ -54,16 +51,18 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Start(string persistentDataPath)
+		public static void Start(string persistentDataPath, string firstScene = null)
 		{
 			Runtime.Reset(); Time.Reset(); Input.Reset(); Resources.Reset();
-			keyUps.Clear(); queued.Clear(); fingers.Clear(); OpenedUrls.Clear();
-			fixedAccum = 0f; Vibrations = 0;
+			keyUps.Clear(); queued.Clear(); fingers.Clear(); Buttons.Clear();
+			fixedAccum = 0f;
 			AudioListener.volume = 1f;
 			Application.scenes = null; Application.level = Application.pendingLevel = -1; Application.pendingOp = null; Application.quit = false;
 			Application.persistentDataPath = persistentDataPath;
 			PlayerPrefs.Load();
-			Application.LoadNow(0);
+			int first = firstScene == null ? 0 : Application.Scenes().IndexOf(firstScene);
+			if (first < 0) { Application.scenes.Add(firstScene); first = Application.scenes.Count - 1; }
+			Application.LoadNow(first);
 		}
 
 		public static void Step()
@@ -93,24 +92,19 @@ namespace UnityEngine
 			Runtime.RunCoroutines(false);
 			Runtime.RunInvokes();
 			Runtime.Each("LateUpdate");
+			Gui();
 			Runtime.RunCoroutines(true);
 			Runtime.EndOfFrameDestroys();
 			Application.EndOfFrame();
 			Input.down.Clear(); Input.up.Clear();
 			Input.frameTouches = new global::UnityEngine.Touch[0];
-			Input.mouseDown = Input.mouseUp = false;
-		}
-
-		public static void Run(float seconds)
-		{
-			for (int n = (int)Math.Round(seconds / Time.frameReal); n > 0 && !HasQuit; n--) Step();
 		}
 
 		public static void KeyUp(KeyCode key) { keyUps.Add(key); }
 		public static void Touch(Vector2 position, TouchPhase phase) { Touch(position, phase, 0); }
 		public static void Touch(Vector2 position, TouchPhase phase, int fingerId)
 		{
-			queued.Add(new global::UnityEngine.Touch { fingerId = fingerId, position = position, phase = phase, tapCount = 1 });
+			queued.Add(new global::UnityEngine.Touch { fingerId = fingerId, position = position, phase = phase });
 		}
 
 		static void ApplyInput()
@@ -122,23 +116,13 @@ namespace UnityEngine
 				if (!now.ContainsKey(queued[i].fingerId)) { now[queued[i].fingerId] = queued[i]; queued.RemoveAt(i); }
 				else i++;
 			foreach (var f in fingers)
-				if (!now.ContainsKey(f.Key)) now[f.Key] = new global::UnityEngine.Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Stationary, tapCount = 1 };
+				if (!now.ContainsKey(f.Key)) now[f.Key] = new global::UnityEngine.Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Stationary };
 			var list = new List<global::UnityEngine.Touch>();
-			foreach (var t0 in now.Values)
+			foreach (var t in now.Values)
 			{
-				var t = t0;
-				t.deltaTime = Time.frameReal;
-				if (fingers.TryGetValue(t.fingerId, out Vector2 last) && t.phase != TouchPhase.Began) t.deltaPosition = new Vector2(t.position.x - last.x, t.position.y - last.y);
 				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) fingers.Remove(t.fingerId);
 				else fingers[t.fingerId] = t.position;
 				list.Add(t);
-				if (list.Count == 1)
-				{
-					Input.mouse = new Vector3(t.position.x, t.position.y, 0f);
-					Input.mouseDown = t.phase == TouchPhase.Began;
-					Input.mouseUp = t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled;
-					Input.mouseHeld = !Input.mouseUp;
-				}
 			}
 			Input.frameTouches = list.ToArray();
 		}
@@ -148,12 +132,15 @@ namespace UnityEngine
 			if (a) a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
 			if (b) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
 		}
-		public static void Collide(string message, Collider a, Collider b, Vector3 relativeVelocity)
-		{
-			if (a) a.gameObject.SendMessage(message, new Collision(b, relativeVelocity), SendMessageOptions.DontRequireReceiver);
-			if (b) b.gameObject.SendMessage(message, new Collision(a, relativeVelocity), SendMessageOptions.DontRequireReceiver);
-		}
 		public static void Pause(bool paused) { Runtime.All("OnApplicationPause", paused); }
+
+		public static void Press(string button)
+		{
+			pressed = button;
+			Gui();
+			pressed = null;
+		}
+		static void Gui() { Buttons.Clear(); Runtime.Each("OnGUI"); }
 
 		public static GameObject BuildFromJson(string json)
 		{

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Camera, Renderer, Material, Shader, GL, Gizmos and GUI
 // (Unity 4 engine API): state only, nothing is drawn. Camera.ScreenPointToRay is a plain pinhole
-// ray through the screen point.
+// ray through the screen point; GUI.Button notes its text for the host (Player.Buttons).
 using System;
 using System.Collections.Generic;
 
@@ -119,6 +119,13 @@ namespace UnityEngine
 
 	public class GUI
 	{
-		public static bool Button(Rect position, string text) { return false; }
+		// True once, for the button the host pressed (Player.Press).
+		public static bool Button(Rect position, string text)
+		{
+			Player.Buttons.Add(text);
+			if (text != Player.pressed) return false;
+			Player.pressed = null;
+			return true;
+		}
 	}
 }

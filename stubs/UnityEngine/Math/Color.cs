@@ -22,10 +22,5 @@ namespace UnityEngine
 
 		public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
 		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
-
-		public override string ToString()
-		{
-			return "RGBA(" + NumberText.Join(3, r, g, b, a) + ")";
-		}
 	}
 }

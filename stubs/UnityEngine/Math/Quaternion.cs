@@ -111,10 +111,5 @@ namespace UnityEngine
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-
-		public override string ToString()
-		{
-			return "(" + NumberText.Join(1, x, y, z, w) + ")";
-		}
 	}
 }

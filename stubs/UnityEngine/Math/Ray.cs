@@ -12,7 +12,5 @@ namespace UnityEngine
 		public Vector3 direction { get { return mDirection; } }
 
 		public Vector3 GetPoint(float distance) { return origin + mDirection * distance; }
-
-		public override string ToString() { return "Origin: " + origin + ", Dir: " + mDirection; }
 	}
 }

@@ -15,10 +15,5 @@ namespace UnityEngine
 		public static bool operator !=(Rect a, Rect b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Rect r && x.Equals(r.x) && y.Equals(r.y) && width.Equals(r.width) && height.Equals(r.height); }
 		public override int GetHashCode() { return System.HashCode.Combine(x, y, width, height); }
-
-		public override string ToString()
-		{
-			return "(x:" + NumberText.F(x, 2) + ", y:" + NumberText.F(y, 2) + ", width:" + NumberText.F(width, 2) + ", height:" + NumberText.F(height, 2) + ")";
-		}
 	}
 }

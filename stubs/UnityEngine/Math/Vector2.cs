@@ -10,10 +10,5 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-
-		public override string ToString()
-		{
-			return "(" + NumberText.Join(1, x, y) + ")";
-		}
 	}
 }

@@ -57,10 +57,5 @@ namespace UnityEngine
 
 		public override bool Equals(object o) { return o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z); }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
-
-		public override string ToString()
-		{
-			return "(" + NumberText.Join(1, x, y, z) + ")";
-		}
 	}
 }

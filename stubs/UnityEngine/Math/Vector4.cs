@@ -8,10 +8,5 @@ namespace UnityEngine
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Vector4 zero { get { return new Vector4(0f, 0f, 0f, 0f); } }
-
-		public override string ToString()
-		{
-			return "(" + NumberText.Join(1, x, y, z, w) + ")";
-		}
 	}
 }

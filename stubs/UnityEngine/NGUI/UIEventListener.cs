@@ -1,17 +1,14 @@
-// Stand-in for NGUI 2's UIEventListener: added to an object by Get(go), it turns the OnClick and
-// OnPress messages NGUI sends that object into calls of its delegates.
+// Stand-in for NGUI 2's UIEventListener: added to an object by Get(go), it turns the OnClick
+// message NGUI sends that object into a call of its delegate.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
 
 	void OnClick() { if (onClick != null) onClick(gameObject); }
-	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
 
 	public static UIEventListener Get(GameObject go)
 	{
