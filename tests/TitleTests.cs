@@ -26,6 +26,7 @@ public class TitleTests
 		s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 3\nclick Dialog_Shop_Prop/Start\nsleep 11\nwait 1\nclick Dialog_Shop_Note/NO\nclick Dialog_Shop_Prop/Start").Split("\n> ");
 		Assert.Matches("Dialog_OnlinePrompt/Info: 体力恢复\n00:(0\\d|10)\n", s[4]);
 		Assert.Matches("Dialog_OnlinePrompt/Info: 体力恢复\n14:5\\d\n", s[5]);
+		Assert.Contains("Dialog_Shop_Prop/Power: 1\n", s[5]);
 		Assert.Contains("windows: Dialog_Shop_Prop, Dialog_CutDownPower\n", s[7]);
 		Assert.Equal("0", HostRun.Saved(data, "gPower"));
 	}
@@ -37,7 +38,7 @@ public class TitleTests
 		string[] s = HostRun.Run(data, "wait 3\nclick Menu/Arcade\nwait 2\nclick Dialog_Shop_Prop/Next\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nwait 1\nclick Dialog_Shop_Cash/0\n"
 			+ "click Dialog_Shop_Cash/Power/0\nwait 1\nclick Dialog_Shop_Cash/1\nclick Dialog_Shop_Cash/Coin/0\nclick Dialog_Shop_Note/OK\nclick Dialog_Shop_Cash/Jewel/0\nclick Dialog_Shop_Cash/Jewel/1").Split("\n> ");
 		Assert.Contains("Dialog_Shop_Prop/Coin: 41000", s[7]);
-		Assert.Contains("Dialog_Shop_Prop/Power/Count: +5", s[10]);
+		Assert.Contains("Dialog_Shop_Prop/Power: 10\n", s[10]);
 		Assert.Contains("Dialog_Shop_Note/Jewel: 钻石不足", s[12]);
 		Assert.Contains("Dialog_Shop_Cash/Jewel/0: 2元", s[13]);
 		// an unpaid pack is ended, so the next one reaches billing too
