@@ -19,7 +19,6 @@ public class CoursePlayState : KxState<CourseRoot>
 
 	public override void Enter(CourseRoot root)
 	{
-		// Not removed in Exit, unlike the other handlers.
 		UIxEventMachine.gInstance.Add(UIxWindowID.Dialog_Common, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEvent));
 		KxEventManager.Instance.Add(UserEventId.UI_Event, new KxEventMachine<UserEventId>.OnEvent(this.OnUIEvent));
 		KxEventManager.Instance.Add(UserEventId.Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
@@ -40,6 +39,7 @@ public class CoursePlayState : KxState<CourseRoot>
 
 	public override void Exit(CourseRoot root)
 	{
+		UIxEventMachine.gInstance.Remove(UIxWindowID.Dialog_Common, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEvent));
 		KxEventManager.Instance.Remove(UserEventId.UI_Event, new KxEventMachine<UserEventId>.OnEvent(this.OnUIEvent));
 		KxEventManager.Instance.Remove(UserEventId.Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
 		root.mShoot.Exit();

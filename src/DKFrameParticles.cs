@@ -27,7 +27,7 @@ public class DKFrameParticles : MonoBehaviour {
             m_cruuentID = 0;
         }
 
-        m_Vec2.y = m_Temp - m_cruuentID / Row * (1f / Row);
+        m_Vec2.y = m_Temp - m_cruuentID / Columns * (1f / Row);
         m_Vec2.x = (m_cruuentID % Columns) * ((1f / Columns));
 
 

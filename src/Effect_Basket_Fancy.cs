@@ -45,6 +45,8 @@ public class Effect_Basket_Fancy : MonoBehaviour  {
                     pos = mJoint.connectedBody.transform.position;
                 if(mCurrent){
                     Destroy(mCurrent);
+                    Destroy(BasketMat);
+                    Destroy(NetMat);
                     mCurrent = null;
                 }
                 pos.y = mSmallPre.transform.position.y;
@@ -123,6 +125,8 @@ public class Effect_Basket_Fancy : MonoBehaviour  {
             pos = mJoint.connectedBody.transform.position;
         if(mCurrent){
             Destroy(mCurrent);
+            Destroy(BasketMat);
+            Destroy(NetMat);
             mCurrent = null;
         }
         pos.y = mSmallPre.transform.position.y;

@@ -61,7 +61,7 @@ public class Effect_Basket_Fight : MonoBehaviour {
             // height and depth.
             Vector3 tempPos = Vector3.zero;
 
-            if (mCurrent)
+            if (mCurrent && mCurrent != mSmallPre)
             {
                 Destroy(mCurrent);
 
@@ -77,6 +77,7 @@ public class Effect_Basket_Fight : MonoBehaviour {
             // and this line throws.
             mSmallPre.transform.FindChild("Basket").renderer.material = BasketMat;
             mSmallPre.transform.FindChild("BasketNet").renderer.material = NetMat;
+            mCurrent = mSmallPre;
             // Writing to the shared material assets changes every renderer that uses them, not
             // just this hoop.
             BasketMat.SetColor("_RimColor", Color.gray);
@@ -268,15 +269,15 @@ public class Effect_Basket_Fight : MonoBehaviour {
 
     void OnProp_Large(params System.Object[] args)
     {
-        if (mCurrent)
+        // mSmallPre is the hoop itself, not a prefab: only another hoop is destroyed here.
+        if (mCurrent && mCurrent != mSmallPre)
         {
             Destroy(mCurrent);
 
             mCurrent = null;
         }
 
-        // mCurrent must be set here before any machine reward arrives, because OnMachineReward
-        // dereferences it without a check.
+        // mCurrent is the small hoop from standy on, so a machine reward always finds a hoop.
         mCurrent = mSmallPre;
         SetState(state.Normal);
     }

@@ -57,6 +57,14 @@ public class Effect_Basketball : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        if (!mCanDelete)
+        {
+            KxEventManager.Instance.Remove(UserEventId.Effect_Ball_Reward, OnArcadeReward);
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {

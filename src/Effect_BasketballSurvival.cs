@@ -355,6 +355,7 @@ public class Effect_BasketballSurvival : MonoBehaviour
 				HotLight.renderer.enabled = true;
 				renderer.material.SetColor("_RimColor", mColorOffset0);
 				renderer.material.SetColor("_Color", Color.gray + mColorOffset1);
+				return;
 			}
 		}
 		// Pulsing starts at half the ball's life; with gBallTime 10 that is after 5 seconds.
@@ -404,6 +405,7 @@ public class Effect_BasketballSurvival : MonoBehaviour
 					LightEffect.Play(true);
 				}
 				renderer.material.SetColor("_RimColor", mColorOffset0);
+				return;
 			}
 		}
 		if (mClock0 < (m_Clock * 1 / 2))
@@ -426,8 +428,9 @@ public class Effect_BasketballSurvival : MonoBehaviour
 			LightEffect.Stop() ;
 		}
 		renderer.material.SetColor("_RimColor", mRimColor);
-		HotLight.renderer.enabled = false;
+		HotLight.renderer.enabled = m_State == state.Rainbow;
 		m_CurrentTime = 0;
+		m_EndCurrentTime = 0;
 		mClock0 = 0;
 		mClock1 = 0;
 	}

@@ -22,6 +22,7 @@ public class Effect_Object_Vibratior : MonoBehaviour
     private float clock = 0;
 
     Vector3 original;
+    Quaternion originalRotation;
     private float temp;
 
     private void Awake()
@@ -60,16 +61,15 @@ public class Effect_Object_Vibratior : MonoBehaviour
                         transform.localScale = original + VibDirection * temp;
                         break;
                     case Effect_Object_Vibratior.State.Rotation:
-                        // Rotation is applied as an increment each frame, not set, so original is
-                        // kept at zero for this mode.
-                        transform.Rotate(original + VibDirection * temp);
+                        // The angle is set from the rotation kept at start, so it does not build up.
+                        transform.localRotation = originalRotation * Quaternion.Euler(VibDirection * temp);
                         break;
                 }
             }
             else
             {
-                // On finish the position or scale snaps back to what it was when the shake
-                // started. Rotate(zero) leaves the accumulated rotation as it is.
+                // On finish the position, scale or rotation snaps back to what it was when the
+                // shake started.
                 IsVibrationlobal = false;
                 switch (state)
                 {
@@ -80,7 +80,7 @@ public class Effect_Object_Vibratior : MonoBehaviour
                         transform.localScale = original;
                         break;
                     case Effect_Object_Vibratior.State.Rotation:
-                        transform.Rotate(original);
+                        transform.localRotation = originalRotation;
                         break;
                 }
             }
@@ -88,12 +88,14 @@ public class Effect_Object_Vibratior : MonoBehaviour
     }
 
     /// <summary>
-    /// Captures the rest value at start. Calling this again mid-shake restarts the clock and takes
-    /// the current, displaced value as the new rest value.
+    /// Captures the rest value at start. Calling this again mid-shake restarts the clock and keeps
+    /// the rest value taken at the start.
     /// </summary>
     public void Vibrationloval()
     {
         clock = 0;
+        if (IsVibrationlobal)
+            return;
         IsVibrationlobal = true;
         switch (state)
         {
@@ -105,6 +107,7 @@ public class Effect_Object_Vibratior : MonoBehaviour
                 break;
             case Effect_Object_Vibratior.State.Rotation:
                 original = Vector3.zero;
+                originalRotation = transform.localRotation;
                 break;
         }
 

@@ -37,9 +37,8 @@ public class GameComb
 			return;
 		}	
 		
-		// Once expired, this condition stays true every frame until the next goal, so the fail
-		// event is sent repeatedly with a zero combo.
-		if(isPlaying && Time.time - lastTime > cellTime)
+		// Once expired, the fail event goes out once: the combo is then zero until the next goals.
+		if(isPlaying && GamePlayer.main.gainComb > 0 && Time.time - lastTime > cellTime)
 		{
 			KxEventManager.Instance.Send(UserEventId.Game_Arcade_ComboFail, GamePlayer.main.gainComb);
 			GamePlayer.main.gainComb = 0;

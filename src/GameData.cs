@@ -145,9 +145,7 @@ public class GameData
 		
 		//随机概率值
 		float temp = UnityEngine.Random.value * sumProbability;
-		// Reseeding the global random generator here changes later random values across the whole
-		// game.
-		UnityEngine.Random.seed = (int)(temp * 100);
+		UnityEngine.Random.seed = KxMath.GetRandomSeed();
 		for(int i=0; i<prop.Count; i++)
 		{
 			if(temp < prop[i].probability)
@@ -275,7 +273,7 @@ public class GameData
 		{
 			// Random.value can be 1, which makes i equal to Count, hence the bounds check.
 			int i = (int)(UnityEngine.Random.value * nameList.Count);
-			UnityEngine.Random.seed = i*100;
+			UnityEngine.Random.seed = KxMath.GetRandomSeed();
 			if(i < nameList.Count)
 			{
 				return nameList[i];

@@ -21,7 +21,7 @@ public class GameGround : MonoBehaviour
 	
 	/// <summary>
 	/// Tests the ray against every segment of the ground polyline in the y-z plane and keeps the
-	/// lowest hit. With fewer than two points it returns zero.
+	/// lowest hit that lies on a segment. With fewer than two points it returns zero.
 	/// </summary>
 	public Vector3 Raycast(Vector3 position, Vector3 direction)
 	{
@@ -32,7 +32,7 @@ public class GameGround : MonoBehaviour
 			for(int i=1; i<points.Count; i++)
 			{
 				Vector3 t = Intersection(position, direction, points[i-1], points[i]-points[i-1]);
-				if(t.y < d)
+				if(t.y < d && t.z >= Mathf.Min(points[i-1].z, points[i].z) && t.z <= Mathf.Max(points[i-1].z, points[i].z))
 				{
 					v = t;
 					d = t.y;

@@ -138,7 +138,10 @@ public class GamePlayState : GameState
 
     public override void Exit(GameRoot root)
     {
-        mShoot.Exit();
+        if (mShoot != null)
+        {
+            mShoot.Exit();
+        }
         GameComb.gInstance.Stop();
 
         KxMath.ToActive(root.mButtonPause, false);

@@ -124,7 +124,7 @@ public class GameRoot : MonoBehaviour
 			if (mPreBallAdd)
 			{
 				int count = Random.Range (2, 5);
-				Random.seed = count * 100;
+				Random.seed = KxMath.GetRandomSeed();
 				for (int i = 0; i < count; i++)
 				{
 					GameObject.Instantiate (mPreBallAdd);

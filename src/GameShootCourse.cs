@@ -44,6 +44,7 @@ public class GameShootCourse : GameShoot
 					speed.x = bDirection.x;
 				}
 				direction.x = speed.x * mHandle.xDistance;
+				speed.y = Mathf.Max(speed.y, 0f);
 				direction.y = (-1f / (speed.y + 1f) + 1f) * mHandle.yDistance;
 				direction.z = (-1f / (speed.y + 1f) + 1f) * mHandle.zDistance;
 				mRayObject.rigidbody.WakeUp();

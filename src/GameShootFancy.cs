@@ -39,6 +39,7 @@ public class GameShootFancy : GameShoot
 				Vector3 speed = distance / time;
 				Vector3 direction = Vector3.zero;
 				direction.x = speed.x * mHandle.xDistance;
+				speed.y = Mathf.Max(speed.y, 0f);
 				direction.y = (-1f / (speed.y + 1f) + 1f) * mHandle.yDistance;
 				direction.z = (-1f / (speed.y + 1f) + 1f) * mHandle.zDistance;
 				mRayObject.rigidbody.WakeUp();

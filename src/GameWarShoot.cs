@@ -33,7 +33,7 @@ public class GameWarShoot
 		{
 			if (touch.fingerId == fingerId) 
 			{
-				// Stationary and other phases keep the tracker alive without moving the ball.
+				// Began and Stationary keep the tracker alive without moving the ball.
 				if (TouchPhase.Ended == touch.phase) 
 				{
 					Exit (root, root.RayPosition (touch.position));
@@ -44,10 +44,22 @@ public class GameWarShoot
 					Execute (root, root.RayPosition (touch.position));
 					return true;
 				}
+				else if (TouchPhase.Canceled == touch.phase)
+				{
+					break;
+				}
+				return true;
 			}
 		} 
 
-		return true;
+		// The touch was cancelled or is gone without an Ended phase: the ball drops back to physics
+		// and the tracker ends.
+		if (rayObject)
+		{
+			rayObject.rigidbody.isKinematic = false;
+			rayObject = null;
+		}
+		return false;
 	}
 
 	public void Enter(GameWarShootState root, Vector3 position)
@@ -111,7 +123,9 @@ public class GameWarShoot
 				Vector3 force = Vector3.zero;
 				force.x = offsets.x * root.handle.xDistance;
 				// Upward and forward force both grow with vertical speed as 1 − 1/(v+1): v = 1
-				// gives 0.5 and v = 9 gives 0.9, tending toward the full distance factor.
+				// gives 0.5 and v = 9 gives 0.9, tending toward the full distance factor. A downward
+				// swipe counts as v = 0.
+				offsets.y = Mathf.Max(offsets.y, 0.0f);
 				force.y = ((-1.0f / (offsets.y + 1.0f)) + 1.0f) * root.handle.yDistance;
 				force.z = ((-1.0f / (offsets.y + 1.0f)) + 1.0f) * root.handle.zDistance;
 

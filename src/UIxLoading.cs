@@ -12,7 +12,7 @@ public class UIxLoading : MonoBehaviour {
 	void Start () {
 		// Random.value can be 1, giving value equal to Count, hence the bounds check below.
 		int value = (int)(Random.value * uiList.Count);
-		Random.seed = value;
+		Random.seed = KxMath.GetRandomSeed();
 		foreach(GameObject go in uiList){
 			KxMath.ToActive(go,false);
 		}

@@ -43,5 +43,19 @@ public class WarTests
 		Program.Command("swipe 608 240 608 400");
 		Assert.Equal(new[] { "BasketballWar1", "BasketballWar2" }, thrown);
 		Assert.True(ball2.velocity.y > 0f && ball2.velocity.z > 0f);
+		// a downward swipe throws with no upward or forward force
+		Vector3 before = ball1.velocity;
+		Program.Command("swipe 192 400 192 240");
+		Assert.Equal(3, thrown.Count);
+		Assert.Equal(before.y, ball1.velocity.y);
+		Assert.Equal(before.z, ball1.velocity.z);
+		// a cancelled touch drops the held ball and is not thrown
+		Player.Touch(new Vector2(608, 400), TouchPhase.Began);
+		Program.Frame();
+		Assert.True(ball2.isKinematic);
+		Player.Touch(new Vector2(608, 440), TouchPhase.Canceled);
+		Program.Frame();
+		Assert.False(ball2.isKinematic);
+		Assert.Equal(3, thrown.Count);
 	}
 }
