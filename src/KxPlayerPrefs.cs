@@ -56,21 +56,21 @@ public class KxPlayerPrefs {
     }
 
     public static void Set(String key, Vector2 value){
-        // Vector ToString() gives text such as "(1.0, 2.0)" rounded to one decimal, so 1.25 is
-        // stored as "1.3" and precision is lost.
-        PlayerPrefs.SetString(key, value.ToString());
+        // Vector ToString() gives text such as "(1.0, 2.0)" rounded to one decimal; the "R" format
+        // keeps every digit, so 1.25 reads back as 1.25.
+        PlayerPrefs.SetString(key, value.ToString("R"));
     }
 
     public static void Set(String key, Vector3 value){
-        PlayerPrefs.SetString(key, value.ToString());
+        PlayerPrefs.SetString(key, value.ToString("R"));
     }
 
     public static void Set(String key, Vector4 value){
-        PlayerPrefs.SetString(key, value.ToString());
+        PlayerPrefs.SetString(key, value.ToString("R"));
     }
 
     public static void Set(String key, Quaternion value){
-        PlayerPrefs.SetString(key, value.ToString());
+        PlayerPrefs.SetString(key, value.ToString("R"));
     }
 
     public static void Set(String key, Enum value){

@@ -53,6 +53,18 @@ public class LibraryTests
 	}
 
 	[Fact]
+	public void KxPlayerPrefsReadsVectorsAndRotationsBackUnchanged()
+	{
+		Player.Start(HostRun.NewData());
+		Quaternion turn = Quaternion.Euler(10f, 20f, 30f);
+		KxPlayerPrefs.Set("v", new Vector3(1.25f, -0.04f, 3f));
+		KxPlayerPrefs.Set("q", turn);
+		Quaternion read = KxPlayerPrefs.GetQuaternion("q");
+		Assert.Equal(new Vector3(1.25f, -0.04f, 3f), KxPlayerPrefs.GetVector3("v"));
+		Assert.Equal(new[] { turn.x, turn.y, turn.z, turn.w }, new[] { read.x, read.y, read.z, read.w });
+	}
+
+	[Fact]
 	public void InventorySlotsEquipAndSwap()
 	{
 		string dir = HostRun.NewData();
