@@ -111,6 +111,10 @@ using KxTool;
 
             /// <summary>播放声音,音量/音调</summary>
             public bool Play(float value, PlayType type){
+                // A busy source keeps its volume and pitch; the caller moves on to the next one.
+                if(!audio.enabled || audio.isPlaying){
+                    return false;
+                }
                 switch(type){
                 case PlayType.Volume:
                     audio.volume = value;
@@ -189,9 +193,8 @@ using KxTool;
             case SoundState.Playing:
                 if(this.elapseTime < this.timeCell){
                     this.elapseTime += Time.deltaTime;
-                    // The fade factor starts at 1/(timeCell+1), not 0; with timeCell 1 it goes
-                    // from 0.5 to 1, so fades begin midway instead of from silence.
-                    float value = (this.elapseTime + 1) / (this.timeCell + 1);
+                    // The fade factor goes from 0 to 1 over timeCell, so the fade begins at silence.
+                    float value = this.elapseTime / this.timeCell;
                     foreach(KxAudio item in this.soundList){item.UpdatePlay(value);}
                 }else{
                     this.ResetVolume();
@@ -201,7 +204,7 @@ using KxTool;
             case SoundState.Stoping:
                 if(this.elapseTime < this.timeCell){
                     this.elapseTime += Time.deltaTime;
-                    float stopValue = (this.elapseTime + 1) / (this.timeCell + 1);
+                    float stopValue = this.elapseTime / this.timeCell;
                     foreach(KxAudio item in this.soundList){item.UpdateStop(stopValue);}
                 }else{
                     this.Stop();
@@ -212,7 +215,7 @@ using KxTool;
             case SoundState.Pauseing:
                 if(this.elapseTime < this.timeCell){
                     this.elapseTime += Time.deltaTime;
-                    float pauseValue = (this.elapseTime + 1) / (this.timeCell + 1);
+                    float pauseValue = this.elapseTime / this.timeCell;
                     foreach(KxAudio item in this.soundList){item.UpdateStop(pauseValue);}
                 }else{
                     this.Pause();
@@ -276,9 +279,8 @@ using KxTool;
                 break;
             case PlayType.PitchUp:
                 this.ChangeState(SoundState.Pitching);
-                // Each PitchUp call adds value to the running pitch with no upper bound; maxPitch
-                // is not applied here.
-                this.pitchUp.current += value;
+                // Each PitchUp call adds value to the running pitch, up to maxPitch.
+                this.pitchUp.current = Mathf.Min(this.pitchUp.current + value, this.pitchUp.maxPitch);
                 foreach(KxAudio item in this.soundList){
                     if(item.Play(this.pitchUp.current, PlayType.Pitch)){
                         break;
@@ -307,11 +309,10 @@ using KxTool;
                 break;
             case PlayType.PitchUp:
                 this.ChangeState(SoundState.Pitching);
-                // Plays at the raised pitch without using position, unlike the Volume and Pitch
-                // cases.
-                this.pitchUp.current += value;
+                // Plays at the raised pitch and the given position, like the Volume and Pitch cases.
+                this.pitchUp.current = Mathf.Min(this.pitchUp.current + value, this.pitchUp.maxPitch);
                 foreach(KxAudio item in this.soundList){
-                    if(item.Play(this.pitchUp.current, PlayType.Pitch)){
+                    if(item.Play(this.pitchUp.current, position, PlayType.Pitch)){
                         break;
                     }
                 }
@@ -352,6 +353,10 @@ using KxTool;
 
         /// <summary>过渡状态</summary>
         private void Transition(float time, SoundState _state){
+            // A fade ends a pitch-up, so its pitch is reset here as its timer would have done.
+            if(this.state == SoundState.Pitching){
+                this.ResetPitch();
+            }
             // Clamps the duration to at least 0.01 s so a zero or negative time cannot stall the
             // fade.
             this.timeCell = Mathf.Clamp(time, 0.01f, float.MaxValue);

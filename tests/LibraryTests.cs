@@ -64,6 +64,26 @@ public class LibraryTests
 		Assert.Equal(new[] { turn.x, turn.y, turn.z, turn.w }, new[] { read.x, read.y, read.z, read.w });
 	}
 
+	/// <summary>A fade starts from silence (in) or from the full volume (out); a pitch-up stops at maxPitch.</summary>
+	[Fact]
+	public void KxSoundFadesFromTheEndsAndCapsThePitch()
+	{
+		Player.Start(HostRun.NewData());
+		KxSound sound = new GameObject("Music").AddComponent<KxSound>();
+		AudioSource source = sound.gameObject.AddComponent<AudioSource>();
+		sound.pitchUp.minPitch = 1f;
+		sound.Init();
+		sound.Playing(1f);
+		Player.Step();
+		float fadeIn = source.volume;
+		sound.Stoping(1f);
+		Player.Step();
+		Assert.InRange(fadeIn, 0f, 0.05f);
+		Assert.InRange(source.volume, 0.95f, 1f);
+		for (int i = 0; i < 5; i++) sound.Play(0.2f, KxSound.PlayType.PitchUp);
+		Assert.Equal(1.5f, sound.pitchUp.current);
+	}
+
 	[Fact]
 	public void InventorySlotsEquipAndSwap()
 	{
