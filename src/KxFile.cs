@@ -33,13 +33,13 @@ public class KxFile  {
     public static IEnumerator CopyData( string from, string to, OnEvent callBack ) {
         WWW w = new WWW( from );
         yield return w;
-        // On a load error the target file is not written and callBack is never called, so the
-        // caller gets no failure signal.
+        // On a load error the target file is not written; callBack is called either way, with
+        // w.error set on a failure.
         if (w.error == null) {
             System.IO.File.WriteAllBytes( to, w.bytes );
-            if (callBack != null) {
-                callBack(w);
-            }
+        }
+        if (callBack != null) {
+            callBack(w);
         }
     }
 
@@ -47,7 +47,8 @@ public class KxFile  {
     public static IEnumerator LoadData( string pathFile, OnEvent callBack ) {
         WWW w = new WWW( pathFile );
         yield return w;
-        if (w.error == null && callBack != null) {
+        // On a load error callBack is called too, with w.error set.
+        if (callBack != null) {
             callBack(w);
         }
     }

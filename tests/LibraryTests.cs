@@ -30,25 +30,26 @@ public class LibraryTests
 		Assert.Equal(KxFile.Type.XLS, KxFile.GetType(to));
 		Assert.Equal(KxFile.Type.XLSX, KxFile.GetType("table.Xls"));
 
-		// A missing file: the global KxFile calls nobody back and writes nothing.
+		// A missing file: the global KxFile writes nothing and calls back with the error.
 		string missing = Path.Combine(dir, "none.xls"), to2 = Path.Combine(dir, "copy2.xls");
 		int calls = 0;
-		script.StartCoroutine(KxFile.LoadData(missing, w => calls++));
-		script.StartCoroutine(KxFile.CopyData(missing, to2, w => calls++));
-		// KxTool.KxFile loads alike, but its copy always writes the target and calls back only on an error.
+		script.StartCoroutine(KxFile.LoadData(missing, w => calls += w.error != null ? 1 : 0));
+		script.StartCoroutine(KxFile.CopyData(missing, to2, w => calls += w.error != null ? 1 : 0));
+		// KxTool.KxFile alike: its copy writes the target only on success and calls back either way.
 		string toolLoaded = null, to3 = Path.Combine(dir, "copy3.xls"), to4 = Path.Combine(dir, "copy4.xls");
-		List<string> toolErrors = new List<string>();
+		List<string> toolCalls = new List<string>();
+		File.WriteAllText(to4, "old");
 		script.StartCoroutine(KxTool.KxFile.LoadData(from, w => toolLoaded = Encoding.UTF8.GetString(w.bytes)));
-		script.StartCoroutine(KxTool.KxFile.LoadData(missing, w => toolErrors.Add("load")));
-		script.StartCoroutine(KxTool.KxFile.CopyData(from, to3, w => toolErrors.Add("copied")));
-		script.StartCoroutine(KxTool.KxFile.CopyData(missing, to4, w => toolErrors.Add(w.error)));
+		script.StartCoroutine(KxTool.KxFile.CopyData(from, to3, w => toolCalls.Add("copied " + w.error)));
+		script.StartCoroutine(KxTool.KxFile.CopyData(missing, to4, w => toolCalls.Add(w.error)));
 		Player.Step();
-		Assert.Equal(0, calls);
+		Assert.Equal(2, calls);
 		Assert.False(File.Exists(to2));
 		Assert.Equal("data", toolLoaded);
 		Assert.Equal("data", File.ReadAllText(to3));
-		Assert.Equal(0, new FileInfo(to4).Length);
-		Assert.Contains("none.xls", Assert.Single(toolErrors));
+		Assert.Equal("old", File.ReadAllText(to4));
+		Assert.Equal("copied ", toolCalls[0]);
+		Assert.Contains("none.xls", toolCalls[1]);
 		Assert.Equal(KxTool.KxFile.Type.XLS, KxTool.KxFile.GetType("a.XLS"));
 	}
 

@@ -30,14 +30,15 @@ namespace KxTool
         public delegate void OnEvent(WWW www);
         /// <summary>
         /// This is a coroutine for StartCoroutine. It overwrites the file at "to" with the
-        /// downloaded bytes.
+        /// downloaded bytes when the download succeeds, and then calls back (www.error tells a
+        /// failure).
         /// </summary>
         public static IEnumerator CopyData(string from,string to, OnEvent callBack)
         {
             WWW www = new WWW(from);
             yield return www;
-            File.WriteAllBytes(to, www.bytes);
-            if (www.error != null && callBack != null)
+            if (www.error == null) File.WriteAllBytes(to, www.bytes);
+            if (callBack != null)
             { 
                  callBack(www);
             }
@@ -46,8 +47,8 @@ namespace KxTool
         {
             WWW www = new WWW(pathFile);
             yield return www;
-            // On failure the callback is never invoked.
-            if (www.error == null && callBack != null)
+            // On failure the callback is invoked too, with www.error set.
+            if (callBack != null)
             {
                 callBack(www);
             }
