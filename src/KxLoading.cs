@@ -45,8 +45,9 @@ public class KxLoading : MonoBehaviour {
 
     /// <summary>加载场景消息处理函数,场景名或场景序号</summary>
     void OnLoading( params object[] args ) {
-		// Later load requests are ignored once one is in progress; isLoading is never reset here,
-		// so this object handles only one load.
+		// Later load requests are ignored once a load has started; isLoading is never reset here,
+		// so this object handles only one load. A refused request leaves it false, so a later one
+		// can still load.
 		if ( isLoading ) {
             return;
 		}
@@ -58,19 +59,19 @@ public class KxLoading : MonoBehaviour {
 		
 		if (arg.GetType()== typeof(string)) {
             loadName = (string)args[0];
-			isLoading = true;
-			// If the level cannot be loaded yet, isLoading is already true, so the request is
-			// dropped and later retries are ignored too.
-			if( Application.CanStreamedLevelBeLoaded(loadName) ){
+			isLoading = Application.CanStreamedLevelBeLoaded(loadName);
+			if( isLoading ){
 				StartCoroutine( loadSceneFromName( ));
 			}
         } else if (arg.GetType() == typeof(int)) {
             loadIndex = (int)args[0];
-            isLoading = true;
-            if ( Application.CanStreamedLevelBeLoaded(loadIndex) ) {
+            isLoading = Application.CanStreamedLevelBeLoaded(loadIndex);
+            if ( isLoading ) {
                 StartCoroutine( loadSceneFromIndex( ));
             }
         }
+        // 未能加载时收起加载动画
+        KxTool.KxMath.ToActive(loadAnimation, isLoading);
     }
 #endregion ——科学安全的异步加载方式——
 }

@@ -85,6 +85,19 @@ public class LibraryTests
 		Assert.Equal(1.5f, sound.pitchUp.current);
 	}
 
+	/// <summary>A scene that cannot be loaded yet is refused, and a later request still loads.</summary>
+	[Fact]
+	public void KxLoadingLoadsAfterARefusedRequest()
+	{
+		Player.Start(HostRun.NewData());
+		new GameObject("KxLoading").AddComponent<KxLoading>();
+		KxEventManager.Instance.Send(UserEventId.Loading, "Fancy06");
+		KxEventManager.Instance.Send(UserEventId.Loading, "Title");
+		Player.Step();
+		Player.Step();
+		Assert.Equal("Title", Application.loadedLevelName);
+	}
+
 	[Fact]
 	public void InventorySlotsEquipAndSwap()
 	{
