@@ -76,6 +76,14 @@ public class KxLine: MonoBehaviour {
         }
         GL.End();
     }
+
+    void OnDestroy() {
+        // HideAndDontSave 的材质和着色器不会随场景卸载,随本对象销毁
+        if (mLineMaterial) {
+            Destroy(mLineMaterial.shader);
+            Destroy(mLineMaterial);
+        }
+    }
   #endregion ——系统函数——
 
 

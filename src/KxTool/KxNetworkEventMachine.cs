@@ -3,10 +3,10 @@ namespace KxTool
     // 网络事件机器
     public class KxNetworkEventMachine : KxEventMultithread<string>
     {
-        static KxNetworkEventMachine instance = null;
+        static KxNetworkEventMachine instance = new KxNetworkEventMachine();
         /// <summary>
-        /// Created on first access. Send, receive and socket threads all report through this one
-        /// instance.
+        /// Created with the class (the runtime does that once, whichever thread comes first). Send,
+        /// receive and socket threads all report through this one instance.
         /// </summary>
         public static KxNetworkEventMachine gInstance
         {

@@ -117,8 +117,8 @@ namespace KxTool
 					// callback signals on failure too.
 					if (mManualReset.WaitOne(3000, false) && mIsHostConnect)
                     {
-						// The first address returned is used.
-						mIP = state.IPs.AddressList[0].ToString();
+						// The first IPv4 address returned is used, since the socket below is IPv4 only.
+						mIP = Array.Find(state.IPs.AddressList, ip => ip.AddressFamily == AddressFamily.InterNetwork).ToString();
                     }
                     else
                     {
@@ -219,7 +219,11 @@ namespace KxTool
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public void Closed()
         {
-            mDataList.Clear();
+            // Locked like Add and OnRooting, which use the list on other threads.
+            lock(mDataList)
+            {
+                mDataList.Clear();
+            }
             mIsConnected = false;
             mThreadConnect = null;
             mThreadRoot = null;
