@@ -30,26 +30,72 @@ public class LibraryTests
 		Assert.Equal(KxFile.Type.XLS, KxFile.GetType(to));
 		Assert.Equal(KxFile.Type.XLSX, KxFile.GetType("table.Xls"));
 
-		// A missing file: the global KxFile calls nobody back and writes nothing.
+		// A missing file: the global KxFile writes nothing and calls back with the error.
 		string missing = Path.Combine(dir, "none.xls"), to2 = Path.Combine(dir, "copy2.xls");
 		int calls = 0;
-		script.StartCoroutine(KxFile.LoadData(missing, w => calls++));
-		script.StartCoroutine(KxFile.CopyData(missing, to2, w => calls++));
-		// KxTool.KxFile loads alike, but its copy always writes the target and calls back only on an error.
+		script.StartCoroutine(KxFile.LoadData(missing, w => calls += w.error != null ? 1 : 0));
+		script.StartCoroutine(KxFile.CopyData(missing, to2, w => calls += w.error != null ? 1 : 0));
+		// KxTool.KxFile alike: its copy writes the target only on success and calls back either way.
 		string toolLoaded = null, to3 = Path.Combine(dir, "copy3.xls"), to4 = Path.Combine(dir, "copy4.xls");
-		List<string> toolErrors = new List<string>();
+		List<string> toolCalls = new List<string>();
+		File.WriteAllText(to4, "old");
 		script.StartCoroutine(KxTool.KxFile.LoadData(from, w => toolLoaded = Encoding.UTF8.GetString(w.bytes)));
-		script.StartCoroutine(KxTool.KxFile.LoadData(missing, w => toolErrors.Add("load")));
-		script.StartCoroutine(KxTool.KxFile.CopyData(from, to3, w => toolErrors.Add("copied")));
-		script.StartCoroutine(KxTool.KxFile.CopyData(missing, to4, w => toolErrors.Add(w.error)));
+		script.StartCoroutine(KxTool.KxFile.CopyData(from, to3, w => toolCalls.Add("copied " + w.error)));
+		script.StartCoroutine(KxTool.KxFile.CopyData(missing, to4, w => toolCalls.Add(w.error)));
 		Player.Step();
-		Assert.Equal(0, calls);
+		Assert.Equal(2, calls);
 		Assert.False(File.Exists(to2));
 		Assert.Equal("data", toolLoaded);
 		Assert.Equal("data", File.ReadAllText(to3));
-		Assert.Equal(0, new FileInfo(to4).Length);
-		Assert.Contains("none.xls", Assert.Single(toolErrors));
+		Assert.Equal("old", File.ReadAllText(to4));
+		Assert.Equal("copied ", toolCalls[0]);
+		Assert.Contains("none.xls", toolCalls[1]);
 		Assert.Equal(KxTool.KxFile.Type.XLS, KxTool.KxFile.GetType("a.XLS"));
+	}
+
+	[Fact]
+	public void KxPlayerPrefsReadsVectorsAndRotationsBackUnchanged()
+	{
+		Player.Start(HostRun.NewData());
+		Quaternion turn = Quaternion.Euler(10f, 20f, 30f);
+		KxPlayerPrefs.Set("v", new Vector3(1.25f, -0.04f, 3f));
+		KxPlayerPrefs.Set("q", turn);
+		Quaternion read = KxPlayerPrefs.GetQuaternion("q");
+		Assert.Equal(new Vector3(1.25f, -0.04f, 3f), KxPlayerPrefs.GetVector3("v"));
+		Assert.Equal(new[] { turn.x, turn.y, turn.z, turn.w }, new[] { read.x, read.y, read.z, read.w });
+	}
+
+	/// <summary>A fade starts from silence (in) or from the full volume (out); a pitch-up stops at maxPitch.</summary>
+	[Fact]
+	public void KxSoundFadesFromTheEndsAndCapsThePitch()
+	{
+		Player.Start(HostRun.NewData());
+		KxSound sound = new GameObject("Music").AddComponent<KxSound>();
+		AudioSource source = sound.gameObject.AddComponent<AudioSource>();
+		sound.pitchUp.minPitch = 1f;
+		sound.Init();
+		sound.Playing(1f);
+		Player.Step();
+		float fadeIn = source.volume;
+		sound.Stoping(1f);
+		Player.Step();
+		Assert.InRange(fadeIn, 0f, 0.05f);
+		Assert.InRange(source.volume, 0.95f, 1f);
+		for (int i = 0; i < 5; i++) sound.Play(0.2f, KxSound.PlayType.PitchUp);
+		Assert.Equal(1.5f, sound.pitchUp.current);
+	}
+
+	/// <summary>A scene that cannot be loaded yet is refused, and a later request still loads.</summary>
+	[Fact]
+	public void KxLoadingLoadsAfterARefusedRequest()
+	{
+		Player.Start(HostRun.NewData());
+		new GameObject("KxLoading").AddComponent<KxLoading>();
+		KxEventManager.Instance.Send(UserEventId.Loading, "Fancy06");
+		KxEventManager.Instance.Send(UserEventId.Loading, "Title");
+		Player.Step();
+		Player.Step();
+		Assert.Equal("Title", Application.loadedLevelName);
 	}
 
 	[Fact]
