@@ -161,6 +161,35 @@ public class LibraryTests
 		}
 	}
 
+	/// <summary>The war hoop keeps its own small hoop through large-prop events and takes the reward
+	/// materials on it; a rotation shake ends where it started; a ground hit lies on a segment.</summary>
+	[Fact]
+	public void EffectsKeepTheirHoopAndRestAndTheGroundItsSegments()
+	{
+		Player.Start(HostRun.NewData());
+		GameObject hoop = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("HoopWar"));
+		Player.Step();
+		KxEventManager.Instance.Send(UserEventId.Effect_Ball_Reward, true);
+		Assert.Equal("BasketMat01", hoop.transform.Find("Small/Basket").renderer.sharedMaterials[0].name);
+		KxEventManager.Instance.Send(UserEventId.Prop_Large, true);
+		KxEventManager.Instance.Send(UserEventId.Prop_Large, false);
+		Player.Step();
+		Assert.NotNull(hoop.transform.Find("Small"));
+
+		GameObject shaken = new GameObject("Shaken");
+		shaken.SetActive(false);
+		Effect_Object_Vibratior vibrator = shaken.AddComponent<Effect_Object_Vibratior>();
+		vibrator.state = Effect_Object_Vibratior.State.Rotation;
+		vibrator.VibDirection = new Vector3(0f, 30f, 0f);
+		shaken.SetActive(true);
+		for (int i = 0; i < 15; i++) Player.Step();
+		Assert.Equal(1f, shaken.transform.localRotation.w, 4);
+
+		GameGround ground = new GameObject("Ground").AddComponent<GameGround>();
+		ground.points = new List<Vector3> { new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 10f), new Vector3(0f, 5f, 20f) };
+		Assert.Equal(new Vector3(0f, 0f, 5f), ground.Raycast(new Vector3(0f, 10f, 5f), Vector3.down));
+	}
+
 	class Plain : KxState<List<string>>
 	{
 		public string id; public bool takes;
