@@ -7,7 +7,7 @@ public class GamePlugin
 {
     private static GamePlugin instance = null;
     /// <summary>
-    /// The singleton is always built as the Android variant here, whatever the platform.
+    /// The singleton is built for the platform: Android, iOS, or the plain one elsewhere (editor).
     /// </summary>
     public static GamePlugin gInstance
     {
@@ -15,7 +15,18 @@ public class GamePlugin
         {
             if (instance == null)
             {
-                instance = new GamePluginAndroid();
+                if (Application.platform == RuntimePlatform.Android)
+                {
+                    instance = new GamePluginAndroid();
+                }
+                else if (Application.platform == RuntimePlatform.IPhonePlayer)
+                {
+                    instance = new GamePluginIOS();
+                }
+                else
+                {
+                    instance = new GamePlugin();
+                }
             }
             return instance;
         }

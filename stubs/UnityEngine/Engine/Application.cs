@@ -9,6 +9,7 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public sealed class Application
@@ -20,6 +21,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<string, int>> shots = new List<KeyValuePair<string, int>>();
 
 		public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "save");
+		// The host stands in for an Android device (the plug-in stand-ins are the Android side).
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static int loadedLevel { get { return level; } }
