@@ -49,8 +49,10 @@ public class GameTest : MonoBehaviour
 	IEnumerator captureAndShare()
 	{
 		// CaptureScreenshot writes the file later and relative to the persistent data path, so the
-		// loop polls for that path before sharing.
+		// loop polls for that path before sharing; an earlier capture's file is deleted first, else
+		// the loop would end at once.
 		string imgPath = Application.persistentDataPath + "/Screenshot.png";
+		File.Delete (imgPath);
 		Application.CaptureScreenshot ("Screenshot.png");
 
 		while (!File.Exists (imgPath)) {

@@ -29,12 +29,9 @@ public class UIxWinFancy : UIxWindow
                 {
                     if (KxManualValue.gInstance.userPower > 0)
                     {
-                        // Stamina is taken before the confirmation dialog opens, and cancelling
-                        // does not give it back.
-                        KxManualValue.gInstance.userPower--;
-                        //扣除体力
+                        // Stamina is taken only when the confirmation dialog reports OK, so leaving
+                        // it without OK costs nothing.
                         UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CutDownPower_Fancy, OnUICutDownPower);
-                        KxEventManager.Instance.Send(UserEventId.UI_Power, KxManualValue.gInstance.userPower);
                     }
                     else
                     {
@@ -72,6 +69,9 @@ public class UIxWinFancy : UIxWindow
     {
         if (uiEvent.eventID == UIxEventID.OK)
         {
+            //扣除体力
+            KxManualValue.gInstance.userPower--;
+            KxEventManager.Instance.Send(UserEventId.UI_Power, KxManualValue.gInstance.userPower);
             // Chapter IDs map to scene indices from Fancy01 on.
             KxEventManager.Instance.Send(UserEventId.Loading, GameCommon.gFancyID + (int)GameLevelType.Fancy01);
         }

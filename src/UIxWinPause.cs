@@ -32,6 +32,11 @@ public class UIxWinPause : UIxWindow
     {
         if (uiEvent.eventID == UIxEventID.OK)
         {
+            // Continue, Menu and Again all leave the pause, so each gives the volume back.
+            if (GameCommon.gIsSound.Get())
+            {
+                AudioListener.volume = 1;
+            }
             if (uiEvent.message == "Continue")
             {
                 //恢复游戏
@@ -43,10 +48,6 @@ public class UIxWinPause : UIxWindow
                 if (GameWarRoot.gInstance)
                 {
                     GameWarRoot.gInstance.Play();
-                }
-                if (GameCommon.gIsSound.Get())
-                {
-                    AudioListener.volume = 1;
                 }
             }
             //主界面

@@ -14,9 +14,10 @@ public class UmengManager : MonoBehaviour
         Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
     }
 
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
         //手机App程序切换的时候会调用该方法<OnApplicationPause();【true暂停】【false恢复】>
+        isPause = pauseStatus;
         if (isPause)
         {
             Umeng.Analytics.onPause();
@@ -25,9 +26,6 @@ public class UmengManager : MonoBehaviour
         {
             Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
         }
-        // The flag flips on every call whatever the actual state, so calls must alternate pause
-        // then resume; the first call after start reports a pause.
-        isPause = !isPause;
     }
 
     void OnApplicationQuit()

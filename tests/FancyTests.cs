@@ -21,6 +21,9 @@ public class FancyTests
 		string prefs = File.ReadAllText(Path.Combine(data, "PlayerPrefs.json"));
 		foreach (string saved in new[] { "\"FancyLock10\": \"False\"", "\"FancyLock11\": \"False\"", "\"gCoin\": \"38010\"", "\"gJewel\": \"15\"", "\"gPower\": \"4\"" })
 			Assert.Contains(saved, prefs);
+		// a chapter picked and left by the back button, without OK, costs no stamina
+		HostRun.Run(data, "wait 3\nclick Menu/FancyChapters\nwait 2\nclick Dialog_Fancy/Node0\nclick Top/Title\nwait 2");
+		Assert.Equal("4", HostRun.Saved(data, "gPower"));
 	}
 
 	[Fact]

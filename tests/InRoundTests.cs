@@ -50,7 +50,8 @@ public class InRoundTests
 		Assert.Contains("windows: Dialog_Prop, Dialog_ExitCourse\n", s[13]);
 		Assert.Equal(Number(s[13], "Hud/Clock"), Number(s[14], "Hud/Clock"));
 		Assert.Equal(Number(s[15], "Hud/Clock") - 2, Number(s[16], "Hud/Clock"));
-		// Again reloads the round at its prop shop; Escape there and OK leave for the title
+		// Again gives the sound back and reloads the round at its prop shop; Escape there and OK leave for the title
+		Assert.DoesNotContain("volume:", s[18]);
 		Assert.Contains("scene: Arcade\nwindows: Dialog_Shop_Prop\n", s[19]);
 		Assert.Contains("scene: Title", s[22]);
 	}
@@ -74,7 +75,7 @@ public class InRoundTests
 	public void GameTestsButtonsShareTextAndOnePictureAtATime()
 	{
 		string data = HostRun.NewData();
-		string[] s = HostRun.Run(data, "click 微信 文本 朋友\nclick 微信 文本 朋友群\nclick 微信 图片 朋友群\nclick 微信 图片 朋友\nwait 1", scene: "GameTest").Split("\n> ");
+		string[] s = HostRun.Run(data, "click 微信 文本 朋友\nclick 微信 文本 朋友群\nclick 微信 图片 朋友群\nclick 微信 图片 朋友\nwait 1\nclick 微信 图片 朋友\nwait 1", scene: "GameTest").Split("\n> ");
 		Assert.Contains("scene: GameTest\nwindows: \nbutton: 微信 文本 朋友\nbutton: 微信 文本 朋友群\nbutton: 微信 图片 朋友\nbutton: 微信 图片 朋友群\n", s[0]);
 		Assert.Contains("share: Text 0 微信 文本 朋友", s[1]);
 		Assert.Contains("share: Text 1 微信 文本 朋友群", s[2]);
@@ -82,6 +83,9 @@ public class InRoundTests
 		Assert.DoesNotContain("share:", s[3]);
 		Assert.Contains("share: Image 1 200x120 " + Path.Combine(data, "Screenshot.png"), s[4]);
 		Assert.DoesNotContain("share: Image 0", s[4] + s[5]);
+		// a second picture waits for its own capture, not the file the first one left
+		Assert.DoesNotContain("share:", s[6]);
+		Assert.Contains("share: Image 0 200x120 ", s[7]);
 	}
 
 	[Fact]
@@ -95,6 +99,9 @@ public class InRoundTests
 		Assert.Contains("analytics: FinishLevel Arcade", s[11]);
 		Assert.Contains("analytics: onPause\nanalytics: Event GameExit {Level=Arcade,State=Account}", s[12]);
 		Assert.Contains("analytics: onResume", s[13]);
-		Assert.Contains("analytics: Event GameExit Loading\n", HostRun.Run(HostRun.NewData(), "pause"));
+		// the engine's not-paused call at start is reported as a resume, the pause after it as a pause
+		s = HostRun.Run(HostRun.NewData(), "resume\npause").Split("\n> ");
+		Assert.Contains("analytics: onResume", s[1]);
+		Assert.Contains("analytics: onPause\nanalytics: Event GameExit Loading", s[2]);
 	}
 }
