@@ -2,7 +2,7 @@ using UnityEngine;
 using KxTool;
 
 /// <summary>
-/// Shop slot that reports clicks unless it is OFF.
+/// Shop slot that reports clicks unless it is NO.
 /// </summary>
 public class UIxShopSlot : UIxShopBase {
 
@@ -27,7 +27,7 @@ public class UIxShopSlot : UIxShopBase {
 			mUIback.spriteName = mUIbackName;
 			// Multiplying by 0 gives fully transparent black, hiding the number.
 			mUINum.color = Color.white * 0;
-		}else if(state == State.NO){
+		}else if(state == State.OK){
 			mUINum.color = Color.white;
 		}
 	}

@@ -83,8 +83,7 @@ public class UIxWinRank : UIxWindow {
 		if (key == "Receive_Rank") {
 			NwReadRank read = new NwReadRank((byte[])args[0]);
 
-			// An empty reply keeps the loading view and leaves isSending set, so the tab buttons
-			// stay locked.
+			// An empty reply only ends the loading view, so the tab buttons answer again.
 			if (read.nodeList.Count > 0) {
 
                 if (read.rankType == NwRankType.Score) {
@@ -132,6 +131,10 @@ public class UIxWinRank : UIxWindow {
 
                     mPlayerCombo.SetValue(read.playerName, read.playerPortrait, read.playerScore, read.playerRank);
                 }
+			}
+			else {
+				isSending = false;
+				KxMath.ToActive(mLoading, false);
 			}
 		}
 	}
