@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 4 and 7: the arcade round and the revive offer, as a new user past the start.</summary>
@@ -60,5 +62,18 @@ public class ArcadeTests
 		Assert.Contains("pay: YD04 1", s[11]);
 		Assert.Contains("windows: Dialog_Account\n", s[12]);
 		Assert.Equal("False", HostRun.Saved(data, "gIsFirstRevive"));
+	}
+
+	[Fact]
+	public void ADownwardSwipeThrowsTheBallWithNoLift()
+	{
+		Player.BuildScene = Scenes.Build;
+		Player.Start(HostRun.NewUser(",\"gIsFirstArcade\":\"False\""));
+		foreach (string command in new[] { "wait 3", "click Menu/Arcade", "wait 2", "click Dialog_Shop_Prop/Start", "click Dialog_CutDownPower/OK", "wait 2", "click Dialog_Start_Big_Arcade/OK" }) Program.Command(command);
+		List<GameObject> thrown = new List<GameObject>();
+		KxEventManager.Instance.Add(UserEventId.Effect_ShootBall, args => thrown.Add((GameObject)args[0]));
+		Program.Command("swipe 400 164 400 64");
+		Assert.Single(thrown);
+		Assert.Equal(0f, thrown[0].rigidbody.velocity.y);
 	}
 }

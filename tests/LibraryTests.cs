@@ -167,6 +167,7 @@ public class LibraryTests
 	public void EffectsKeepTheirHoopAndRestAndTheGroundItsSegments()
 	{
 		Player.Start(HostRun.NewData());
+		KxEventManager.Instance.Clear();   // no listeners left from an earlier test's court
 		GameObject hoop = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("HoopWar"));
 		Player.Step();
 		KxEventManager.Instance.Send(UserEventId.Effect_Ball_Reward, true);
