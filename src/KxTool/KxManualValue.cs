@@ -93,15 +93,15 @@ namespace KxTool
         public string GetTimeText()
         {
             // Shows minutes:seconds left in the current cell. For example, 754 s gives "12:34".
-            float i = cellTime - elapseTime;
+            float left = cellTime - elapseTime;
             string text = string.Empty;
-            int s = (int)((i % 3600) / 60);
-            text += s / 10;
-            text += s % 10;
+            int min = (int)((left % 3600) / 60);
+            text += min / 10;
+            text += min % 10;
             text += ":";
-            int m = (int)((i % 60));
-            text += m / 10;
-            text += m % 10;
+            int sec = (int)((left % 60));
+            text += sec / 10;
+            text += sec % 10;
             return text;
         }
     }
