@@ -17,7 +17,7 @@ namespace KxTool
             byte[] bytes = new byte[head];
 
             // The header must arrive whole in one call.
-            if (root.Receive(bytes, 0, 2, SocketFlags.None) == head)
+            if (root.Receive(bytes, 0, head, SocketFlags.None) == head)
             {
                 ushort length = BitConverter.ToUInt16(bytes, 0);
                 // The header bytes are kept at the front, so a length of 10 gives a 12-byte buffer
@@ -26,7 +26,7 @@ namespace KxTool
                 buffer[0] = bytes[0];
                 buffer[1] = bytes[1];
                 //这里每次进来到OnRooting中，mDataList.Count都会大于0，所以Thread.Sleep(100)将是第二次执行执行到update才会出现停100
-                if(root.Receive(buffer, 2, length, SocketFlags.None) == length)
+                if(root.Receive(buffer, head, length, SocketFlags.None) == length)
                 {
                     // Getting fewer payload bytes than the header states in this one call counts
                     // as failure.
