@@ -94,7 +94,7 @@ namespace KxTool
                 ushort length = BitConverter.ToUInt16(mBuffer, mReadCur);
                 mReadCur += 2;
 
-                object _obj = Encoding.UTF7.GetString(mBuffer, mReadCur, (int)length);
+                object _obj = Encoding.UTF7.GetString(mBuffer, mReadCur, length);
                 mReadCur += length;
                 return _obj;
             }
