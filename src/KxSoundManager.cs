@@ -7,17 +7,17 @@ using KxTool;
 public class KxSoundManager : MonoBehaviour {
 	
 	/// <summary>激活或冻结声音播放</summary>
-	public void ShowSound(bool enbale){
+	public void ShowSound(bool enable){
 		// soundList is built in Awake, so calling this before Awake throws a null reference.
 		foreach (var item in soundList) {
-			item.ToActive(enbale);
+			item.ToActive(enable);
 		}
 	}
 
 	/// <summary>激活或冻结音乐播放</summary>
-	public void ShowMusic(bool enbale){
+	public void ShowMusic(bool enable){
 		foreach (var item in musicList) {
-			item.ToActive(enbale);
+			item.ToActive(enable);
 		}
 	}
 	
