@@ -13,9 +13,9 @@ public class NwReadAccount
 		KxTool.KxNetworkStreamRead stream = new KxTool.KxNetworkStreamRead(buffer);
 
 		// score
-		ushort _ID = stream.Read<ushort>();
+		ushort scoreID = stream.Read<ushort>();
 
-		if (_ID == 1013 || _ID == 1011)
+		if (scoreID == 1013 || scoreID == 1011)
 		{
 			NwReadTaskNode node = new NwReadTaskNode();
 
@@ -29,11 +29,11 @@ public class NwReadAccount
 
 			if (_md5 == _good)
 			{	
-				if (_ID == 1013)
+				if (scoreID == 1013)
 				{
 					node.desc = "街机关卡得分达到" + node.target + "分";
 				}
-				else if (_ID == 1011)
+				else if (scoreID == 1011)
 				{
 					node.desc = "生存关卡得分达到" + node.target + "分";
 				}
@@ -43,7 +43,7 @@ public class NwReadAccount
 
 
 		}
-		else if(_ID == 1012 || _ID == 1014)
+		else if(scoreID == 1012 || scoreID == 1014)
 		{
 			int num = stream.Read<int>();
 		}
@@ -52,8 +52,8 @@ public class NwReadAccount
 
 
 		// combo
-		ushort ID = stream.Read<ushort>();
-		if (ID == 1017 || ID == 1019)
+		ushort comboID = stream.Read<ushort>();
+		if (comboID == 1017 || comboID == 1019)
 		{
 			NwReadTaskNode node = new NwReadTaskNode();
 			nodeList.Add(node);
@@ -63,11 +63,11 @@ public class NwReadAccount
 			node.rewardType = stream.Read<int>();
 			node.rewardCount = stream.Read<int>();
 
-			if (ID == 1019)
+			if (comboID == 1019)
 			{
 				node.desc = "街机关卡最大Combo超过" + node.target;
 			}
-			if (ID == 1017)
+			if (comboID == 1017)
 			{
 				node.desc = "生存关卡最大Combo超过" + node.target;
 			}
