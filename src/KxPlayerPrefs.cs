@@ -241,9 +241,9 @@ public class KxPlayerPrefs {
             short.TryParse(value, out valueShort);
             return valueShort;
         }else if(type == typeof(ushort)){
-            ushort valueShort;
-            ushort.TryParse(value, out valueShort);
-            return valueShort;
+            ushort valueUShort;
+            ushort.TryParse(value, out valueUShort);
+            return valueUShort;
         }else if(type == typeof(bool)){
             bool valueBool;
             bool.TryParse(value, out valueBool);
@@ -289,13 +289,13 @@ public class KxPlayerPrefs {
             float wV4 = float.Parse(tempV4[3]);
             return new Vector4(xV4, yV4, zV4, wV4);
         }else if(type == typeof(Quaternion)){
-            String valueV3 = PlayerPrefs.GetString(key);
-            String[] tempV3 = valueV3.Substring(1, valueV3.Length - 2).Split(',');
-            float xV3 = float.Parse(tempV3[0]);
-            float yV3 = float.Parse(tempV3[1]);
-            float zV3 = float.Parse(tempV3[2]);
-            float wV3 = float.Parse(tempV3[3]);
-            return new Quaternion(xV3, yV3, zV3, wV3);
+            String valueQ = PlayerPrefs.GetString(key);
+            String[] tempQ = valueQ.Substring(1, valueQ.Length - 2).Split(',');
+            float xQ = float.Parse(tempQ[0]);
+            float yQ = float.Parse(tempQ[1]);
+            float zQ = float.Parse(tempQ[2]);
+            float wQ = float.Parse(tempQ[3]);
+            return new Quaternion(xQ, yQ, zQ, wQ);
         }else if(type.IsEnum){
             return Enum.Parse(type, value);
         }
