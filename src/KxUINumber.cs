@@ -14,7 +14,7 @@ public class KxUINumber : MonoBehaviour
 	// 目标数字
 	float targetNumber;
 	float accountSpace;
-	int currentID;
+	int currentStep;
 
     bool isPlaying;
 
@@ -39,9 +39,9 @@ public class KxUINumber : MonoBehaviour
             return;
         }
 
-		if(currentID < accountCount){
+		if(currentStep < accountCount){
 			currentNumber += accountSpace;
-			currentID++;
+			currentStep++;
 			SetText(currentNumber.ToString("0"));
 			if(sound){
 				sound.Play();
@@ -68,7 +68,7 @@ public class KxUINumber : MonoBehaviour
             targetNumber += nb;
             // 移动分点
             accountSpace = (targetNumber - currentNumber) / accountCount;
-            currentID = 0;
+            currentStep = 0;
             isPlaying = true;
         }else{
             SetText(currentNumber.ToString("0"));
