@@ -10,7 +10,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 	public Camera camera;
 
 	private List<GameWarShoot> shootList;
-	private List<GameWarShoot> remodList;
+	private List<GameWarShoot> removeList;
 
 	public GameWarShootState(GameHandle _handle, Camera _camera)
 	{
@@ -18,7 +18,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 		this.camera = _camera;
 
 		shootList = new List<GameWarShoot>();
-		remodList = new List<GameWarShoot>();
+		removeList = new List<GameWarShoot>();
 	}
 
 	public override void Enter (GameWarRoot root)
@@ -41,20 +41,20 @@ public class GameWarShootState : KxState<GameWarRoot>
 		{
 			if (!item.Update (this))
 			{
-				remodList.Add (item);
+				removeList.Add (item);
 			}
 		}
 
 		// Finished trackers are gathered first and removed afterwards, since the list cannot
 		// change while it is being iterated.
-		if (remodList.Count > 0)
+		if (removeList.Count > 0)
 		{
-			foreach (var item in remodList)
+			foreach (var item in removeList)
 			{
 				shootList.Remove (item);
 			}
 
-			remodList.Clear ();
+			removeList.Clear ();
 		}
 	}
 
