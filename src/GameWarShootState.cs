@@ -82,7 +82,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 	public GameObject Raycast(Ray ray)
 	{
 		RaycastHit info;
-		if (Physics.SphereCast (ray, handle.rayRadius, out info, handle.rayDistance, (int)handle.rayMask))
+		if (Physics.SphereCast (ray, handle.rayRadius, out info, handle.rayDistance, handle.rayMask))
 		{
 			// A picked ball turns kinematic so physics does not fight the drag until it is
 			// released.
