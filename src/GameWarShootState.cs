@@ -72,8 +72,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 		// point on that player's camera; a miss gives Vector3.zero.
 		if (handle.plane.Raycast (ray, out info, 100.0f)) 
 		{
-			Vector3 point = handle.camera.ViewportToScreenPoint (info.textureCoord);
-			return point;
+			return handle.camera.ViewportToScreenPoint (info.textureCoord);
 		}
 
 		return Vector3.zero;
