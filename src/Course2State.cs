@@ -121,8 +121,8 @@ public class Course2State : CoursePlayState
 
 	public override void OnUIEvent(params object[] args)
 	{
-		UIxEvent uIxEvent = (UIxEvent)args[0];
-		if (uIxEvent.eventID == UIxEventID.OK)
+		UIxEvent uiEvent = (UIxEvent)args[0];
+		if (uiEvent.eventID == UIxEventID.OK)
 		{
 			CourseRoot.gInstance.mIsFinish = false;
 			base.mRoot.ChangeState(CourseRoot.State.Course3);

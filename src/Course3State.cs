@@ -138,8 +138,8 @@ public class Course3State : CoursePlayState
 
 	public override void OnUIEvent(params object[] args)
 	{
-		UIxEvent uIxEvent = (UIxEvent)args[0];
-		if (uIxEvent.eventID == UIxEventID.OK)
+		UIxEvent uiEvent = (UIxEvent)args[0];
+		if (uiEvent.eventID == UIxEventID.OK)
 		{
 			if (GameCommon.gIsFirstCourse.Get())
 			{
