@@ -159,10 +159,10 @@ public class Course3State : CoursePlayState
 		}
 	}
 
-	private void OnAddProp(params object[] agrs)
+	private void OnAddProp(params object[] args)
 	{
 		// The payload is boxed as an int and cast to the enum.
-		GamePropType gamePropType = (GamePropType)((int)agrs[0]);
+		GamePropType gamePropType = (GamePropType)((int)args[0]);
 		if (gamePropType == GamePropType.Magnet)
 		{
 			this.mIsProping = true;
