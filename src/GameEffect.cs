@@ -30,9 +30,9 @@ public class GameEffect : MonoBehaviour
 		{
 			for (int i = 0; i < this.mTweeners.Length; i++)
 			{
-				UITweener uITweener = this.mTweeners[i];
-				uITweener.Reset();
-				uITweener.Play(true);
+				UITweener tweener = this.mTweeners[i];
+				tweener.Reset();
+				tweener.Play(true);
 			}
 		}
 		if (this.mSounds == null)
