@@ -43,8 +43,7 @@ public class GameEffect : MonoBehaviour
 		{
 			for (int j = 0; j < this.mSounds.Length; j++)
 			{
-				AudioSource audioSource = this.mSounds[j];
-				audioSource.Play();
+				this.mSounds[j].Play();
 			}
 		}
 		if (this.mParticles == null)
@@ -55,8 +54,7 @@ public class GameEffect : MonoBehaviour
 		{
 			for (int k = 0; k < this.mParticles.Length; k++)
 			{
-				ParticleSystem particleSystem = this.mParticles[k];
-				particleSystem.Play();
+				this.mParticles[k].Play();
 			}
 		}
 		// The lifetime restarts each time the object is enabled.
