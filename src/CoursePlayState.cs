@@ -34,7 +34,7 @@ public class CoursePlayState : KxState<CourseRoot>
 			root.mShoot.Execute();
 		}
 		// Power grows 0.5 per combo and stops at 30, so a combo of 60 or more gives full power.
-		GamePlayer.main.gainPower = Mathf.Min((float)GamePlayer.main.gainComb * 0.5f, 30f);
+		GamePlayer.main.gainPower = Mathf.Min(GamePlayer.main.gainComb * 0.5f, 30f);
 	}
 
 	public override void Exit(CourseRoot root)
