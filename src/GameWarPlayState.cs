@@ -130,8 +130,7 @@ public class GameWarPlayState : KxMonoState<GameWarRoot>
 				if (GameWarRoot.gInstance.mPlayer1.uiScore) 
 				{
 					// Scores are shown padded to three digits, matching the "000" set on Enter.
-					string text = UIxTool.ToString (GamePlayer.Get (0).gainScore, 3);
-					GameWarRoot.gInstance.mPlayer1.uiScore.text = text;
+					GameWarRoot.gInstance.mPlayer1.uiScore.text = UIxTool.ToString (GamePlayer.Get (0).gainScore, 3);
 				}
  			} 
 			else if (10 == target.layer) 
@@ -140,8 +139,7 @@ public class GameWarPlayState : KxMonoState<GameWarRoot>
 
 				if (GameWarRoot.gInstance.mPlayer2.uiScore) 
 				{
-					string text = UIxTool.ToString (GamePlayer.Get (1).gainScore, 3);
-					GameWarRoot.gInstance.mPlayer2.uiScore.text = text;
+					GameWarRoot.gInstance.mPlayer2.uiScore.text = UIxTool.ToString (GamePlayer.Get (1).gainScore, 3);
 				}
 			}
 		}
