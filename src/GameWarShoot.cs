@@ -117,17 +117,17 @@ public class GameWarShoot
 			// released.
 			if (time > 0)
 			{
-				Vector3 distances = position - lastPoint;
-				Vector3 offsets = distances / time;
+				Vector3 distance = position - lastPoint;
+				Vector3 speed = distance / time;
 
 				Vector3 force = Vector3.zero;
-				force.x = offsets.x * root.handle.xDistance;
+				force.x = speed.x * root.handle.xDistance;
 				// Upward and forward force both grow with vertical speed as 1 − 1/(v+1): v = 1
 				// gives 0.5 and v = 9 gives 0.9, tending toward the full distance factor. A downward
 				// swipe counts as v = 0.
-				offsets.y = Mathf.Max(offsets.y, 0.0f);
-				force.y = ((-1.0f / (offsets.y + 1.0f)) + 1.0f) * root.handle.yDistance;
-				force.z = ((-1.0f / (offsets.y + 1.0f)) + 1.0f) * root.handle.zDistance;
+				speed.y = Mathf.Max(speed.y, 0.0f);
+				force.y = ((-1.0f / (speed.y + 1.0f)) + 1.0f) * root.handle.yDistance;
+				force.z = ((-1.0f / (speed.y + 1.0f)) + 1.0f) * root.handle.zDistance;
 
 				rayObject.rigidbody.WakeUp ();
 				rayObject.rigidbody.AddForce (force);
