@@ -115,7 +115,7 @@ public class GameSurvivalState : GamePlayState
 		GamePlayer.main.gainBomb--;
 		GameRoot.gInstance.mUILive.SetNum (GamePlayer.main.gainLife);
 
-		// Only a Normal state switches to Revive, so several bombs landing at once raise the
+		// Only a Play state switches to Revive, so several bombs landing at once raise the
 		// dialog once.
 		if (0 >= GamePlayer.main.gainLife && State.Play == mState) {
 			ChangeState (State.Revive);
