@@ -139,10 +139,10 @@ public class CourseRoot : MonoBehaviour
 
 	public void ResetBall()
 	{
-		int num = 0;
+		int index = 0;
 		foreach (GameObject current in this.mBalls)
 		{
-			current.transform.position = this.mBallPositions[num++];
+			current.transform.position = this.mBallPositions[index++];
 		}
 	}
 }
