@@ -40,13 +40,13 @@ public class Course5State : KxState<CourseRoot>
 		GameComb.gInstance.Goalin();
 		// Combos under 3 score 1 unit. From 3 on they score the combo count, so with a scale of 2
 		// a combo of 5 gives 10.
-		int num = ((GamePlayer.main.gainComb >= 3) ? GamePlayer.main.gainComb : 1) * GameCommon.gScoreScale;
-		GamePlayer.main.gainScore += num;
+		int addscore = ((GamePlayer.main.gainComb >= 3) ? GamePlayer.main.gainComb : 1) * GameCommon.gScoreScale;
+		GamePlayer.main.gainScore += addscore;
 		KxEventManager.Instance.Send(UserEventId.Effect_Goalin, new object[]
 		{
 			args[0],
 			args[1],
-			num
+			addscore
 		});
 	}
 }

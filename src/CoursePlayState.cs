@@ -55,13 +55,13 @@ public class CoursePlayState : KxState<CourseRoot>
 	{
 		// Combo is updated first so the score uses the count that includes this goal.
 		GameComb.gInstance.Goalin();
-		int num = ((GamePlayer.main.gainComb >= 3) ? GamePlayer.main.gainComb : 1) * GameCommon.gScoreScale;
-		GamePlayer.main.gainScore += num;
+		int addscore = ((GamePlayer.main.gainComb >= 3) ? GamePlayer.main.gainComb : 1) * GameCommon.gScoreScale;
+		GamePlayer.main.gainScore += addscore;
 		KxEventManager.Instance.Send(UserEventId.Effect_Goalin, new object[]
 		{
 			args[0],
 			args[1],
-			num
+			addscore
 		});
 	}
 }
