@@ -39,10 +39,10 @@ public class GameData
 		nameList = new List<string>(assets.nameList);
 		portraitList = new List<string>(assets.portraitList);
 		
-		foreach(GameLevel list in assets.levelList)
+		foreach(GameLevel level in assets.levelList)
 		{
 			// Add throws on a duplicate key, so each GameLevelType may appear only once.
-			levelList.Add(list.key, list);
+			levelList.Add(level.key, level);
 		}
 		
 		assets = null;
