@@ -21,9 +21,7 @@ public class GameDataLoad : MonoBehaviour
 			if(PlayerPrefs.HasKey("gLastTime"))
 			{
 				DateTime lastTime = KxPlayerPrefs.GetDateTime("gLastTime");
-				// The fields are compared one by one. A new month with a smaller day number still
-				// counts as the same day, and a later day in an earlier month does not trigger the
-				// reward.
+				// The fields are compared one by one.
 				if(lastTime.Year < DateTime.Now.Year ||
 				   lastTime.Month < DateTime.Now.Month ||
 				   lastTime.Day < DateTime.Now.Day )
