@@ -24,7 +24,7 @@ public class GameRoot : MonoBehaviour
 	public UILabel mUITarget;
 	public KxUINumber mUIScoreAll;
 	public KxUINumber mUICoin;
-	public new Animation mAnimation;
+	public Animation mAnimation;
 	public GameSoundPre mSounds;
 	public List<GameObject> mPropPres;
 	public List<int> mRevives;
