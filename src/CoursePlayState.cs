@@ -34,7 +34,7 @@ public class CoursePlayState : KxState<CourseRoot>
 			root.mShoot.Execute();
 		}
 		// Power grows 0.5 per combo and stops at 30, so a combo of 60 or more gives full power.
-		GamePlayer.main.gainPower = Mathf.Min((float)GamePlayer.main.gainComb * 0.5f, 30f);
+		GamePlayer.main.gainPower = Mathf.Min(GamePlayer.main.gainComb * 0.5f, 30f);
 	}
 
 	public override void Exit(CourseRoot root)
@@ -55,13 +55,13 @@ public class CoursePlayState : KxState<CourseRoot>
 	{
 		// Combo is updated first so the score uses the count that includes this goal.
 		GameComb.gInstance.Goalin();
-		int num = ((GamePlayer.main.gainComb >= 3) ? GamePlayer.main.gainComb : 1) * GameCommon.gScoreScale;
-		GamePlayer.main.gainScore += num;
+		int addscore = ((GamePlayer.main.gainComb >= 3) ? GamePlayer.main.gainComb : 1) * GameCommon.gScoreScale;
+		GamePlayer.main.gainScore += addscore;
 		KxEventManager.Instance.Send(UserEventId.Effect_Goalin, new object[]
 		{
 			args[0],
 			args[1],
-			num
+			addscore
 		});
 	}
 }

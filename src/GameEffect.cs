@@ -30,9 +30,9 @@ public class GameEffect : MonoBehaviour
 		{
 			for (int i = 0; i < this.mTweeners.Length; i++)
 			{
-				UITweener uITweener = this.mTweeners[i];
-				uITweener.Reset();
-				uITweener.Play(true);
+				UITweener tweener = this.mTweeners[i];
+				tweener.Reset();
+				tweener.Play(true);
 			}
 		}
 		if (this.mSounds == null)
@@ -43,8 +43,7 @@ public class GameEffect : MonoBehaviour
 		{
 			for (int j = 0; j < this.mSounds.Length; j++)
 			{
-				AudioSource audioSource = this.mSounds[j];
-				audioSource.Play();
+				this.mSounds[j].Play();
 			}
 		}
 		if (this.mParticles == null)
@@ -55,8 +54,7 @@ public class GameEffect : MonoBehaviour
 		{
 			for (int k = 0; k < this.mParticles.Length; k++)
 			{
-				ParticleSystem particleSystem = this.mParticles[k];
-				particleSystem.Play();
+				this.mParticles[k].Play();
 			}
 		}
 		// The lifetime restarts each time the object is enabled.

@@ -10,7 +10,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 	public Camera camera;
 
 	private List<GameWarShoot> shootList;
-	private List<GameWarShoot> remodList;
+	private List<GameWarShoot> removeList;
 
 	public GameWarShootState(GameHandle _handle, Camera _camera)
 	{
@@ -18,7 +18,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 		this.camera = _camera;
 
 		shootList = new List<GameWarShoot>();
-		remodList = new List<GameWarShoot>();
+		removeList = new List<GameWarShoot>();
 	}
 
 	public override void Enter (GameWarRoot root)
@@ -41,20 +41,20 @@ public class GameWarShootState : KxState<GameWarRoot>
 		{
 			if (!item.Update (this))
 			{
-				remodList.Add (item);
+				removeList.Add (item);
 			}
 		}
 
 		// Finished trackers are gathered first and removed afterwards, since the list cannot
 		// change while it is being iterated.
-		if (remodList.Count > 0)
+		if (removeList.Count > 0)
 		{
-			foreach (var item in remodList)
+			foreach (var item in removeList)
 			{
 				shootList.Remove (item);
 			}
 
-			remodList.Clear ();
+			removeList.Clear ();
 		}
 	}
 
@@ -72,8 +72,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 		// point on that player's camera; a miss gives Vector3.zero.
 		if (handle.plane.Raycast (ray, out info, 100.0f)) 
 		{
-			Vector3 point = handle.camera.ViewportToScreenPoint (info.textureCoord);
-			return point;
+			return handle.camera.ViewportToScreenPoint (info.textureCoord);
 		}
 
 		return Vector3.zero;
@@ -82,7 +81,7 @@ public class GameWarShootState : KxState<GameWarRoot>
 	public GameObject Raycast(Ray ray)
 	{
 		RaycastHit info;
-		if (Physics.SphereCast (ray, handle.rayRadius, out info, handle.rayDistance, (int)handle.rayMask))
+		if (Physics.SphereCast (ray, handle.rayRadius, out info, handle.rayDistance, handle.rayMask))
 		{
 			// A picked ball turns kinematic so physics does not fight the drag until it is
 			// released.
