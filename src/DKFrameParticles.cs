@@ -12,7 +12,7 @@ public class DKFrameParticles : MonoBehaviour {
         InvokeRepeating("UpdateFrameParticles", 0f, m_Clock);
     }
     Vector2 m_Vec2;
-    int m_cruuentID = 0;
+    int m_CurrentID = 0;
     public float m_Clock = 0.2f;
     public int Row = 4;//行
     public int Columns = 4; //列
@@ -21,14 +21,14 @@ public class DKFrameParticles : MonoBehaviour {
     void UpdateFrameParticles()
     {
         // Incrementing first means frame 0 appears only after the first wrap.
-        m_cruuentID++;
-        if (m_cruuentID > Row * Columns - 1)
+        m_CurrentID++;
+        if (m_CurrentID > Row * Columns - 1)
         {
-            m_cruuentID = 0;
+            m_CurrentID = 0;
         }
 
-        m_Vec2.y = m_Temp - m_cruuentID / Columns * (1f / Row);
-        m_Vec2.x = (m_cruuentID % Columns) * ((1f / Columns));
+        m_Vec2.y = m_Temp - m_CurrentID / Columns * (1f / Row);
+        m_Vec2.x = (m_CurrentID % Columns) * ((1f / Columns));
 
 
         renderer.material.SetTextureOffset("_MainTex", m_Vec2);

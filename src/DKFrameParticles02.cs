@@ -18,7 +18,7 @@ public class DKFrameParticles02 : MonoBehaviour {
         InvokeRepeating("UpdateFrameParticles", 0f, m_Clock);
     }
     Vector2 m_Vec2;
-    int m_cruuentID = 0;
+    int m_CurrentID = 0;
     public float m_Clock = 0.2f;
     public int Row = 4;//行
     public int Columns = 4; //列
@@ -30,14 +30,14 @@ public class DKFrameParticles02 : MonoBehaviour {
 
     void UpdateFrameParticles()
     {
-        m_cruuentID++;
-        if (m_cruuentID > Row * Columns - 1)
+        m_CurrentID++;
+        if (m_CurrentID > Row * Columns - 1)
         {
-            m_cruuentID = 0;
+            m_CurrentID = 0;
         }
         // With a 4x4 sheet, ID 6 gives x 0.5, y 0.5.
-        m_Rect.x = (float)(m_cruuentID % Row) / (float)Row;
-        m_Rect.y = m_Temp - ((float)(m_cruuentID / Row))/(float)Columns;
+        m_Rect.x = (float)(m_CurrentID % Row) / (float)Row;
+        m_Rect.y = m_Temp - ((float)(m_CurrentID / Row))/(float)Columns;
         m_Rect.height = 1f / Columns;
         m_Rect.width = 1f / Row;
 
