@@ -6,9 +6,9 @@ using UnityEngine;
 public class DKFrameParticles : MonoBehaviour {
     void Start()
     {
-        m_Temp = Row;
+        m_TopOffset = Row;
         // Offset of the top row: Row 4 gives 0.75.
-        m_Temp = (m_Temp - 1f) / m_Temp;
+        m_TopOffset = (m_TopOffset - 1f) / m_TopOffset;
         InvokeRepeating("UpdateFrameParticles", 0f, m_Clock);
     }
     Vector2 m_Vec2;
@@ -17,7 +17,7 @@ public class DKFrameParticles : MonoBehaviour {
     public int Row = 4;//行
     public int Columns = 4; //列
 
-    float m_Temp = 0;
+    float m_TopOffset = 0;
     void UpdateFrameParticles()
     {
         // Incrementing first means frame 0 appears only after the first wrap.
@@ -27,7 +27,7 @@ public class DKFrameParticles : MonoBehaviour {
             m_CurrentID = 0;
         }
 
-        m_Vec2.y = m_Temp - m_CurrentID / Columns * (1f / Row);
+        m_Vec2.y = m_TopOffset - m_CurrentID / Columns * (1f / Row);
         m_Vec2.x = (m_CurrentID % Columns) * ((1f / Columns));
 
 

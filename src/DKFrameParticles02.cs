@@ -7,9 +7,9 @@ public class DKFrameParticles02 : MonoBehaviour {
     void Start()
     {
         m_Tex = gameObject.GetComponent<UITexture>();
-        m_Temp = Columns;
+        m_TopOffset = Columns;
         // Top row's v offset, so playback starts top-left: 4 columns give 0.75.
-        m_Temp = (m_Temp - 1f) / m_Temp;
+        m_TopOffset = (m_TopOffset - 1f) / m_TopOffset;
         m_Rect.height = 1f / Columns;
         m_Rect.width = 1f / Row;
 
@@ -23,7 +23,7 @@ public class DKFrameParticles02 : MonoBehaviour {
     public int Row = 4;//行
     public int Columns = 4; //列
 
-    float m_Temp = 0;
+    float m_TopOffset = 0;
     UITexture m_Tex;
 
     Rect m_Rect = new Rect(0, 0, 0, 0);
@@ -37,7 +37,7 @@ public class DKFrameParticles02 : MonoBehaviour {
         }
         // With a 4x4 sheet, ID 6 gives x 0.5, y 0.5.
         m_Rect.x = (float)(m_CurrentID % Row) / (float)Row;
-        m_Rect.y = m_Temp - ((float)(m_CurrentID / Row))/(float)Columns;
+        m_Rect.y = m_TopOffset - ((float)(m_CurrentID / Row))/(float)Columns;
         m_Rect.height = 1f / Columns;
         m_Rect.width = 1f / Row;
 
