@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CongratsParticle : MonoBehaviour {
     public float m_Clock = 0;
-    private float m_Temp = 0;
+    private float m_NextTime = 0;
     public float m_Interval = 0.2f;     //间隔
     private int m_EnableID = 0;
     public System.Collections.Generic.List<GameObject> m_Particles = new System.Collections.Generic.List<GameObject>();  
@@ -40,14 +40,14 @@ public class CongratsParticle : MonoBehaviour {
         m_Clock += Time.deltaTime;
         
         //打开一对
-        if (m_Clock >= m_Temp)
+        if (m_Clock >= m_NextTime)
         {
             m_Particles[m_EnableID].SetActive(true);
             // Particles are enabled two at a time, so the list needs an even count.
             m_Particles[m_EnableID + 1].SetActive(true);
             m_EnableID += 2;
             // Next activation time: at most one pair per frame, the first immediately.
-            m_Temp += m_Interval;
+            m_NextTime += m_Interval;
         }
     }
 }
