@@ -18,7 +18,7 @@ public class Effect_Shadow : MonoBehaviour
     private Transform mFatherTran;
     private Vector3 mPos;
     private Color mColor;
-    private float mTemp;
+    private float mBaseAlpha;
     private float rayHeight;
 
     state m_State;
@@ -48,7 +48,7 @@ public class Effect_Shadow : MonoBehaviour
                     mFatherTran = transform.parent;
                     renderer.enabled = false;
                     mColor = renderer.material.GetColor("_TintColor");
-                    mTemp = mColor.a;
+                    mBaseAlpha = mColor.a;
                     break;
                 }
             case state.working:
@@ -88,7 +88,7 @@ public class Effect_Shadow : MonoBehaviour
                     // The alpha factor is (1 - 0.5h) * 0.25. It is 0.25 on the ground and reaches
                     // 0 at h = 2, going negative above that.
                     temp = ((-(mPos.y - rayHeight) * 0.5f) + 1) * 0.25f;
-                    mColor.a = mTemp * temp;
+                    mColor.a = mBaseAlpha * temp;
 
                     renderer.material.SetColor("_TintColor", mColor);
                     mPos.y = rayHeight;
