@@ -36,8 +36,8 @@ public class DKFrameParticles02 : MonoBehaviour {
             m_CurrentID = 0;
         }
         // With a 4x4 sheet, ID 6 gives x 0.5, y 0.5.
-        m_Rect.x = (float)(m_CurrentID % Row) / (float)Row;
-        m_Rect.y = m_TopOffset - ((float)(m_CurrentID / Row))/(float)Columns;
+        m_Rect.x = (float)(m_CurrentID % Row) / Row;
+        m_Rect.y = m_TopOffset - ((float)(m_CurrentID / Row))/Columns;
         m_Rect.height = 1f / Columns;
         m_Rect.width = 1f / Row;
 
