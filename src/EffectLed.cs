@@ -38,7 +38,7 @@ public class EffectLed : MonoBehaviour
 	private void UpdateLed()
 	{
 		// gainComb is already an int, so this only converts it.
-		int num = Mathf.CeilToInt((float)GamePlayer.main.gainComb);
+		int num = Mathf.CeilToInt(GamePlayer.main.gainComb);
 		if (this.lastIndex != num)
 		{
 			// Index checks let a combo beyond the list length leave the effects untouched without
