@@ -38,12 +38,12 @@ public class EffectBasketRoot : MonoBehaviour
 
 	private void OnProp_Large(params object[] args)
 	{
-		Vector3 zero = Vector3.zero;
+		Vector3 position = Vector3.zero;
 		// Keeps the old hoop's x position; y and z come from the prefab, and without a connected
 		// body x is 0.
 		if (this.mJoint.connectedBody)
 		{
-			zero = this.mJoint.connectedBody.transform.position;
+			position = this.mJoint.connectedBody.transform.position;
 		}
 		if (this.mCurrent)
 		{
@@ -52,17 +52,17 @@ public class EffectBasketRoot : MonoBehaviour
 		}
 		if ((bool)args[0])
 		{
-			zero.y = this.mLargePre.transform.position.y;
-			zero.z = this.mLargePre.transform.position.z;
+			position.y = this.mLargePre.transform.position.y;
+			position.z = this.mLargePre.transform.position.z;
 			// Moves the prefab asset itself so the new instance spawns in place.
-			this.mLargePre.transform.position = zero;
+			this.mLargePre.transform.position = position;
 			this.mCurrent = (UnityEngine.Object.Instantiate(this.mLargePre) as GameObject);
 		}
 		else
 		{
-			zero.y = this.mSmallPre.transform.position.y;
-			zero.z = this.mSmallPre.transform.position.z;
-			this.mSmallPre.transform.position = zero;
+			position.y = this.mSmallPre.transform.position.y;
+			position.z = this.mSmallPre.transform.position.z;
+			this.mSmallPre.transform.position = position;
 			this.mCurrent = (UnityEngine.Object.Instantiate(this.mSmallPre) as GameObject);
 		}
 		if (this.mCurrent)
