@@ -12,13 +12,13 @@ public class EffectParticle : MonoBehaviour
 
 	public void Play()
 	{
-		foreach (ParticleSystem current in this.effectList)
+		foreach (ParticleSystem effect in this.effectList)
 		{
-			current.Play();
+			effect.Play();
 		}
-		foreach (AudioClip current2 in this.soundList)
+		foreach (AudioClip clip in this.soundList)
 		{
-			NGUITools.PlaySound(current2, 1f, 1f);
+			NGUITools.PlaySound(clip, 1f, 1f);
 		}
 	}
 
@@ -27,9 +27,9 @@ public class EffectParticle : MonoBehaviour
 	/// </summary>
 	public void Stop(bool value)
 	{
-		foreach (ParticleSystem current in this.effectList)
+		foreach (ParticleSystem effect in this.effectList)
 		{
-			current.Stop(value);
+			effect.Stop(value);
 		}
 	}
 }
