@@ -38,8 +38,8 @@ public class EffectLed : MonoBehaviour
 	private void UpdateLed()
 	{
 		// gainComb is already an int, so this only converts it.
-		int num = Mathf.CeilToInt(GamePlayer.main.gainComb);
-		if (this.lastIndex != num)
+		int index = Mathf.CeilToInt(GamePlayer.main.gainComb);
+		if (this.lastIndex != index)
 		{
 			// Index checks let a combo beyond the list length leave the effects untouched without
 			// throwing.
@@ -47,13 +47,13 @@ public class EffectLed : MonoBehaviour
 			{
 				this.effectList[this.lastIndex].Stop(EffectLedNode.State.Wall);
 			}
-			if (num >= 0 && num < this.effectList.Count)
+			if (index >= 0 && index < this.effectList.Count)
 			{
-				this.effectList[num].Play(EffectLedNode.State.Wall);
+				this.effectList[index].Play(EffectLedNode.State.Wall);
 			}
 			for (int i = 0; i < this.effectList.Count; i++)
 			{
-				if (i < num)
+				if (i < index)
 				{
 					this.effectList[i].Play(EffectLedNode.State.Led);
 				}
@@ -62,7 +62,7 @@ public class EffectLed : MonoBehaviour
 					this.effectList[i].Stop(EffectLedNode.State.Led);
 				}
 			}
-			this.lastIndex = num;
+			this.lastIndex = index;
 		}
 	}
 
