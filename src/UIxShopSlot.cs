@@ -15,11 +15,11 @@ public class UIxShopSlot : UIxShopBase {
 	public override void OnState(State state){
 		// Sprite and label are looked up lazily, because OnState can run before any setup.
 		if(!mUIback){
-			mUIback = GetComponentInChildren<UISprite>() as UISprite;
+			mUIback = GetComponentInChildren<UISprite>();
 			mUIbackName = mUIback.spriteName;
 		}
 		if(!mUINum){
-			mUINum = transform.FindChild("Num").GetComponent<UILabel>() as UILabel;
+			mUINum = transform.FindChild("Num").GetComponent<UILabel>();
 		}
 		
 		mState = state;
