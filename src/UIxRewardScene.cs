@@ -2,7 +2,7 @@ using UnityEngine;
 using KxTool;
 
 /// <summary>
-/// Reward effect that lasts for the cooldown of shop item 4.
+/// Reward effect that lasts for the cooldown of the Reward shop item.
 /// </summary>
 public class UIxRewardScene : MonoBehaviour {
 
@@ -10,7 +10,7 @@ public class UIxRewardScene : MonoBehaviour {
 	private float propCDTime = 10;
 
 	void OnEnable(){
-		ShopPropData spd = GameData.gInstance.GetPropShop(4);
+		ShopPropData spd = GameData.gInstance.GetPropShop((int)GamePropType.Reward);
 		propCDTime = spd.cdTime;
 		propTime = 0;
 		GameCommon.gIsProping[GamePropType.Reward] = true;
