@@ -176,7 +176,7 @@ public class UIxWinAccount : UIxWindow
     /// Builds the upload batch named "Account". The score is only added for arcade and survival,
     /// each with its own numeric tag.
     /// </summary>
-    private void StartNetwort()
+    private void StartNetwork()
     {
         mSendType = NetworkType.Sending;
         NwDataList list = new NwDataList("Account");
@@ -249,7 +249,7 @@ public class UIxWinAccount : UIxWindow
             KxNetworkEventMachine.gInstance.Add("OnReceive", OnReceive);
             KxNetworkEventMachine.gInstance.Add("OnSuccessSend", OnSuccessSend);
             KxNetworkEventMachine.gInstance.Add("OnFailureSend", OnFailureSend);
-            StartNetwort();
+            StartNetwork();
         }
         else
         {
@@ -271,7 +271,7 @@ public class UIxWinAccount : UIxWindow
             KxNetworkEventMachine.gInstance.Add("OnReceive", OnReceive);
             KxNetworkEventMachine.gInstance.Add("OnSuccessSend", OnSuccessSend);
             KxNetworkEventMachine.gInstance.Add("OnFailureSend", OnFailureSend);
-            StartNetwort();
+            StartNetwork();
         }
         else
         {
