@@ -202,8 +202,8 @@ public class UIxWinAccount : UIxWindow
     private void OnReceive(params object[] args)
     {
         //接收任务
-        string help = (string)args[1];
-        if (help == "Receive_Task")
+        string key = (string)args[1];
+        if (key == "Receive_Task")
         {
             mReadAccount = new NwReadAccount((byte[])args[0]);
             mSendType = NetworkType.ReceiveSuccess;
