@@ -76,10 +76,10 @@ public class UIxWinProp : UIxWindow {
         GameCommon.gPropList.Clear();
     }
 
-    private void OnAdd1(params object[] agrs) {
+    private void OnAdd1(params object[] args) {
 
         // The first argument must be a boxed int holding a GamePropType.
-        GamePropType type = (GamePropType)(int)agrs[0];
+        GamePropType type = (GamePropType)(int)args[0];
 
         // Reward turns on the reward panel and touches no node.
         if (type == GamePropType.Reward) {
@@ -101,8 +101,8 @@ public class UIxWinProp : UIxWindow {
     /// Every argument is one prop type, and each one is added to every matching node with no break,
     /// unlike OnAdd1.
     /// </summary>
-    private void OnAdd2(params object[] agrs) {
-        foreach (object obj in agrs) {
+    private void OnAdd2(params object[] args) {
+        foreach (object obj in args) {
 
             GamePropType type = (GamePropType)(int)obj;
 
