@@ -39,8 +39,8 @@ public class UIxWinProp : UIxWindow {
     protected override void OnUIEnable() {
         // Handlers are added on enable and removed on disable, so a hidden window gets no prop or
         // payment events.
-        KxEventManager.Instance.Add(UserEventId.Effect_Ball_Prop, OnAdd1);
-        KxEventManager.Instance.Add(UserEventId.AddProp, OnAdd2);
+        KxEventManager.Instance.Add(UserEventId.Effect_Ball_Prop, OnBallProp);
+        KxEventManager.Instance.Add(UserEventId.AddProp, OnAddProp);
         KxEventManager.Instance.Add(UserEventId.PaySuccess, OnPay);
 
         // Logs one BuyTool event per carried prop, with gems taking priority over coins when the
@@ -67,8 +67,8 @@ public class UIxWinProp : UIxWindow {
     }
 
     protected override void OnUIDisable() {
-        KxEventManager.Instance.Remove(UserEventId.Effect_Ball_Prop, OnAdd1);
-        KxEventManager.Instance.Remove(UserEventId.AddProp, OnAdd2);
+        KxEventManager.Instance.Remove(UserEventId.Effect_Ball_Prop, OnBallProp);
+        KxEventManager.Instance.Remove(UserEventId.AddProp, OnAddProp);
         KxEventManager.Instance.Remove(UserEventId.PaySuccess, OnPay);
 
         // The carried prop list is cleared here, so each prop node must read it in Start before
@@ -76,7 +76,7 @@ public class UIxWinProp : UIxWindow {
         GameCommon.gPropList.Clear();
     }
 
-    private void OnAdd1(params object[] args) {
+    private void OnBallProp(params object[] args) {
 
         // The first argument must be a boxed int holding a GamePropType.
         GamePropType type = (GamePropType)(int)args[0];
@@ -99,9 +99,9 @@ public class UIxWinProp : UIxWindow {
 
     /// <summary>
     /// Every argument is one prop type, and each one is added to every matching node with no break,
-    /// unlike OnAdd1.
+    /// unlike OnBallProp.
     /// </summary>
-    private void OnAdd2(params object[] args) {
+    private void OnAddProp(params object[] args) {
         foreach (object obj in args) {
 
             GamePropType type = (GamePropType)(int)obj;
