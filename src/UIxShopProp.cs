@@ -39,7 +39,7 @@ public class UIxShopProp : UIxEvent {
             // Items beyond the coins not yet reserved open the low-coin note instead of being
             // checked.
             if (spd.buyCoin > GamePlayer.main.userCoin - GameCommon.gNeedCoin) {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Note, new UIxEventMachine.CallBackToParent(OnUINote), 1);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Note, OnUINote, 1);
 				return;
 			}
 			GameCommon.gNeedCoin += spd.buyCoin;

@@ -52,12 +52,12 @@ public class UIxWinShopProp : UIxWindow
                         // TryParse leaves num at 0 when the message is not a number, so the cash
                         // dialog then receives 0.
                         int.TryParse(uiEvent.message, out num);
-                        UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Cash, null, new object[] { num });
+                        UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Cash, null, num);
                         return;
                     }
                     return;
                 }
-                KxEventManager.Instance.Send(UserEventId.Loading, new object[] { GameLevelType.Title.ToString() });
+                KxEventManager.Instance.Send(UserEventId.Loading, GameLevelType.Title.ToString());
                 return;
             }
             // Starting needs at least one stamina point. With none, the note dialog opens and
@@ -71,9 +71,9 @@ public class UIxWinShopProp : UIxWindow
                 // them again.
                 GameCommon.gNeedCoin = 0;
                 GameCommon.gNeedJewel = 0;
-                KxEventManager.Instance.Send(UserEventId.UI_Power, new object[] { KxManualValue.gInstance.userPower });
+                KxEventManager.Instance.Send(UserEventId.UI_Power, KxManualValue.gInstance.userPower);
                 // OnUIStart runs when the countdown dialog reports back, and it starts the round.
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CutDownPower, new UIxEventMachine.CallBackToParent(this.OnUIStart), new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CutDownPower, this.OnUIStart);
                 // The chosen list is rebuilt from the ticked entries, so picks from an earlier
                 // round are dropped.
                 GameCommon.gPropList.Clear();
@@ -98,7 +98,7 @@ public class UIxWinShopProp : UIxWindow
             }
             else
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Note, new UIxEventMachine.CallBackToParent(this.OnUINote), new object[] { 0 });
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Note, this.OnUINote, 0);
             }
             return;
         }
@@ -117,7 +117,7 @@ public class UIxWinShopProp : UIxWindow
         {
             int num;
             int.TryParse(uiEvent.message, out num);
-            UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Cash, null, new object[] { num });
+            UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Cash, null, num);
             UIxEventMachine.gInstance.Close(base.name);
         }
     }

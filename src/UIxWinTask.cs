@@ -44,16 +44,16 @@ public class UIxWinTask : UIxWindow
     {
         // These must mirror the Add calls in OnUIEnable with the same keys, or the handlers keep
         // firing while the window is hidden.
-        KxNetworkEventMachine.gInstance.Remove("OnSend", new KxEventMachine<string>.OnEvent(this.OnSend));
-        KxNetworkEventMachine.gInstance.Remove("OnReceive", new KxEventMachine<string>.OnEvent(this.OnReceive));
-        KxNetworkEventMachine.gInstance.Remove("OnFailureSend", new KxEventMachine<string>.OnEvent(this.OnFailureSend));
+        KxNetworkEventMachine.gInstance.Remove("OnSend", this.OnSend);
+        KxNetworkEventMachine.gInstance.Remove("OnReceive", this.OnReceive);
+        KxNetworkEventMachine.gInstance.Remove("OnFailureSend", this.OnFailureSend);
     }
 
     protected override void OnUIEnable()
     {
-        KxNetworkEventMachine.gInstance.Add("OnSend", new KxEventMachine<string>.OnEvent(this.OnSend));
-        KxNetworkEventMachine.gInstance.Add("OnReceive", new KxEventMachine<string>.OnEvent(this.OnReceive));
-        KxNetworkEventMachine.gInstance.Add("OnFailureSend", new KxEventMachine<string>.OnEvent(this.OnFailureSend));
+        KxNetworkEventMachine.gInstance.Add("OnSend", this.OnSend);
+        KxNetworkEventMachine.gInstance.Add("OnReceive", this.OnReceive);
+        KxNetworkEventMachine.gInstance.Add("OnFailureSend", this.OnFailureSend);
     }
 
     protected override void OnUIEvent(UIxEvent uiEvent)
@@ -63,11 +63,11 @@ public class UIxWinTask : UIxWindow
             // Arcade and Survival both go to the prop shop. In other modes Exit does nothing here.
             if (GameCommon.gCurrentLevel == GameLevelType.Arcade)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
             else if (GameCommon.gCurrentLevel == GameLevelType.Survival)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
         }
     }

@@ -59,11 +59,11 @@ public class UIxWinTaskNote : UIxWindow
         {
             if (GameCommon.gCurrentLevel == GameLevelType.Arcade)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
             if (GameCommon.gCurrentLevel == GameLevelType.Survival)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
             UIxEventMachine.gInstance.Close(UIxWindowID.Dialog_Task_Note);
         }
@@ -76,11 +76,11 @@ public class UIxWinTaskNote : UIxWindow
         {
             if (GameCommon.gCurrentLevel == GameLevelType.Arcade)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
             if (GameCommon.gCurrentLevel == GameLevelType.Survival)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
             UIxEventMachine.gInstance.Close(UIxWindowID.Dialog_Task_Note);
         }
@@ -88,16 +88,16 @@ public class UIxWinTaskNote : UIxWindow
 
     protected override void OnUIDisable()
     {
-        KxNetworkEventMachine.gInstance.Remove("OnReceive", new KxEventMachine<string>.OnEvent(this.OnReceive));
-        KxNetworkEventMachine.gInstance.Remove("OnSuccessSend", new KxEventMachine<string>.OnEvent(this.OnSuccessSend));
-        KxNetworkEventMachine.gInstance.Remove("OnFailureSend", new KxEventMachine<string>.OnEvent(this.OnFailureSend));
+        KxNetworkEventMachine.gInstance.Remove("OnReceive", this.OnReceive);
+        KxNetworkEventMachine.gInstance.Remove("OnSuccessSend", this.OnSuccessSend);
+        KxNetworkEventMachine.gInstance.Remove("OnFailureSend", this.OnFailureSend);
     }
 
     protected override void OnUIEnable()
     {
-        KxNetworkEventMachine.gInstance.Add("OnReceive", new KxEventMachine<string>.OnEvent(this.OnReceive));
-        KxNetworkEventMachine.gInstance.Add("OnSuccessSend", new KxEventMachine<string>.OnEvent(this.OnSuccessSend));
-        KxNetworkEventMachine.gInstance.Add("OnFailureSend", new KxEventMachine<string>.OnEvent(this.OnFailureSend));
+        KxNetworkEventMachine.gInstance.Add("OnReceive", this.OnReceive);
+        KxNetworkEventMachine.gInstance.Add("OnSuccessSend", this.OnSuccessSend);
+        KxNetworkEventMachine.gInstance.Add("OnFailureSend", this.OnFailureSend);
         // The loading panel stays until HandleTask swaps it for the list.
         KxMath.ToActive(this.uiLoading, true);
         KxMath.ToActive(this.uiInfomation, false);
@@ -111,17 +111,17 @@ public class UIxWinTaskNote : UIxWindow
             // or Survival. This window is not closed here.
             if (this.isSuccess)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Rank, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Rank, null);
             }
             else
             {
                 if (GameCommon.gCurrentLevel == GameLevelType.Arcade)
                 {
-                    UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                    UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
                 }
                 if (GameCommon.gCurrentLevel == GameLevelType.Survival)
                 {
-                    UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                    UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
                 }
             }
         }
@@ -152,7 +152,7 @@ public class UIxWinTaskNote : UIxWindow
         // Before any payout, a successful send moves on to the rank dialog and closes this one.
         if (!this.isSuccess)
         {
-            UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Rank, null, new object[0]);
+            UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Rank, null);
             UIxEventMachine.gInstance.Close(UIxWindowID.Dialog_Task_Note);
         }
     }

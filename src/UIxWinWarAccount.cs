@@ -22,12 +22,12 @@ public class UIxWinWarAccount : UIxWindow
         // Buttons are told apart by message text, not by event id.
         if (uiEvent.message == "Game_Back")
         {
-            KxEventManager.Instance.Send(UserEventId.Loading, new object[] { GameLevelType.Title.ToString() });
+            KxEventManager.Instance.Send(UserEventId.Loading, GameLevelType.Title.ToString());
         }
         else if (uiEvent.message == "Game_Again")
         {
             // Game_Again reloads the current scene by index, while Game_Back loads Title by name.
-            KxEventManager.Instance.Send(UserEventId.Loading, new object[] { Application.loadedLevel });
+            KxEventManager.Instance.Send(UserEventId.Loading, Application.loadedLevel);
         }
     }
 

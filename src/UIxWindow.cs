@@ -28,7 +28,7 @@ public class UIxWindow : MonoBehaviour
     private void OnDisable()
     {
         // Unregistered on disable, so hidden windows receive no events.
-        UIxEventMachine.gInstance.Remove(base.name, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEventReceive));
+        UIxEventMachine.gInstance.Remove(base.name, this.OnUIEventReceive);
         this.OnUIDisable();
     }
 
@@ -41,7 +41,7 @@ public class UIxWindow : MonoBehaviour
         {
             base.name = base.name.Substring(0, num);
         }
-        UIxEventMachine.gInstance.Add(base.name, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEventReceive));
+        UIxEventMachine.gInstance.Add(base.name, this.OnUIEventReceive);
         this.OnUIEnable();
     }
 
