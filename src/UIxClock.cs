@@ -50,7 +50,7 @@ public class UIxClock : MonoBehaviour
 			if (isFirstPause)
 			{
 				isFirstPause = false;
-				KxEventManager.Instance.Send(UserEventId.Game_Arcade_Ending, new object[] { });
+				KxEventManager.Instance.Send(UserEventId.Game_Arcade_Ending);
 			}
 			return false;
 		}
