@@ -18,11 +18,11 @@ public class UIxWinShopProp : UIxWindow
         // such entry is hidden.
         if (Application.loadedLevelName == GameLevelType.Survival.ToString())
         {
-            foreach (UIxShopProp current in this.propList)
+            foreach (UIxShopProp node in this.propList)
             {
-                if (current.propType == GamePropType.AddBall)
+                if (node.propType == GamePropType.AddBall)
                 {
-                    KxMath.ToActive(current, false);
+                    KxMath.ToActive(node, false);
                     break;
                 }
             }
@@ -77,16 +77,16 @@ public class UIxWinShopProp : UIxWindow
                 // The chosen list is rebuilt from the ticked entries, so picks from an earlier
                 // round are dropped.
                 GameCommon.gPropList.Clear();
-                foreach (UIxShopProp current in this.propList)
+                foreach (UIxShopProp node in this.propList)
                 {
-                    if (current.isCheck)
+                    if (node.isCheck)
                     {
-                        GameCommon.gPropList.Add(current.propType);
+                        GameCommon.gPropList.Add(node.propType);
                     }
                 }
-                foreach (GamePropType current2 in GameCommon.gPropList)
+                foreach (GamePropType type in GameCommon.gPropList)
                 {
-                    ShopPropData data = GameData.gInstance.GetPropShop((int) current2);
+                    ShopPropData data = GameData.gInstance.GetPropShop((int) type);
                     if (data != null)
                     {
                         // The buy key is the type text with "1" appended, then "@" and the scene

@@ -78,9 +78,9 @@ public class UIxWinTask : UIxWindow
         if (((string) args[1]) == "Receive_Task")
         {
             NwReadTask task = new NwReadTask((byte[]) args[0]);
-            foreach (NwReadTaskNode current in task.nodeList)
+            foreach (NwReadTaskNode node in task.nodeList)
             {
-                this.Add(current.desc, current.rewardCount, current.rewardType, current.finish);
+                this.Add(node.desc, node.rewardCount, node.rewardType, node.finish);
             }
             KxMath.ToActive(this.uiLoading, false);
             KxMath.ToActive(this.uiInfomation, true);
@@ -89,8 +89,8 @@ public class UIxWinTask : UIxWindow
 
     private void OnSend(params object[] args)
     {
-        string str = (string) args[0];
-        if (str == "Send_Name")
+        string key = (string) args[0];
+        if (key == "Send_Name")
         {
             // After the name has been sent, the update flag is cleared so the next request does
             // not resend it.

@@ -33,22 +33,22 @@ public class UIxWinTaskNote : UIxWindow
         // An empty list means nothing to pay, so it opens the shop and closes this dialog.
         if (data.nodeList.Count > 0)
         {
-            foreach (NwReadTaskNode current in data.nodeList)
+            foreach (NwReadTaskNode node in data.nodeList)
             {
                 // Type 0 credits jewels and 1 credits coins. Other types pay nothing but are still
                 // listed.
-                switch (current.rewardType)
+                switch (node.rewardType)
                 {
                     case 0:
-                        GamePlayer.main.userJewel += current.rewardCount;
+                        GamePlayer.main.userJewel += node.rewardCount;
                         break;
 
                     case 1:
-                        GamePlayer.main.userCoin += current.rewardCount;
+                        GamePlayer.main.userCoin += node.rewardCount;
                         break;
                 }
                 // Every paid row is shown as finished.
-                this.Add(current.desc, current.rewardCount, current.rewardType, 1);
+                this.Add(node.desc, node.rewardCount, node.rewardType, 1);
             }
             KxMath.ToActive(this.uiLoading, false);
             KxMath.ToActive(this.uiInfomation, true);

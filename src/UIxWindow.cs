@@ -36,10 +36,10 @@ public class UIxWindow : MonoBehaviour
     {
         // Instantiated prefabs carry a "(Clone)" suffix. Stripping it keeps the key equal to the
         // prefab name, e.g. "Dialog(Clone)" becomes "Dialog", which Close(base.name) relies on.
-        int num = base.name.LastIndexOf("(Clone)");
-        if (num != -1)
+        int index = base.name.LastIndexOf("(Clone)");
+        if (index != -1)
         {
-            base.name = base.name.Substring(0, num);
+            base.name = base.name.Substring(0, index);
         }
         UIxEventMachine.gInstance.Add(base.name, this.OnUIEventReceive);
         this.OnUIEnable();
