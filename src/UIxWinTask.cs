@@ -112,7 +112,7 @@ public class UIxWinTask : UIxWindow
         {
             packet.Add(new NwSendPlayerName("Send_Name", GameCommon.gUserName.Get()));
         }
-        packet.Add(new NwSendID("Send_Tast", 0x3f8));
+        packet.Add(new NwSendID("Send_Tast", 1016));
         packet.Add(new KxReceive("Receive_Task"));
         // The request is queued here. Its reply arrives through OnReceive or OnFailureSend, which
         // Unity registers in OnEnable before Start runs.
