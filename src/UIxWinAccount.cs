@@ -176,7 +176,7 @@ public class UIxWinAccount : UIxWindow
     /// Builds the upload batch named "Account". The score is only added for arcade and survival,
     /// each with its own numeric tag.
     /// </summary>
-    private void StartNetwort()
+    private void StartNetwork()
     {
         mSendType = NetworkType.Sending;
         NwDataList list = new NwDataList("Account");
@@ -202,8 +202,8 @@ public class UIxWinAccount : UIxWindow
     private void OnReceive(params object[] args)
     {
         //接收任务
-        string help = (string)args[1];
-        if (help == "Receive_Task")
+        string key = (string)args[1];
+        if (key == "Receive_Task")
         {
             mReadAccount = new NwReadAccount((byte[])args[0]);
             mSendType = NetworkType.ReceiveSuccess;
@@ -249,7 +249,7 @@ public class UIxWinAccount : UIxWindow
             KxNetworkEventMachine.gInstance.Add("OnReceive", OnReceive);
             KxNetworkEventMachine.gInstance.Add("OnSuccessSend", OnSuccessSend);
             KxNetworkEventMachine.gInstance.Add("OnFailureSend", OnFailureSend);
-            StartNetwort();
+            StartNetwork();
         }
         else
         {
@@ -271,7 +271,7 @@ public class UIxWinAccount : UIxWindow
             KxNetworkEventMachine.gInstance.Add("OnReceive", OnReceive);
             KxNetworkEventMachine.gInstance.Add("OnSuccessSend", OnSuccessSend);
             KxNetworkEventMachine.gInstance.Add("OnFailureSend", OnFailureSend);
-            StartNetwort();
+            StartNetwork();
         }
         else
         {

@@ -44,16 +44,16 @@ public class UIxWinTask : UIxWindow
     {
         // These must mirror the Add calls in OnUIEnable with the same keys, or the handlers keep
         // firing while the window is hidden.
-        KxNetworkEventMachine.gInstance.Remove("OnSend", new KxEventMachine<string>.OnEvent(this.OnSend));
-        KxNetworkEventMachine.gInstance.Remove("OnReceive", new KxEventMachine<string>.OnEvent(this.OnReceive));
-        KxNetworkEventMachine.gInstance.Remove("OnFailureSend", new KxEventMachine<string>.OnEvent(this.OnFailureSend));
+        KxNetworkEventMachine.gInstance.Remove("OnSend", this.OnSend);
+        KxNetworkEventMachine.gInstance.Remove("OnReceive", this.OnReceive);
+        KxNetworkEventMachine.gInstance.Remove("OnFailureSend", this.OnFailureSend);
     }
 
     protected override void OnUIEnable()
     {
-        KxNetworkEventMachine.gInstance.Add("OnSend", new KxEventMachine<string>.OnEvent(this.OnSend));
-        KxNetworkEventMachine.gInstance.Add("OnReceive", new KxEventMachine<string>.OnEvent(this.OnReceive));
-        KxNetworkEventMachine.gInstance.Add("OnFailureSend", new KxEventMachine<string>.OnEvent(this.OnFailureSend));
+        KxNetworkEventMachine.gInstance.Add("OnSend", this.OnSend);
+        KxNetworkEventMachine.gInstance.Add("OnReceive", this.OnReceive);
+        KxNetworkEventMachine.gInstance.Add("OnFailureSend", this.OnFailureSend);
     }
 
     protected override void OnUIEvent(UIxEvent uiEvent)
@@ -63,11 +63,11 @@ public class UIxWinTask : UIxWindow
             // Arcade and Survival both go to the prop shop. In other modes Exit does nothing here.
             if (GameCommon.gCurrentLevel == GameLevelType.Arcade)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
             else if (GameCommon.gCurrentLevel == GameLevelType.Survival)
             {
-                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null, new object[0]);
+                UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Shop_Prop, null);
             }
         }
     }
@@ -78,9 +78,9 @@ public class UIxWinTask : UIxWindow
         if (((string) args[1]) == "Receive_Task")
         {
             NwReadTask task = new NwReadTask((byte[]) args[0]);
-            foreach (NwReadTaskNode current in task.nodeList)
+            foreach (NwReadTaskNode node in task.nodeList)
             {
-                this.Add(current.desc, current.rewardCount, current.rewardType, current.finish);
+                this.Add(node.desc, node.rewardCount, node.rewardType, node.finish);
             }
             KxMath.ToActive(this.uiLoading, false);
             KxMath.ToActive(this.uiInfomation, true);
@@ -89,8 +89,8 @@ public class UIxWinTask : UIxWindow
 
     private void OnSend(params object[] args)
     {
-        string str = (string) args[0];
-        if (str == "Send_Name")
+        string key = (string) args[0];
+        if (key == "Send_Name")
         {
             // After the name has been sent, the update flag is cleared so the next request does
             // not resend it.
@@ -112,7 +112,7 @@ public class UIxWinTask : UIxWindow
         {
             packet.Add(new NwSendPlayerName("Send_Name", GameCommon.gUserName.Get()));
         }
-        packet.Add(new NwSendID("Send_Tast", 0x3f8));
+        packet.Add(new NwSendID("Send_Tast", 1016));
         packet.Add(new KxReceive("Receive_Task"));
         // The request is queued here. Its reply arrives through OnReceive or OnFailureSend, which
         // Unity registers in OnEnable before Start runs.

@@ -28,7 +28,7 @@ public class UIxWindow : MonoBehaviour
     private void OnDisable()
     {
         // Unregistered on disable, so hidden windows receive no events.
-        UIxEventMachine.gInstance.Remove(base.name, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEventReceive));
+        UIxEventMachine.gInstance.Remove(base.name, this.OnUIEventReceive);
         this.OnUIDisable();
     }
 
@@ -36,12 +36,12 @@ public class UIxWindow : MonoBehaviour
     {
         // Instantiated prefabs carry a "(Clone)" suffix. Stripping it keeps the key equal to the
         // prefab name, e.g. "Dialog(Clone)" becomes "Dialog", which Close(base.name) relies on.
-        int num = base.name.LastIndexOf("(Clone)");
-        if (num != -1)
+        int index = base.name.LastIndexOf("(Clone)");
+        if (index != -1)
         {
-            base.name = base.name.Substring(0, num);
+            base.name = base.name.Substring(0, index);
         }
-        UIxEventMachine.gInstance.Add(base.name, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEventReceive));
+        UIxEventMachine.gInstance.Add(base.name, this.OnUIEventReceive);
         this.OnUIEnable();
     }
 
