@@ -19,7 +19,7 @@ public class Course2State : CoursePlayState
 	public override void Enter(CourseRoot root)
 	{
 		base.Enter(root);
-		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course2Start, new UIxEventMachine.CallBackToParent(this.OnUIEventStart), new object[0]);
+		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course2Start, this.OnUIEventStart);
 		foreach (GameObject current in root.mCourseDescs)
 		{
 			KxMath.ToActive(current, false);
@@ -58,7 +58,7 @@ public class Course2State : CoursePlayState
 		// Reaching the target combo ends the stage no matter how many balls were thrown.
 		if (GamePlayer.main.gainComb >= base.mRoot.mCombZ)
 		{
-			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CourseNote, new UIxEventMachine.CallBackToParent(this.OnUIEventNote), new object[0]);
+			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CourseNote, this.OnUIEventNote);
 			this.mIsPlaying = false;
 			KxMath.ToActive(base.mRoot.mUINext, false);
 		}
@@ -69,7 +69,7 @@ public class Course2State : CoursePlayState
 				this.mBallFail++;
 				if (this.mBallFail >= base.mRoot.mCombM)
 				{
-					UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course2StartNote, new UIxEventMachine.CallBackToParent(this.OnUIEventNote2), new object[0]);
+					UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course2StartNote, this.OnUIEventNote2);
 					base.mRoot.mShoot.Exit();
 					this.mIsPlaying = false;
 				}
@@ -77,7 +77,7 @@ public class Course2State : CoursePlayState
 		}
 		else if (this.mBallCount >= base.mRoot.mCombY && GamePlayer.main.gainComb == 0)
 		{
-			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course2StartNote, new UIxEventMachine.CallBackToParent(this.OnUIEventNote2), new object[0]);
+			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course2StartNote, this.OnUIEventNote2);
 			base.mRoot.mShoot.Exit();
 			this.mIsPlaying = false;
 		}

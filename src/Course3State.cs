@@ -24,10 +24,10 @@ public class Course3State : CoursePlayState
 	public override void Enter(CourseRoot root)
 	{
 		base.Enter(root);
-		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course3Start, new UIxEventMachine.CallBackToParent(this.OnUIEventStart), new object[0]);
+		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course3Start, this.OnUIEventStart);
 		// Both handlers are removed in Exit; every Add here needs a matching Remove.
-		KxEventManager.Instance.Add(UserEventId.Prop_Magnet, new KxEventMachine<UserEventId>.OnEvent(this.OnProp_Magnet));
-		KxEventManager.Instance.Add(UserEventId.Effect_Ball_Prop, new KxEventMachine<UserEventId>.OnEvent(this.OnAddProp));
+		KxEventManager.Instance.Add(UserEventId.Prop_Magnet, this.OnProp_Magnet);
+		KxEventManager.Instance.Add(UserEventId.Effect_Ball_Prop, this.OnAddProp);
 		foreach (GameObject current in root.mCourseDescs)
 		{
 			KxMath.ToActive(current, false);
@@ -69,8 +69,8 @@ public class Course3State : CoursePlayState
 	public override void Exit(CourseRoot root)
 	{
 		base.Exit(root);
-		KxEventManager.Instance.Remove(UserEventId.Prop_Magnet, new KxEventMachine<UserEventId>.OnEvent(this.OnProp_Magnet));
-		KxEventManager.Instance.Remove(UserEventId.Effect_Ball_Prop, new KxEventMachine<UserEventId>.OnEvent(this.OnAddProp));
+		KxEventManager.Instance.Remove(UserEventId.Prop_Magnet, this.OnProp_Magnet);
+		KxEventManager.Instance.Remove(UserEventId.Effect_Ball_Prop, this.OnAddProp);
 		KxMath.ToActive(root.mMagnet, false);
 		if (this.mPropball)
 		{
@@ -86,7 +86,7 @@ public class Course3State : CoursePlayState
 		if (!(bool)args[0])
 		{
 			this.mIsPlaying = false;
-			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CourseNote, new UIxEventMachine.CallBackToParent(this.OnUIEventNote), new object[0]);
+			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_CourseNote, this.OnUIEventNote);
 			KxMath.ToActive(base.mRoot.mUINext, false);
 		}
 		this.mIsMagneting = true;

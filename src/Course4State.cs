@@ -13,7 +13,7 @@ public class Course4State : KxState<CourseRoot>
 
 	public override void Enter(CourseRoot root)
 	{
-		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course4Start, new UIxEventMachine.CallBackToParent(this.OnUIEventStart), new object[0]);
+		UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Course4Start, this.OnUIEventStart);
 	}
 
 	public override void Execute(CourseRoot root)

@@ -17,7 +17,7 @@ public class Course5State : KxState<CourseRoot>
 	{
 		this.mShoot = new GameShootAnimation(root.mHandle);
 		this.mShoot.Enter();
-		KxEventManager.Instance.Add(UserEventId.Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
+		KxEventManager.Instance.Add(UserEventId.Goalin, this.OnGoalin);
 	}
 
 	public override void Execute(CourseRoot root)
@@ -28,7 +28,7 @@ public class Course5State : KxState<CourseRoot>
 	public override void Exit(CourseRoot root)
 	{
 		this.mShoot.Exit();
-		KxEventManager.Instance.Remove(UserEventId.Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
+		KxEventManager.Instance.Remove(UserEventId.Goalin, this.OnGoalin);
 	}
 
 	private void OnUIEvent(params object[] args)

@@ -19,9 +19,9 @@ public class CoursePlayState : KxState<CourseRoot>
 
 	public override void Enter(CourseRoot root)
 	{
-		UIxEventMachine.gInstance.Add(UIxWindowID.Dialog_Common, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEvent));
-		KxEventManager.Instance.Add(UserEventId.UI_Event, new KxEventMachine<UserEventId>.OnEvent(this.OnUIEvent));
-		KxEventManager.Instance.Add(UserEventId.Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
+		UIxEventMachine.gInstance.Add(UIxWindowID.Dialog_Common, this.OnUIEvent);
+		KxEventManager.Instance.Add(UserEventId.UI_Event, this.OnUIEvent);
+		KxEventManager.Instance.Add(UserEventId.Goalin, this.OnGoalin);
 		root.mShoot.Enter();
 		GameComb.gInstance.Play();
 	}
@@ -39,9 +39,9 @@ public class CoursePlayState : KxState<CourseRoot>
 
 	public override void Exit(CourseRoot root)
 	{
-		UIxEventMachine.gInstance.Remove(UIxWindowID.Dialog_Common, new KxEventMachine<UIxWindowID>.OnEvent(this.OnUIEvent));
-		KxEventManager.Instance.Remove(UserEventId.UI_Event, new KxEventMachine<UserEventId>.OnEvent(this.OnUIEvent));
-		KxEventManager.Instance.Remove(UserEventId.Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
+		UIxEventMachine.gInstance.Remove(UIxWindowID.Dialog_Common, this.OnUIEvent);
+		KxEventManager.Instance.Remove(UserEventId.UI_Event, this.OnUIEvent);
+		KxEventManager.Instance.Remove(UserEventId.Goalin, this.OnGoalin);
 		root.mShoot.Exit();
 		GameComb.gInstance.Stop();
 		KxMath.ToActive(root.mUINext, false);

@@ -85,8 +85,8 @@ public class CourseRoot : MonoBehaviour
 		this.mStates.Add(CourseRoot.State.Course5, new Course5State(this));
 		// Called after all stages are registered, because ChangeState ignores missing keys.
 		this.ChangeState(CourseRoot.State.Course1);
-		KxEventManager.Instance.Send(UserEventId.Game_Arcade_Start, new object[0]);
-		KxEventManager.Instance.Add(UserEventId.Prop_Magnet, new KxEventMachine<UserEventId>.OnEvent(this.OnProp_Magnet));
+		KxEventManager.Instance.Send(UserEventId.Game_Arcade_Start);
+		KxEventManager.Instance.Add(UserEventId.Prop_Magnet, this.OnProp_Magnet);
 		GameComb.gInstance.cellTime = this.mCombN;
 		GameCommon.gIsPlaying = true;
 		GameCommon.gDifficulty = 1f;
@@ -118,7 +118,7 @@ public class CourseRoot : MonoBehaviour
 		}
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
-			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_ExitCourse, null, new object[0]);
+			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_ExitCourse, null);
 		}
 	}
 

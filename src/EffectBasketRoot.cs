@@ -28,12 +28,12 @@ public class EffectBasketRoot : MonoBehaviour
 
 	private void OnEnable()
 	{
-		KxEventManager.Instance.Add(UserEventId.Prop_Large, new KxEventMachine<UserEventId>.OnEvent(this.OnProp_Large));
+		KxEventManager.Instance.Add(UserEventId.Prop_Large, this.OnProp_Large);
 	}
 
 	private void OnDisable()
 	{
-		KxEventManager.Instance.Remove(UserEventId.Prop_Large, new KxEventMachine<UserEventId>.OnEvent(this.OnProp_Large));
+		KxEventManager.Instance.Remove(UserEventId.Prop_Large, this.OnProp_Large);
 	}
 
 	private void OnProp_Large(params object[] args)

@@ -21,12 +21,12 @@ public class EffectLed : MonoBehaviour
 
 	private void OnEnable()
 	{
-		KxEventManager.Instance.Add(UserEventId.Effect_Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
+		KxEventManager.Instance.Add(UserEventId.Effect_Goalin, this.OnGoalin);
 	}
 
 	private void OnDisable()
 	{
-		KxEventManager.Instance.Remove(UserEventId.Effect_Goalin, new KxEventMachine<UserEventId>.OnEvent(this.OnGoalin));
+		KxEventManager.Instance.Remove(UserEventId.Effect_Goalin, this.OnGoalin);
 	}
 
 	private void Start()

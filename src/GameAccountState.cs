@@ -48,7 +48,7 @@ public class GameAccountState : GameState
 			GamePlayer.SetMaxBomb(Application.loadedLevelName, GamePlayer.main.gainBombMax);
 		}
 		KxMath.ToActive(root.mDialogScore, false);
-		KxEventManager.Instance.Send(UserEventId.Game_Arcade_End, new object[0]);
+		KxEventManager.Instance.Send(UserEventId.Game_Arcade_End);
 		if (GameCommon.gCurrentLevel == GameLevelType.Arcade || GameCommon.gCurrentLevel == GameLevelType.Survival)
 		{
 			// The first Arcade or Survival result ever shown asks for the player's name instead of
@@ -56,16 +56,16 @@ public class GameAccountState : GameState
 			if (!PlayerPrefs.HasKey("FirstSetName"))
 			{
 				PlayerPrefs.SetString("FirstSetName", "True");
-				UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_PlayerInfo, null, new object[0]);
+				UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_PlayerInfo, null);
 			}
 			else
 			{
-				UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Account, null, new object[0]);
+				UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Account, null);
 			}
 		}
 		else
 		{
-			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Account_Fancy, null, new object[0]);
+			UIxEventMachine.gInstance.Open(UIxWindowID.Dialog_Account_Fancy, null);
 		}
 	}
 

@@ -30,7 +30,7 @@ public class NwSocket : KxTool.KxSocket
 	{
 		if (Application.internetReachability == NetworkReachability.NotReachable)
 		{
-			KxTool.KxNetworkEventMachine.gInstance.Send("OnFailureSend", new object[] { data.key });
+			KxTool.KxNetworkEventMachine.gInstance.Send("OnFailureSend", data.key);
 			return;
 		}
 
@@ -62,7 +62,7 @@ public class NwSocket : KxTool.KxSocket
 		{
 			if (mDataLists.Count > 0)
 			{
-				KxTool.KxNetworkEventMachine.gInstance.Send("OnSuccessSend", new object[] { mDataLists[0].key });
+				KxTool.KxNetworkEventMachine.gInstance.Send("OnSuccessSend", mDataLists[0].key);
 				mDataLists.RemoveAt(0);
 			}
 		}
@@ -76,7 +76,7 @@ public class NwSocket : KxTool.KxSocket
 			{
 				if (!mDataLists[0].isPlaying)
 				{
-					KxTool.KxNetworkEventMachine.gInstance.Send("OnFailureSend", new object[] { mDataLists[0].key });
+					KxTool.KxNetworkEventMachine.gInstance.Send("OnFailureSend", mDataLists[0].key);
 					mDataLists.RemoveAt(0);
 				}
 			}

@@ -13,7 +13,7 @@ public class TriggerGoalOut : MonoBehaviour
 		{
 			mBallList.Remove(other.collider.gameObject);
 
-			KxEventManager.Instance.Send(UserEventId.Goalin, new object[] { other.collider.gameObject, transform.parent.gameObject});
+			KxEventManager.Instance.Send(UserEventId.Goalin, other.collider.gameObject, transform.parent.gameObject);
 
 			if (mSound)
 			{

@@ -25,7 +25,7 @@ public class TriggerMagnet : MonoBehaviour
 		other.rigidbody.velocity = Vector3.zero;
 		other.rigidbody.AddForce(direction * force);
 
-		KxEventManager.Instance.Send(UserEventId.Effect_Ball_Attracted, new object[] { other.gameObject, transform.parent });
+		KxEventManager.Instance.Send(UserEventId.Effect_Ball_Attracted, other.gameObject, transform.parent);
 	}
 
 	void OnTriggerStay(Collider other)
@@ -37,6 +37,6 @@ public class TriggerMagnet : MonoBehaviour
 
 	void OnTriggerExit(Collider other)
 	{
-		KxEventManager.Instance.Send(UserEventId.Effect_Ball_Normal, new object[] { other.gameObject });
+		KxEventManager.Instance.Send(UserEventId.Effect_Ball_Normal, other.gameObject);
 	}
 }
