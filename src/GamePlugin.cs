@@ -41,7 +41,7 @@ public class GamePlugin
     public virtual void Start()
     {
         mainSim = GetMainSim();
-        // Freelook is set up only when the SIM type is known and is not china_unicom.
+        // Freelook is set up only when the SIM type is known and is not Liantong.
         if (mainSim != SIMType.Liantong && mainSim != SIMType.unknow)
         {
             InitFreelook();
